@@ -1,0 +1,20 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class Enemy_Boss_UICanvas_Camera : MonoBehaviour
+{
+    private Canvas ui_Canvas;
+
+    public Enemy_Boss_UICanvas_Camera()
+    {
+    }
+
+    public virtual void Start()
+    {
+        this.ui_Canvas = (Canvas) ( ( ( this ).GetComponent("Canvas") ) );
+        this.ui_Canvas.worldCamera = (Camera) ( ( ( ( GameObject.FindGameObjectWithTag("MainCamera") ) ).GetComponent(typeof(Camera)) ) );
+    }
+
+}

@@ -1,0 +1,26 @@
+using System;
+using UnityEngine;
+
+[System.Serializable]
+public class Achievement_Playground : MonoBehaviour
+{
+	private GameInfo_Achievements Achievements;
+
+	public Achievement_Playground()
+	{
+	}
+
+	public virtual void Start()
+	{
+		Achievements = ((GameInfo_Achievements)(GameObject.Find("GameInfo_Scripts_Holder").GetComponent(typeof(GameInfo_Achievements))));
+	}
+
+	public virtual void OnTriggerEnter(Collider other)
+	{
+		if (((Component)other).tag == "Player")
+		{
+			Achievements.TriggerAchievement("Physics Playground");
+			UnityEngine.Object.Destroy(((Component)this).gameObject);
+		}
+	}
+}

@@ -1,0 +1,232 @@
+using System;
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+
+[System.Serializable]
+public class Element_Arcane : MonoBehaviour
+{
+	private GameInfo_Elements_Combos player_Elements_Combos;
+
+	private GameInfo_Player_Element_Perks player_Perks;
+
+	private Transform sprite_Rarity;
+
+	private Transform ui_Canvas;
+
+	private Text ui_Text_Info;
+
+	public string element_Stats;
+
+	public Color element_Rarity;
+
+	public string element_Name;
+
+	public string element_Stat_Type;
+
+	public string element_Stat_Amount;
+
+	public string[] element_Stats_Array;
+
+	private bool movement_Toggle;
+
+	private Vector3 element_Velocity;
+
+	private float element_Smooth_Time;
+
+	private Vector3 element_Target_Position;
+
+	public Element_Arcane()
+	{
+		element_Stats_Array = new string[7]
+		{
+			"Max Health",
+			"Heal Rate",
+			"Max Mana",
+			"Mana Regen Rate",
+			"Damage",
+			"Status Effect Damage",
+			"Status Effect Length"
+		};
+	}
+
+	public virtual void Start()
+	{
+		player_Elements_Combos = ((GameInfo_Elements_Combos)(GameObject.Find("GameInfo_Scripts_Holder").GetComponent(typeof(GameInfo_Elements_Combos))));
+		player_Perks = ((GameInfo_Player_Element_Perks)(GameObject.Find("GameInfo_Scripts_Holder").GetComponent(typeof(GameInfo_Player_Element_Perks))));
+		ui_Canvas = ((Component)this).transform.FindChild("UI_Canvas");
+		ui_Text_Info = ((Text)(((Component)((Component)this).transform.FindChild("UI_Canvas/Panel_Mouse_Over/Text_Element_Info")).GetComponent(typeof(Text))));
+		sprite_Rarity = ((Component)this).transform.FindChild("Sprite_Rarity");
+		if (((UnityEngine.Object)((Component)this).gameObject).name.Contains("(Clone)"))
+			((UnityEngine.Object)((Component)this).gameObject).name = ((UnityEngine.Object)((Component)this).gameObject).name.Replace("(Clone)", string.Empty);
+		element_Smooth_Time = 2f;
+		element_Velocity = Vector3.zero;
+		element_Target_Position = new Vector3(((Component)this).transform.position.x, ((Component)this).transform.position.y, 0f);
+		((Behaviour)ui_Text_Info).enabled = false;
+	}
+
+	public virtual void Update()
+	{
+		ui_Canvas.localRotation = Quaternion.Inverse(((Component)this).transform.rotation);
+		((Component)this).transform.Rotate(new Vector3(0, 50f, 0f) * Time.deltaTime);
+		StartCoroutine(HoverMovement());
+	}
+
+	public IEnumerator HoverMovement()
+	{
+		bool flag = true;
+		if (!movement_Toggle)
+		{
+			((Component)this).transform.position = Vector3.SmoothDamp(((Component)this).transform.position, element_Target_Position + new Vector3(0f, 0.5f, 0f), ref element_Velocity, element_Smooth_Time);
+			yield return new WaitForSeconds(element_Smooth_Time + 1);
+			movement_Toggle = true;
+		}
+		else if (movement_Toggle == flag)
+		{
+			((Component)this).transform.position = Vector3.SmoothDamp(((Component)this).transform.position, element_Target_Position, ref element_Velocity, element_Smooth_Time);
+			yield return new WaitForSeconds(element_Smooth_Time + 1);
+			movement_Toggle = false;
+		}
+	}
+
+	public virtual void SendStats()
+	{
+		player_Elements_Combos.UpdateElements(((UnityEngine.Object)((Component)this).gameObject).name);
+		player_Perks.ReceiveElementStats(element_Stats, element_Rarity, ui_Text_Info.text);
+	}
+
+	public virtual void GenerateStats()
+	{
+		sprite_Rarity = ((Component)this).transform.FindChild("Sprite_Rarity");
+		ui_Text_Info = ((Text)(((Component)((Component)this).transform.FindChild("UI_Canvas/Panel_Mouse_Over/Text_Element_Info")).GetComponent(typeof(Text))));
+		if (Mathf.Round(UnityEngine.Random.Range(0f, 5f)) == 1)
+		{
+			element_Stats = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("<color=white>Weakened</color> | ", element_Stats_Array[UnityEngine.Random.Range(0, ((System.Array)element_Stats_Array).Length)]), " | "), Mathf.Round(UnityEngine.Random.Range(-3f, 3f)));
+			if (element_Stats.Contains("Max Health") || element_Stats.Contains("Max Mana"))
+			{
+				element_Stats = element_Stats.Remove(element_Stats.LastIndexOf("|") - 1);
+				element_Stats = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(element_Stats, " | "), Mathf.Round(UnityEngine.Random.Range(-3f, 3f)) * 10);
+			}
+			element_Name = element_Stats.Remove(element_Stats.IndexOf("|") - 1);
+			element_Stat_Type = element_Stats.Remove(0, element_Stats.IndexOf("|") + 2);
+			element_Stat_Type = element_Stat_Type.Remove(element_Stat_Type.IndexOf("|") - 1);
+			element_Stat_Amount = element_Stats.Remove(0, element_Stats.LastIndexOf("|") + 2);
+			if (int.Parse(element_Stat_Amount) >= 0)
+				element_Stat_Amount = Boo.Lang.Runtime.RuntimeServices.op_Addition("+", element_Stat_Amount);
+			element_Rarity = Color.white;
+			((Component)sprite_Rarity).GetComponent<Renderer>().material.color = element_Rarity;
+		}
+		else if (Mathf.Round(UnityEngine.Random.Range(0f, 7f)) == 1)
+		{
+			element_Stats = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("<color=green>Unusual</color> | ", element_Stats_Array[UnityEngine.Random.Range(0, ((System.Array)element_Stats_Array).Length)]), " | "), Mathf.Round(UnityEngine.Random.Range(1f, 3f)));
+			if (element_Stats.Contains("Max Health") || element_Stats.Contains("Max Mana"))
+			{
+				element_Stats = element_Stats.Remove(element_Stats.LastIndexOf("|") - 1);
+				element_Stats = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(element_Stats, " | "), Mathf.Round(UnityEngine.Random.Range(1f, 3f)) * 10);
+			}
+			element_Name = element_Stats.Remove(element_Stats.IndexOf("|") - 1);
+			element_Stat_Type = element_Stats.Remove(0, element_Stats.IndexOf("|") + 2);
+			element_Stat_Type = element_Stat_Type.Remove(element_Stat_Type.IndexOf("|") - 1);
+			element_Stat_Amount = element_Stats.Remove(0, element_Stats.LastIndexOf("|") + 2);
+			if (int.Parse(element_Stat_Amount) >= 0)
+				element_Stat_Amount = Boo.Lang.Runtime.RuntimeServices.op_Addition("+", element_Stat_Amount);
+			element_Rarity = Color.green;
+			((Component)sprite_Rarity).GetComponent<Renderer>().material.color = element_Rarity;
+		}
+		else if (Mathf.Round(UnityEngine.Random.Range(0f, 12f)) == 1)
+		{
+			element_Stats = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("<color=blue>Attuned</color> | ", element_Stats_Array[UnityEngine.Random.Range(0, ((System.Array)element_Stats_Array).Length)]), " | "), Mathf.Round(UnityEngine.Random.Range(4f, 6f)));
+			if (element_Stats.Contains("Max Health") || element_Stats.Contains("Max Mana"))
+			{
+				element_Stats = element_Stats.Remove(element_Stats.LastIndexOf("|") - 1);
+				element_Stats = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(element_Stats, " | "), Mathf.Round(UnityEngine.Random.Range(4f, 6f)) * 10);
+			}
+			element_Name = element_Stats.Remove(element_Stats.IndexOf("|") - 1);
+			element_Stat_Type = element_Stats.Remove(0, element_Stats.IndexOf("|") + 2);
+			element_Stat_Type = element_Stat_Type.Remove(element_Stat_Type.IndexOf("|") - 1);
+			element_Stat_Amount = element_Stats.Remove(0, element_Stats.LastIndexOf("|") + 2);
+			if (int.Parse(element_Stat_Amount) >= 0)
+				element_Stat_Amount = Boo.Lang.Runtime.RuntimeServices.op_Addition("+", element_Stat_Amount);
+			element_Rarity = Color.blue;
+			((Component)sprite_Rarity).GetComponent<Renderer>().material.color = element_Rarity;
+		}
+		else if (Mathf.Round(UnityEngine.Random.Range(0f, 20f)) == 1)
+		{
+			element_Stats = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("<color=purple>Mystical</color> | ", element_Stats_Array[UnityEngine.Random.Range(0, ((System.Array)element_Stats_Array).Length)]), " | "), Mathf.Round(UnityEngine.Random.Range(6f, 10f)));
+			if (element_Stats.Contains("Max Health") || element_Stats.Contains("Max Mana"))
+			{
+				element_Stats = element_Stats.Remove(element_Stats.LastIndexOf("|") - 1);
+				element_Stats = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(element_Stats, " | "), Mathf.Round(UnityEngine.Random.Range(6f, 10f)) * 10);
+			}
+			element_Name = element_Stats.Remove(element_Stats.IndexOf("|") - 1);
+			element_Stat_Type = element_Stats.Remove(0, element_Stats.IndexOf("|") + 2);
+			element_Stat_Type = element_Stat_Type.Remove(element_Stat_Type.IndexOf("|") - 1);
+			element_Stat_Amount = element_Stats.Remove(0, element_Stats.LastIndexOf("|") + 2);
+			if (int.Parse(element_Stat_Amount) >= 0)
+				element_Stat_Amount = Boo.Lang.Runtime.RuntimeServices.op_Addition("+", element_Stat_Amount);
+			element_Rarity = Color.magenta;
+			((Component)sprite_Rarity).GetComponent<Renderer>().material.color = element_Rarity;
+		}
+		else if (Mathf.Round(UnityEngine.Random.Range(0f, 30f)) == 1)
+		{
+			element_Stats = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("<color=orange>Ancient</color> | ", element_Stats_Array[UnityEngine.Random.Range(0, ((System.Array)element_Stats_Array).Length)]), " | "), Mathf.Round(UnityEngine.Random.Range(10f, 20f)));
+			if (element_Stats.Contains("Max Health") || element_Stats.Contains("Max Mana"))
+			{
+				element_Stats = element_Stats.Remove(element_Stats.LastIndexOf("|") - 1);
+				element_Stats = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(element_Stats, " | "), Mathf.Round(UnityEngine.Random.Range(10f, 20f)) * 10);
+			}
+			element_Name = element_Stats.Remove(element_Stats.IndexOf("|") - 1);
+			element_Stat_Type = element_Stats.Remove(0, element_Stats.IndexOf("|") + 2);
+			element_Stat_Type = element_Stat_Type.Remove(element_Stat_Type.IndexOf("|") - 1);
+			element_Stat_Amount = element_Stats.Remove(0, element_Stats.LastIndexOf("|") + 2);
+			if (int.Parse(element_Stat_Amount) >= 0)
+				element_Stat_Amount = Boo.Lang.Runtime.RuntimeServices.op_Addition("+", element_Stat_Amount);
+			element_Rarity = new Color(1f, 0.5f, 0f);
+			((Component)sprite_Rarity).GetComponent<Renderer>().material.color = element_Rarity;
+		}
+		else
+		{
+			element_Stats = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(" | ", "No Bonus"), " | "), string.Empty);
+			element_Name = element_Stats.Remove(element_Stats.IndexOf("|") - 1);
+			element_Stat_Type = element_Stats.Remove(0, element_Stats.IndexOf("|") + 2);
+			element_Stat_Type = element_Stat_Type.Remove(element_Stat_Type.IndexOf("|") - 1);
+			element_Stat_Amount = element_Stats.Remove(0, element_Stats.LastIndexOf("|") + 2);
+			element_Rarity = Color.grey;
+			((Component)sprite_Rarity).GetComponent<Renderer>().material.color = element_Rarity;
+		}
+		ui_Text_Info.text = ui_Text_Info.text.Replace("NAME", element_Name);
+		ui_Text_Info.text = ui_Text_Info.text.Replace("STAT", element_Stat_Type);
+		ui_Text_Info.text = ui_Text_Info.text.Replace("AMT", element_Stat_Amount);
+	}
+
+	public virtual void ReceiveStats(string received_Stats)
+	{
+		ui_Text_Info = ((Text)(((Component)((Component)this).transform.FindChild("UI_Canvas/Panel_Mouse_Over/Text_Element_Info")).GetComponent(typeof(Text))));
+		if (received_Stats.Contains("No Bonus"))
+		{
+			element_Stats = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(" | ", "No Bonus"), " | "), string.Empty);
+			ui_Text_Info.text = ui_Text_Info.text.Replace("NAME", string.Empty);
+			ui_Text_Info.text = ui_Text_Info.text.Replace("STAT AMT", "No Bonus");
+		}
+		else
+		{
+			element_Stats = received_Stats;
+			element_Name = received_Stats.Remove(received_Stats.IndexOf("|") - 1);
+			element_Stat_Type = received_Stats.Remove(0, received_Stats.IndexOf("|") + 2);
+			element_Stat_Type = element_Stat_Type.Remove(element_Stat_Type.IndexOf("|") - 1);
+			element_Stat_Amount = received_Stats.Remove(0, received_Stats.LastIndexOf("|") + 2);
+			if (int.Parse(element_Stat_Amount) >= 0)
+				element_Stat_Amount = Boo.Lang.Runtime.RuntimeServices.op_Addition("+", element_Stat_Amount);
+			ui_Text_Info.text = ui_Text_Info.text.Replace("NAME", element_Name);
+			ui_Text_Info.text = ui_Text_Info.text.Replace("STAT", element_Stat_Type);
+			ui_Text_Info.text = ui_Text_Info.text.Replace("AMT", element_Stat_Amount);
+		}
+	}
+
+	public virtual void ReceiveRarityColor(Color received_Color)
+	{
+		sprite_Rarity = ((Component)this).transform.FindChild("Sprite_Rarity");
+		element_Rarity = received_Color;
+		((Component)sprite_Rarity).GetComponent<Renderer>().material.color = received_Color;
+	}
+}

@@ -1,0 +1,328 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using Boo.Lang.Runtime;
+
+[Serializable]
+public class Form_PlantArcane_ForestElemental : MonoBehaviour
+{
+	private GameInfo_Elements_Combos player_Elements_Combos;
+
+	private GameInfo_Player_Stats player_Stats;
+
+	private Animator animator;
+
+	private Transform particle_System_Current;
+
+	private Transform effect_Ice_Block;
+
+	private GameObject camera_Main;
+
+	private GameObject player_UI;
+
+	private Transform ui_Canvas;
+
+	private Text ui_Text_Info;
+
+	private GameObject ui_Damage_Number;
+
+	private GameObject ui_Damage_Number_Spawned;
+
+	private Vector3 ui_Damage_Number_Position;
+
+	private GameObject ui_Damage_Status;
+
+	private GameObject ui_Damage_Status_Spawned;
+
+	private string ui_Damage_Info;
+
+	private string ui_Status_Info;
+
+	public int direction_Toggle;
+
+	private bool is_Shaking;
+
+	private AudioSource sound_Source;
+
+	public AudioSource sound_Source_Attack;
+
+	private AudioClip sound_Movement;
+
+	private AudioClip sound_Jump;
+
+	public Form_PlantArcane_ForestElemental()
+	{
+	}
+
+	public virtual void Start()
+	{
+		ui_Damage_Number = (GameObject)Resources.Load("Prefabs/UI/Text_Damage_Number");
+		ui_Damage_Status = (GameObject)Resources.Load("Prefabs/UI/Text_Damage_Status");
+		player_Elements_Combos = (GameInfo_Elements_Combos)GameObject.Find("GameInfo_Scripts_Holder").GetComponent(typeof(GameInfo_Elements_Combos));
+		player_Stats = (GameInfo_Player_Stats)GameObject.Find("GameInfo_Scripts_Holder").GetComponent(typeof(GameInfo_Player_Stats));
+		animator = (Animator)gameObject.GetComponentInChildren(typeof(Animator));
+		player_UI = GameObject.Find("UI_Canvas_Player");
+		ui_Canvas = transform.FindChild("UI_Canvas");
+		ui_Text_Info = (Text)transform.FindChild("UI_Canvas/Text_Form_Info").GetComponent(typeof(Text));
+		effect_Ice_Block = transform.FindChild("Effect_Ice_Block");
+		camera_Main = GameObject.FindGameObjectWithTag("MainCamera");
+		player_Stats.gameObject_Player = gameObject;
+		player_Stats.is_Attacking = false;
+		player_Stats.disable_Regen = false;
+		player_Stats.damage_Amount = 35;
+		player_Stats.damage_Type = "Arcane";
+		player_Stats.damage_Status_Amount = 0;
+		player_Stats.damage_Status_Time = 0;
+		player_Stats.speed = 4;
+		player_Stats.jump_Toggle = false;
+		direction_Toggle = 0;
+		sound_Source = GetComponent<AudioSource>();
+		sound_Movement = (AudioClip)Resources.Load("Sounds/Forms/Arcane/Form_PlantArcane_ForestElemental_Movement");
+		sound_Jump = (AudioClip)Resources.Load("Sounds/Forms/Arcane/Form_PlantArcane_ForestElemental_Jump");
+		player_UI.SendMessage("SetTextFormInfo", ui_Text_Info.text, SendMessageOptions.DontRequireReceiver);
+		ui_Text_Info.enabled = false;
+	}
+
+	public virtual void OnEnable()
+	{
+		if (player_Stats != null)
+		{
+			player_Stats.is_Attacking = false;
+			player_Stats.disable_Regen = false;
+			player_Stats.jump_Toggle = false;
+			player_Stats.immobile = false;
+			player_Stats.is_Healing = false;
+			player_Stats.is_Regen = false;
+			if (particle_System_Current != null)
+			{
+				particle_System_Current.GetComponent<ParticleSystem>().Stop();
+			}
+			if (effect_Ice_Block != null)
+			{
+				effect_Ice_Block.localScale = new Vector3(0.1f, 0.1f, 0.1f);
+				effect_Ice_Block.gameObject.SetActive(false);
+			}
+		}
+	}
+
+	public virtual void OnDisable()
+	{
+		CancelInvoke("CameraShake");
+	}
+
+	public virtual void Update()
+	{
+		ui_Canvas.localRotation = Quaternion.Inverse(transform.rotation);
+		if (player_Stats.ui_Button_Movement_Jump && !player_Stats.jump_Toggle && !player_Stats.immobile)
+		{
+			player_Stats.ui_Button_Movement_Jump = false;
+			animator.SetTrigger("Jump");
+			sound_Source.clip = sound_Jump;
+			sound_Source.loop = false;
+			sound_Source.Play();
+			transform.GetComponent<Rigidbody>().AddForce(new Vector3(0, 7, 0), ForceMode.VelocityChange);
+			player_Stats.jump_Toggle = true;
+			StartCoroutine_Auto(JumpDetection());
+		}
+		if (Input.touchCount > 0 && !player_Stats.is_Attacking && player_Stats.mana_Current >= 10 && !player_Stats.immobile)
+		{
+			if (Input.GetTouch(0).phase == TouchPhase.Began && !player_Stats.using_UI)
+			{
+				if (!UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId))
+				{
+					StartCoroutine_Auto(Attack("Single Fire"));
+					return;
+				}
+			}
+			if (Input.touchCount > 1 && Input.GetTouch(1).phase == TouchPhase.Began && !player_Stats.using_UI)
+			{
+				if (!UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(Input.GetTouch(1).fingerId))
+				{
+					StartCoroutine_Auto(Attack("Single Fire"));
+				}
+			}
+		}
+	}
+
+	public virtual void FixedUpdate()
+	{
+		bool active = true;
+		if (!player_Stats.immobile)
+		{
+			if (Input.GetButtonDown("Action") == active)
+			{
+				Instantiate(player_Elements_Combos.combo, transform.position, Quaternion.identity);
+				player_Elements_Combos.SwitchForm();
+				Destroy(gameObject);
+			}
+			if (player_Stats.ui_Button_Movement_Right)
+			{
+				if (!sound_Source.isPlaying)
+				{
+					sound_Source.loop = true;
+					sound_Source.clip = sound_Movement;
+					sound_Source.Play();
+				}
+				if (!IsInvoking("CameraShake"))
+				{
+					InvokeRepeating("CameraShake", 0f, 0.6f);
+				}
+				animator.SetBool("is_Moving", true);
+				if (direction_Toggle == 1)
+				{
+					transform.Rotate(new Vector3(0, -180, 0));
+					direction_Toggle = 0;
+				}
+				GetComponent<Rigidbody>().MovePosition(GetComponent<Rigidbody>().position + new Vector3(player_Stats.speed, 0, 0) * Time.deltaTime);
+			}
+			else
+			{
+				if (player_Stats.ui_Button_Movement_Left)
+				{
+					if (!sound_Source.isPlaying)
+					{
+						sound_Source.loop = true;
+						sound_Source.clip = sound_Movement;
+						sound_Source.Play();
+					}
+					if (!IsInvoking("CameraShake"))
+					{
+						InvokeRepeating("CameraShake", 0f, 0.6f);
+					}
+					animator.SetBool("is_Moving", true);
+					if (direction_Toggle == 0)
+					{
+						transform.Rotate(new Vector3(0, 180, 0));
+						direction_Toggle = 1;
+					}
+					GetComponent<Rigidbody>().MovePosition(GetComponent<Rigidbody>().position - new Vector3(player_Stats.speed, 0, 0) * Time.deltaTime);
+				}
+				else
+				{
+					if (Input.GetAxis("Horizontal") == 0)
+					{
+						if (!player_Stats.jump_Toggle)
+						{
+							sound_Source.Stop();
+						}
+						CancelInvoke("CameraShake");
+						animator.SetBool("is_Moving", false);
+					}
+				}
+			}
+		}
+		else
+		{
+			if (player_Stats.immobile == active)
+			{
+				sound_Source.Stop();
+				CancelInvoke("CameraShake");
+				animator.SetBool("is_Moving", false);
+			}
+		}
+	}
+
+	public virtual void OnCollisionEnter(Collision other)
+	{
+		if (other.gameObject.tag == "Player")
+		{
+			return;
+		}
+		player_Stats.jump_Toggle = false;
+	}
+
+	public virtual IEnumerator Attack(string attack_Type)
+	{
+		player_Stats.mana_Current = player_Stats.mana_Current - 10;
+		sound_Source_Attack.pitch = UnityEngine.Random.Range(0.8f, 1.2f);
+		sound_Source_Attack.Play();
+		player_Stats.is_Attacking = true;
+		if (attack_Type == "Single Fire")
+		{
+			animator.SetTrigger("attack");
+		}
+		yield return new WaitForSeconds(0.8f);
+		CameraShake();
+		player_Stats.is_Attacking = false;
+	}
+
+	public virtual IEnumerator JumpDetection()
+	{
+		while (true)
+		{
+			if (!player_Stats.jump_Toggle)
+			{
+				yield break;
+			}
+			yield return new WaitForSeconds(0.1f);
+			if (Physics.Raycast(transform.position, new Vector3(0, -1, 0), 2f))
+			{
+				player_Stats.jump_Toggle = false;
+			}
+		}
+	}
+
+	public virtual void CameraShake()
+	{
+		camera_Main.SendMessage("CameraShake", 0.2f);
+	}
+
+	public virtual void UseMana()
+	{
+		player_Stats.mana_Current = player_Stats.mana_Current - 10;
+	}
+
+	public virtual void GetUIDamageInfo(string info)
+	{
+		ui_Damage_Info = info;
+		ui_Damage_Number_Spawned = (GameObject)Instantiate(ui_Damage_Number, transform.position, Quaternion.identity);
+		ui_Damage_Number_Spawned.transform.SetParent(ui_Canvas.transform);
+		ui_Damage_Number_Spawned.transform.position = transform.position;
+		ui_Damage_Number_Spawned.SendMessage("GetDamageStats", ui_Damage_Info, SendMessageOptions.DontRequireReceiver);
+	}
+
+	public virtual void GetUIStatusInfo(string info)
+	{
+		ui_Status_Info = info;
+		ui_Damage_Status_Spawned = (GameObject)Instantiate(ui_Damage_Status, transform.position, Quaternion.identity);
+		ui_Damage_Status_Spawned.transform.SetParent(ui_Canvas.transform);
+		ui_Damage_Status_Spawned.transform.position = transform.position;
+		ui_Damage_Status_Spawned.SendMessage("GetDamageStats", info, SendMessageOptions.DontRequireReceiver);
+	}
+
+	public virtual IEnumerator StatusParticles(string particle_System)
+	{
+		bool active = true;
+		if (particle_System.Contains("True"))
+		{
+			particle_System_Current = transform.FindChild(RuntimeServices.op_Addition("Particle_System_Form_Normal_Status_", particle_System.Replace(" True", string.Empty)));
+			particle_System_Current.GetComponent<ParticleSystem>().Play();
+			if (particle_System.Contains("Ice") == active)
+			{
+				effect_Ice_Block.gameObject.SetActive(true);
+				while (effect_Ice_Block.localScale.x < 2)
+				{
+					effect_Ice_Block.localScale = effect_Ice_Block.localScale + new Vector3(0.2f, 0.2f, 0.2f);
+					yield return new WaitForSeconds(0.1f);
+				}
+			}
+			yield break;
+		}
+		if (particle_System.Contains("False"))
+		{
+			particle_System_Current = transform.FindChild(RuntimeServices.op_Addition("Particle_System_Form_Normal_Status_", particle_System.Replace(" False", string.Empty)));
+			particle_System_Current.GetComponent<ParticleSystem>().Stop();
+			if (particle_System.Contains("Ice") == active)
+			{
+				effect_Ice_Block.localScale = new Vector3(0.1f, 0.1f, 0.1f);
+				effect_Ice_Block.gameObject.SetActive(false);
+			}
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class GameInfo_Element_Combos_Fire : MonoBehaviour {
+	
+	private GameInfo_Player_Stats player_Stats;
+	private GameInfo_Elements_Combos player_Elements_Combos;
+	
+	public void Start ()
+	{
+		//Get Scripts
+		player_Stats = (GameInfo_Player_Stats)GameObject.Find ("GameInfo_Scripts_Holder").GetComponent (typeof(GameInfo_Player_Stats));
+		player_Elements_Combos = (GameInfo_Elements_Combos)GameObject.Find("GameInfo_Scripts_Holder").GetComponent(typeof(GameInfo_Elements_Combos));
+	}
+	
+	//Loadout Casting Elements...
+	public void CheckCombo (string element_1, string element_2)
+	{
+		if (element_2 == string.Empty) //Not a double element spell...
+			player_Elements_Combos.combo = Resources.Load("Prefabs/Forms/Fire/Form_Fire_Engulf");
+		else if (element_2.Contains("Fire"))
+			player_Elements_Combos.combo = Resources.Load("Prefabs/Forms/Fire/Form_Fire_Nova");
+		else if (element_2.Contains("Water"))
+			player_Elements_Combos.combo = Resources.Load("Prefabs/Forms/Fire/Form_FireWater_SteamJet");
+		else if (element_2.Contains("Plant"))
+			player_Elements_Combos.combo = Resources.Load("Prefabs/Forms/Fire/Form_FirePlant_BlazeCreeper");
+		else if (element_2.Contains("Arcane"))
+			player_Elements_Combos.combo = Resources.Load("Prefabs/Forms/Arcane/Form_FireArcane_PhoenixElemental");
+	}	
+}

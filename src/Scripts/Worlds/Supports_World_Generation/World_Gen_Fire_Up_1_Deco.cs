@@ -1,0 +1,43 @@
+using UnityEngine;
+
+[System.Serializable]
+public class World_Gen_Fire_Up_1_Deco : MonoBehaviour {
+	
+	private World_Generator_Fire world_Gen_Fire;
+	
+	private object[] deco_Prefabs;
+	private int deco_Prefabs_Index;
+	
+	public float index_Multiplier;
+
+	public virtual  void ManualStart (int random_Index){		
+		world_Gen_Fire = (World_Generator_Fire)GameObject.Find ("GameInfo_Scripts_Holder").GetComponent (typeof(World_Generator_Fire));
+
+		deco_Prefabs_Index = random_Index;
+		deco_Prefabs = Resources.LoadAll ("Prefabs/Worlds/World_Fire/Deco/Up_1");
+		index_Multiplier = deco_Prefabs.Length * 1.0f / 9;
+		if (index_Multiplier < 1) index_Multiplier = 1;
+		deco_Prefabs_Index = (int)(deco_Prefabs_Index * index_Multiplier);
+		if (deco_Prefabs_Index >= deco_Prefabs.Length) deco_Prefabs_Index = 0;
+
+		GenerateBackgroundDeco ();
+	}
+	
+	public virtual void GenerateBackgroundDeco () {
+		Instantiate (deco_Prefabs [deco_Prefabs_Index], transform.localPosition + new Vector3 (0, 9.8f, 5.3f), Quaternion.identity);
+		deco_Prefabs_Index++;
+		if (deco_Prefabs_Index >= deco_Prefabs.Length) deco_Prefabs_Index = 0;
+		
+		Instantiate (deco_Prefabs [deco_Prefabs_Index], transform.localPosition + new Vector3 (0, 14.4f, 13.8f), Quaternion.identity);
+		deco_Prefabs_Index++;
+		if (deco_Prefabs_Index >= deco_Prefabs.Length) deco_Prefabs_Index = 0;
+		
+		Instantiate (deco_Prefabs [deco_Prefabs_Index], transform.localPosition + new Vector3 (0, 16.3f, 22.4f), Quaternion.identity);
+		deco_Prefabs_Index++;
+		if (deco_Prefabs_Index >= deco_Prefabs.Length) deco_Prefabs_Index = 0;
+	}
+	
+	public virtual void Main () {
+	}
+
+}
