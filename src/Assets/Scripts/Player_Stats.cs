@@ -181,7 +181,7 @@ public class GameInfo_Player_Stats : MonoBehaviour {
 	}
 
 
-	IEnumerator PlayerDefeated(){
+	public IEnumerator PlayerDefeated(){
 
 		// Particle and sound effect.
 		effect_Destroyed = (GameObject)Instantiate(Resources.Load("Prefabs/Effects/Particle_System_Enemy_Destroyed"), gameObject_Player.transform.position, Quaternion.identity);

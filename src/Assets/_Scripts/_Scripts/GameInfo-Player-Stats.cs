@@ -53,3 +53,16 @@ public class TempData
     {
     }
 }
+
+[System.Serializable]
+public class PlayerOptions
+{
+    public float sound_Effects_Volume;
+
+    public float sound_Music_Volume;
+
+    //Set default values
+    public PlayerOptions()
+    {
+    }
+}

@@ -19,7 +19,7 @@ public class World_Gen_Fire_Boss_Spawn : MonoBehaviour {
 
 	private bool portal_Spawned;
 
-	private object[] boss_Prefabs;
+	private UnityEngine.Object[] boss_Prefabs;
 	
 	private Vector3 player_Last_Position;
 

@@ -5,7 +5,7 @@ public class World_Gen_Fire_Down_1_Deco : MonoBehaviour {
 	
 	private World_Generator_Fire world_Gen_Fire;
 	
-	private object[] deco_Prefabs;
+	private UnityEngine.Object[] deco_Prefabs;
 	private int deco_Prefabs_Index;
 	
 	public float index_Multiplier;

@@ -7,7 +7,7 @@ public class World_Gen_Fire_Flat_Elements : MonoBehaviour {
 
 	public string world_Seed;
 
-	private object[] element_Prefabs;
+	private UnityEngine.Object[] element_Prefabs;
 	private int element_Prefabs_Index;
 	public float index_Multiplier;
 

@@ -7,7 +7,7 @@ public class World_Gen_Fire_Flat_Enemies : MonoBehaviour {
 
 	private bool first_Chunk;
 	
-	private object[] enemy_Prefabs;
+	private UnityEngine.Object[] enemy_Prefabs;
 	public int[] enemy_Max;
 	private int enemy_Max_Index;
 	private int enemies_Spawned;
