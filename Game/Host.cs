@@ -16,6 +16,7 @@ namespace Game
 		public static readonly List<string> Output = new List<string>();
 		static Action<string> write;
 		static GameObject hovered;
+		static int loads;
 
 		public static bool Quit => Engine.QuitRequested;
 
@@ -29,7 +30,7 @@ namespace Game
 			Engine.Log = Print;
 			Engine.LogError = m => Print("Error: " + m);
 			Engine.SceneNames = Scenes.Names;
-			Engine.BuildScene = name => { Scenes.Build(name); Print("Loaded scene " + name); };
+			Engine.BuildScene = name => { Scenes.Build(name); loads++; Print("Loaded scene " + name); };
 			Prefabs.Register();
 			hovered = null;
 			Engine.LoadScene(scene);
@@ -72,7 +73,10 @@ namespace Game
 				case "show": Show(Find(w[1])); return;
 				default: throw new ArgumentException("Unknown command " + w[0]);
 			}
+			int before = loads;
 			Engine.RunFrame();
+			// A scene loaded at the end of that frame starts before the player can act on it.
+			if (loads != before) Engine.RunFrame();
 		}
 
 		static Vector2 Point(string[] w)

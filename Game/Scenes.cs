@@ -55,11 +55,9 @@ namespace Game
 		static void TitleScreen()
 		{
 			Common();
-			GameObject camera = Make("Camera_Main", tag: "MainCamera");
-			camera.AddComponent<Camera>();
+			GameObject camera = MainCamera();
 			camera.AddComponent<Animator>();
 			camera.AddComponent<AudioSource>();
-			camera.transform.position = new Vector3(0, 0, -10);
 
 			GameObject globe = Make("Scene_World_Fire");
 			globe.AddComponent<Collider>().enabled = false;
@@ -96,9 +94,49 @@ namespace Game
 			Make("Utility_Screenshot").AddComponent<Utility_Screenshot>();
 		}
 
+		static GameObject MainCamera()
+		{
+			GameObject camera = Make("Camera_Main", tag: "MainCamera");
+			camera.AddComponent<Camera>();
+			camera.transform.position = new Vector3(0, 0, -10);
+			return camera;
+		}
+
+		static T Control<T>(GameObject parent, string name, bool interactable = true) where T : Selectable
+		{
+			T control = Make(name, parent).AddComponent<T>();
+			control.interactable = interactable;
+			return control;
+		}
+
 		static void SeedLoad()
 		{
 			Common();
+			MainCamera();
+
+			GameObject newWorld = Make("UI_Canvas_New_World");
+			newWorld.AddComponent<Canvas>();
+			newWorld.AddComponent<Animator>();
+			GameObject panel = Make("Panel_New_World", newWorld);
+			panel.AddComponent<Menu_Seed_New_World>();
+			panel.AddComponent<AudioSource>();
+			Control<Button>(panel, "Button_Generate_World");
+
+			GameObject load = Make("UI_Canvas_Load_Seed");
+			load.AddComponent<Canvas>();
+			load.AddComponent<Menu_World_Fire_Seed_Load>();
+			load.AddComponent<AudioSource>();
+			Control<Button>(load, "Button_Load_World", false);
+			Control<Button>(load, "Button_Delete_World", false);
+			for (int slot = 1; slot <= 5; slot++) Label(Control<Button>(load, "Button_" + slot).gameObject, "Text", "Save Slot");
+
+			GameObject difficulty = Make("UI_Canvas_Difficulty");
+			difficulty.AddComponent<Canvas>().enabled = false;
+			difficulty.AddComponent<Menu_Game_Difficulty>();
+			difficulty.AddComponent<AudioSource>();
+			Control<Toggle>(difficulty, "Toggle_Difficulty_Easy");
+			Control<Toggle>(difficulty, "Toggle_Difficulty_Normal").isOn = true;
+			Control<Toggle>(difficulty, "Toggle_Difficulty_Hard");
 		}
 
 		static void WorldFire()
@@ -109,6 +147,13 @@ namespace Game
 		static void SeedSave()
 		{
 			Common();
+			MainCamera();
+			GameObject save = Make("UI_Canvas_Save_Seed");
+			save.AddComponent<Canvas>();
+			save.AddComponent<Menu_World_Fire_Seed_Save>();
+			save.AddComponent<AudioSource>();
+			Control<Button>(save, "Button_Save", false);
+			Label(save, "Text_Error_Text", "A name can't hold < > [ ]").enabled = false;
 		}
 	}
 }

@@ -485,6 +485,21 @@ namespace UnityEngine
 			return copy;
 		}
 
+		// As Unity's serializer does: a script's serialized strings, arrays, lists and plain classes are never null.
+		internal static void InitSerializedFields(Component c)
+		{
+			if (c.GetType().Assembly == typeof(Engine).Assembly) return;
+			foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+			{
+				if (f.IsNotSerialized || f.IsInitOnly || f.GetValue(c) != null) continue;
+				Type t = f.FieldType;
+				if (t == typeof(string)) f.SetValue(c, "");
+				else if (t.IsArray) f.SetValue(c, Array.CreateInstance(t.GetElementType(), 0));
+				else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(t));
+				else if (t.IsClass && t.IsSerializable && t.Assembly == c.GetType().Assembly && !typeof(Object).IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null) f.SetValue(c, Activator.CreateInstance(t));
+			}
+		}
+
 		static readonly HashSet<string> engineFields = new HashSet<string> { "go", "awoken", "started", "destroyed", "objectName" };
 
 		static void CopyFields(Component from, Component to, Dictionary<object, object> map)

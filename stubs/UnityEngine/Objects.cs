@@ -62,6 +62,7 @@ namespace UnityEngine
 		{
 			Component c = (Component)Activator.CreateInstance(type);
 			c.go = this;
+			Engine.InitSerializedFields(c);
 			components.Add(c);
 			if (type == typeof(RectTransform) && cachedTransform != null) { components.Remove(cachedTransform); ((Transform)c).Adopt(cachedTransform); cachedTransform = (Transform)c; }
 			return c;

@@ -41,7 +41,7 @@ namespace Game.Tests
 
 		protected static bool Printed(string text) => Host.Output.Any(l => l.Contains(text));
 
-		protected static void NoErrors() => Assert.DoesNotContain(Host.Output, l => l.StartsWith("Error"));
+		protected static void NoErrors() => Assert.Empty(Host.Output.Where(l => l.StartsWith("Error")));
 
 		public void Dispose()
 		{
