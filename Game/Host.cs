@@ -37,13 +37,6 @@ namespace Game
 			Engine.RunFrame();
 		}
 
-		// Unity clears the scene when the program ends: OnDisable and OnDestroy run.
-		public static void Stop()
-		{
-			foreach (GameObject go in Engine.SceneObjects().Where(g => g.transform.parent == null).ToList()) Object.Destroy(go);
-			Engine.RunFrame();
-		}
-
 		static void Print(string line)
 		{
 			Output.Add(line);

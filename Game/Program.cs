@@ -18,7 +18,6 @@ namespace Game
 				try { Host.Execute(line); }
 				catch (Exception e) { Console.WriteLine("Error: " + e.Message); }
 			}
-			Host.Stop();
 			return 0;
 		}
 	}

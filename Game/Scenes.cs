@@ -139,9 +139,105 @@ namespace Game
 			Control<Toggle>(difficulty, "Toggle_Difficulty_Hard");
 		}
 
+		static GameObject Panel(string name, GameObject parent, bool active = true)
+		{
+			GameObject go = Make(name, parent, active: active);
+			go.AddComponent<RectTransform>();
+			return go;
+		}
+
 		static void WorldFire()
 		{
 			Common();
+			// GameInfo first: the camera reads the player that its Start spawns; the saves load after the defaults.
+			GameObject info = Make("GameInfo_Scripts_Holder");
+			info.AddComponent<GameInfo_Player_Stats>().cursor_Texture = new Texture2D { name = "Cursor" };
+			info.AddComponent<GameInfo_Elements_Combos>();
+			info.AddComponent<GameInfo_Element_Combos_Fire>();
+			info.AddComponent<GameInfo_Element_Combos_Water>();
+			info.AddComponent<GameInfo_Element_Combos_Plant>();
+			info.AddComponent<GameInfo_Element_Combos_Arcane>();
+			info.AddComponent<GameInfo_Player_Element_Perks>();
+			info.AddComponent<GameInfo_Player_Lvls_Perks>();
+			info.AddComponent<GameInfo_Player_Dmg_Calc>();
+			info.AddComponent<GameInfo_Achievements>();
+			info.AddComponent<World_Generator_Fire>();
+			GameInfo_Data_Save_Load saves = info.AddComponent<GameInfo_Data_Save_Load>();
+
+			GameObject camera = MainCamera();
+			camera.AddComponent<Camera_Main>();
+			camera.AddComponent<AudioSource>();
+			Make("Sprite_Camera_Effects", camera).AddComponent<Renderer>().material.color = new Color(0, 0, 0, 0);
+
+			GameObject player = Make("UI_Canvas_Player");
+			player.AddComponent<Canvas>();
+			player.AddComponent<UI_Player_Main>();
+			UI_Player_Menu menu = player.AddComponent<UI_Player_Menu>();
+			player.AddComponent<UI_Player_Element_Slots>();
+			UI_HideOnMouseOver hide = player.AddComponent<UI_HideOnMouseOver>();
+			player.AddComponent<Form_Movement_Mobile>();
+			Make("Slider_Health_Bar", player).AddComponent<Slider>();
+			Make("Slider_Mana_Bar", player).AddComponent<Slider>();
+			Make("Slider_Exp_Bar", player).AddComponent<Slider>();
+			GameObject formInfo = Panel("Panel_Form_Info", player);
+			Label(formInfo, "Text_Form_Info");
+			GameObject mouseOver = Panel("Panel_Mouse_Over_Info", player);
+			Label(mouseOver, "Text_Mouse_Over_Info");
+			hide.UI_FormInfo = formInfo;
+			hide.UI_MouseOverInfo = mouseOver;
+			Label(player, "Text_Health_Mana_Info", "Health: HP_CURRENT/HP_MAX (+HEAL_RATE/s)\nMana: MANA_CURRENT/MANA_MAX (+REGEN_RATE/s)").gameObject.SetActive(false);
+			Label(player, "Text_Exp_Level_Info", "EXP to next level: EXP_NEEDED\nElemental: ELEMENTAL_LVL Heroic: HEROIC_LVL Arcane Legend: ARCANE_LVL\nPerk points: PERK_POINTS").gameObject.SetActive(false);
+			GameObject perksButton = Make("Button_Perks", player);
+			perksButton.AddComponent<Button>();
+			Panel("Panel_Perks", perksButton, false);
+			Make("Button_Element_1", player).AddComponent<Button>();
+			Make("Button_Element_2", player).AddComponent<Button>();
+			GameObject gameMenu = Panel("Panel_Game_Menu", player, false);
+			GameObject joystick = Panel("Joystick", player);
+			joystick.transform.position = new Vector3(100, 100, 0);
+			Panel("Joystick_Thumb", joystick);
+			joystick.AddComponent<UI_Joystick>();
+
+			GameObject options = Panel("Panel_Options", player, false);
+			GameInfo_Player_Options playerOptions = options.AddComponent<GameInfo_Player_Options>();
+			playerOptions.sound_Mixer = Mixer;
+			playerOptions.UI_GameMenu = gameMenu;
+			playerOptions.Player_Menu = menu;
+			playerOptions.UI_Slider_SoundEffects = Make("Slider_Sound_Effects", options).AddComponent<Slider>();
+			playerOptions.UI_Slider_SoundMusic = Make("Slider_Music", options).AddComponent<Slider>();
+			menu.UI_Options_Menu = options;
+			saves.player_Options = playerOptions;
+
+			GameObject perks = Make("UI_Canvas_Perks");
+			perks.AddComponent<Canvas>().enabled = false;
+			perks.AddComponent<UI_Perks_Main>();
+			perks.AddComponent<UI_Perks_Menu>();
+			perks.AddComponent<AudioSource>();
+			Label(Panel("Panel_Mouse_Over_Info", perks), "Text_Mouse_Over_Info");
+			Label(Panel("Panel_Perk_Points_Info", perks), "Text_Perk_Points_Info");
+			Label(Panel("Panel_Upper_Text", perks), "Text_Upper", "EXP: EXP/NXTLVL  Elemental: ELVL  Heroic: HLVL  Arcane Legend: ALVL");
+			Label(Make("Button_Perk_Bonuses", Panel("Panel_Perks_Menu", perks)), "Text_Perk_Bonuses");
+
+			GameObject center = Make("Scene_Perks_Center");
+			center.transform.position = new Vector3(0, -500, 0);
+			string[][] perkInfo =
+			{
+				new[] { "Max_Health", "Max Health: +AMT" }, new[] { "Heal_Rate", "Heal Rate: +AMT" },
+				new[] { "Max_Mana", "Max Mana: +AMT" }, new[] { "Regen_Rate", "Mana Regen: +AMT" },
+				new[] { "General_Damage", "General Damage: +DMG" }, new[] { "Fire_Spec", "Fire Specialization: AMT" },
+				new[] { "Water_Spec", "Water Specialization: DMG / AMT" }, new[] { "Plant_Spec", "Plant Specialization: DMG / AMT" },
+				new[] { "Arcane_Spec", "Arcane Specialization: DMG / AMT / MAX" },
+			};
+			for (int i = 0; i < perkInfo.Length; i++)
+			{
+				GameObject perk = Make("Perk_" + perkInfo[i][0]);
+				perk.transform.position = center.transform.position + new Vector3((i % 3 - 1) * 4, (i / 3 - 1) * 4, 0);
+				perk.AddComponent<Light>().range = 1;
+				perk.AddComponent<AudioSource>();
+				perk.AddComponent<Collider>();
+				perk.AddComponent<UI_Perks_Perk>();
+				Label(Make("Canvas_Perk", perk), "Text_Perk_Info", perkInfo[i][1]);
+			}
 		}
 
 		static void SeedSave()

@@ -344,8 +344,11 @@ namespace UnityEngine
 			return true;
 		}
 
-		static void Error(Component c, string name, Exception e) =>
-			LogError($"{e.GetType().Name}: {e.Message} ({c.GetType().Name}.{name} on {c.go?.name})");
+		static void Error(Component c, string name, Exception e)
+		{
+			string at = e.StackTrace?.Split('\n').FirstOrDefault()?.Trim() ?? "";
+			LogError($"{e.GetType().Name}: {e.Message} ({c.GetType().Name}.{name} on {c.go?.name}) {at}");
+		}
 
 		internal static void SendMessage(GameObject go, string name, object value, bool hasValue, SendMessageOptions options)
 		{

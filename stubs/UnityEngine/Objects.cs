@@ -64,7 +64,7 @@ namespace UnityEngine
 			c.go = this;
 			Engine.InitSerializedFields(c);
 			components.Add(c);
-			if (type == typeof(RectTransform) && cachedTransform != null) { components.Remove(cachedTransform); ((Transform)c).Adopt(cachedTransform); cachedTransform = (Transform)c; }
+			if (type == typeof(RectTransform) && cachedTransform != null) { components.Remove(cachedTransform); ((Transform)c).Replace(cachedTransform); cachedTransform = (Transform)c; }
 			return c;
 		}
 
@@ -188,6 +188,16 @@ namespace UnityEngine
 		internal List<Transform> children = new List<Transform>();
 		Vector3 localPos, localScl = Vector3.one;
 		Quaternion localRot = Quaternion.identity;
+
+		// Takes the place of another transform of the same object (a RectTransform added to a UI object).
+		internal void Replace(Transform old)
+		{
+			Adopt(old);
+			parentTransform = old.parentTransform;
+			if (parentTransform != null) parentTransform.children[parentTransform.children.IndexOf(old)] = this;
+			children = old.children;
+			foreach (Transform child in children) child.parentTransform = this;
+		}
 
 		internal void Adopt(Transform old)
 		{
