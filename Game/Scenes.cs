@@ -48,7 +48,7 @@ namespace Game
 		{
 			GameObject music = Make("Music");
 			music.AddComponent<Music>().sound_Mixer = Mixer;
-			music.AddComponent<AudioSource>();
+			music.AddComponent<AudioSource>().loop = true;
 			Make("EventSystem").AddComponent<EventSystem>();
 		}
 

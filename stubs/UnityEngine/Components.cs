@@ -80,12 +80,17 @@ namespace UnityEngine
 		public AudioClip clip;
 		public bool loop;
 		public float pitch = 1, volume = 1;
-		public bool isPlaying { get; private set; }
 		// The clips played with PlayOneShot, in order.
 		public readonly List<AudioClip> oneShots = new List<AudioClip>();
+		bool playing;
+		float playedAt;
+		int playedFrame;
 
-		public void Play() => isPlaying = true;
-		public void Stop() => isPlaying = false;
+		// A clip that does not loop plays for its length (and at least the frame it starts in).
+		public bool isPlaying => playing && (loop || Engine.FrameCount == playedFrame || Time.unscaledTime - playedAt < (clip == null ? 0 : clip.length));
+
+		public void Play() { playing = true; playedAt = Time.unscaledTime; playedFrame = Engine.FrameCount; }
+		public void Stop() => playing = false;
 		public void PlayOneShot(AudioClip clip, float volumeScale) => oneShots.Add(clip);
 	}
 
