@@ -172,6 +172,7 @@ namespace Game
 		{
 			GameObject go = Make(name, tag: "Element_Spawner");
 			go.AddComponent<Renderer>();
+			go.AddComponent<Rigidbody>().isKinematic = true;
 			Collider(go, 1);
 			go.AddComponent(script);
 			return go;
@@ -185,7 +186,7 @@ namespace Game
 			GameObject canvas = Make("UI_Canvas", go);
 			GameObject panel = Make("Panel_Mouse_Over", canvas);
 			panel.AddComponent<RectTransform>();
-			Label(panel, "Text_Element_Info", "NAME\nSTAT +AMT");
+			Label(panel, "Text_Element_Info", "NAME\nSTAT AMT");
 			panel.AddComponent<UI_Element_Mouse_Over>();
 			Make("Sprite_Rarity", go).AddComponent<Renderer>();
 			return go;

@@ -471,11 +471,11 @@ namespace UnityEngine
 		{
 			var copy = new GameObject(source.name) { tag = source.tag, active = source.active };
 			map[source] = copy;
+			if (source.transform is RectTransform rect) copy.AddComponent<RectTransform>().sizeDelta = rect.sizeDelta;
 			foreach (Component c in source.components.Where(c => !c.destroyed))
 			{
 				Component to = c is Transform ? copy.transform : copy.AddComponent(c.GetType());
-				if (c is RectTransform) to = copy.transform;
-				if (c is Transform t) { ((Transform)to).Adopt(t); if (to is RectTransform r) r.sizeDelta = ((RectTransform)t).sizeDelta; }
+				if (c is Transform t) copy.transform.Adopt(t);
 				map[c] = to;
 			}
 			foreach (Transform child in source.transform.children.Where(c => !c.destroyed))
@@ -531,6 +531,8 @@ namespace UnityEngine
 		{
 			if (value == null) return null;
 			if (value is Object && map.TryGetValue(value, out object mapped)) return mapped;
+			// Each copy of a renderer gets its own material, as Renderer.material gives in Unity.
+			if (value is Material material) return new Material { name = material.name, color = material.color };
 			if (value is Array array && !(value is string))
 			{
 				Array copy = Array.CreateInstance(array.GetType().GetElementType(), array.Length);

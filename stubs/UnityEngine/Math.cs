@@ -136,7 +136,7 @@ namespace UnityEngine
 		{
 			Vector3 a = from.normalized, b = to.normalized;
 			float d = Vector3.Dot(a, b);
-			if (d > 0.99999f) return identity;
+			if (d > 0.99999f || a.magnitude == 0 || b.magnitude == 0) return identity;
 			Vector3 axis = Vector3.Cross(a, b);
 			if (axis.magnitude < 1e-6f) axis = Math.Abs(a.x) < 0.9f ? Vector3.Cross(a, Vector3.right) : Vector3.Cross(a, Vector3.up);
 			return AngleAxis((float)Math.Acos(Math.Clamp(d, -1f, 1f)) * Mathf.Rad2Deg, axis);

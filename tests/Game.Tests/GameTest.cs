@@ -5,6 +5,7 @@ using System.Runtime.Serialization.Formatters.Binary;
 using Game;
 using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -39,9 +40,33 @@ namespace Game.Tests
 			new BinaryFormatter().Serialize(f, data);
 		}
 
+		protected static GameInfo_Player_Stats Stats => Get<GameInfo_Player_Stats>("GameInfo_Scripts_Holder");
+
+		protected static GameInfo_Elements_Combos Combos => Get<GameInfo_Elements_Combos>("GameInfo_Scripts_Holder");
+
+		// The fire world from a seed, as the seed screens leave it, with the player arrived.
+		protected void StartWorld(string seed = "123456", int difficulty = 2, float wait = 0)
+		{
+			Save("tempData.dat", new TempData { save_World_Seed_Temp = seed, game_Difficulty = difficulty, world_Selected = "Scene_World_Fire" });
+			Start("Scene_World_Fire");
+			if (wait > 0) Host.Execute("wait " + wait.ToString(System.Globalization.CultureInfo.InvariantCulture));
+		}
+
+		// An object from a prefab, placed where the world would place it, under a name of its own.
+		protected static GameObject Place(string prefab, Vector3 at, string name)
+		{
+			GameObject go = (GameObject)Object.Instantiate(Resources.Load(prefab), at, Quaternion.identity);
+			go.name = name;
+			return go;
+		}
+
 		protected static bool Printed(string text) => Host.Output.Any(l => l.Contains(text));
 
-		protected static void NoErrors() => Assert.Empty(Host.Output.Where(l => l.StartsWith("Error")));
+		protected static void NoErrors()
+		{
+			string[] errors = Host.Output.Where(l => l.StartsWith("Error")).ToArray();
+			Assert.True(errors.Length == 0, string.Join("\n", errors));
+		}
 
 		public void Dispose()
 		{

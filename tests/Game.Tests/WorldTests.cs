@@ -8,14 +8,6 @@ namespace Game.Tests
 {
 	public class WorldTests : GameTest
 	{
-		GameInfo_Player_Stats Stats => Get<GameInfo_Player_Stats>("GameInfo_Scripts_Holder");
-
-		void StartWorld(string seed = "123456", int difficulty = 2)
-		{
-			Save("tempData.dat", new TempData { save_World_Seed_Temp = seed, game_Difficulty = difficulty, world_Selected = "Scene_World_Fire" });
-			Start("Scene_World_Fire");
-		}
-
 		static string[] Generated() => Engine.SceneObjects()
 			.Where(g => g.transform.parent == null && g.name.EndsWith("(Clone)") && !g.name.StartsWith("Form_") && !g.name.StartsWith("Portal"))
 			.Select(g => $"{g.name} {g.transform.position}").ToArray();
