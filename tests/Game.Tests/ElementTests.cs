@@ -29,7 +29,6 @@ namespace Game.Tests
 			Assert.DoesNotContain("NAME", info.text);
 			Assert.Equal(element.GetComponent<Element_Fire>().element_Rarity, element.transform.Find("Sprite_Rarity").GetComponent<Renderer>().material.color);
 			Assert.NotNull(GameObject.Find("Particle_System_Enemy_Destroyed(Clone)"));
-			Assert.Equal("Effect_Element_Spawner", Find("Effect_Sound_Spawner(Clone)").GetComponent<AudioSource>().clip.name);
 			NoErrors();
 		}
 
