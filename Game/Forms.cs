@@ -37,8 +37,8 @@ namespace Game
 			Add("Prefabs/Forms/Fire/Form_FirePlant_BlazeCreeper", () =>
 			{
 				GameObject form = Form("Form_FirePlant_BlazeCreeper", typeof(Form_FirePlant_BlazeCreeper), "Blaze Creeper (Fire Plant)", "Form_FirePlant_BlazeCreeper_Body");
-				GameObject attack = Make("Form_FirePlant_BlazeCreeper_Attack", Find(form, "Form_FirePlant_BlazeCreeper_Body"));
-				Collider(attack, 1, true).enabled = false;
+				GameObject attack = Make("Form_FirePlant_BlazeCreeper_Attack", Find(form, "Form_FirePlant_BlazeCreeper_Body"), active: false);
+				Collider(attack, 1, true);
 				attack.AddComponent<ParticleSystem>().playOnAwake = false;
 				attack.AddComponent<Form_FirePlant_BlazeCreeper_Attack>();
 				return form;
@@ -124,6 +124,7 @@ namespace Game
 			Add("Prefabs/Forms/Arcane/Form_FireArcane_PhoenixElemental", () =>
 			{
 				GameObject form = Form("Form_FireArcane_PhoenixElemental", typeof(Form_FireArcane_PhoenixElemental), "Phoenix Elemental (Fire Arcane)", "Form_FireArcane_PhoenixElemental_Body");
+				form.AddComponent<Animator>();
 				GameObject pivot = Make("Form_FireArcane_PhoenixElemental_Attack_Pivot", form);
 				Make("Attack_LaunchPoint", pivot).transform.localPosition = new Vector3(0, 0, 1);
 				AttackSound(form, typeof(Form_FireArcane_PhoenixElemental));

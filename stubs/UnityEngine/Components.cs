@@ -173,14 +173,10 @@ namespace UnityEngine
 				float reach = c.radius + r;
 				Vector3 oc = origin - centre;
 				float b = Vector3.Dot(oc, dir), q = Vector3.Dot(oc, oc) - reach * reach;
-				float t;
-				if (q <= 0) t = 0;
-				else
-				{
-					float disc = b * b - q;
-					if (disc < 0 || b > 0) continue;
-					t = -b - (float)Math.Sqrt(disc);
-				}
+				// As in Unity, a collider that the cast starts inside is not hit.
+				float disc = b * b - q;
+				if (q <= 0 || disc < 0 || b > 0) continue;
+				float t = -b - (float)Math.Sqrt(disc);
 				if (t > maxDistance) continue;
 				Vector3 at = origin + dir * t;
 				Vector3 normal = (at - centre).normalized;

@@ -99,7 +99,7 @@ namespace Game.Tests
 		public void NoRoomPutsTheNormalFormBack()
 		{
 			StartWorld(wait: 3);
-			Place("Prefabs/Elements/Element_Spawners/Element_Spawner_Fire", new Vector3(0, 9.5f, 0), "Ceiling");
+			Place("Prefabs/Elements/Element_Spawners/Element_Spawner_Fire", new Vector3(0, 10.5f, 0), "Ceiling");
 			Combos.element_1 = "Element_Fire";
 			Combos.CheckCombo(Combos.element_1, Combos.element_2);
 
