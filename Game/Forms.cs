@@ -174,7 +174,7 @@ namespace Game
 		{
 			GameObject go = Make(name);
 			go.AddComponent<Rigidbody>();
-			Collider(go, 0.25f, true);
+			Collider(go, 0.25f);
 			go.AddComponent<AudioSource>();
 			GameObject particles = Particles(go, "Particle_System_Projectile", true).gameObject;
 			Component c = go.AddComponent(script);

@@ -94,22 +94,19 @@ namespace Game
 			throw new ArgumentException($"No handler {method} on {go.name}");
 		}
 
-		// other touches go: the trigger messages if either collider is a trigger, else the collision messages.
+		// other touches go: the trigger messages if either side has a trigger collider, the collision messages
+		// if both have solid ones; go's scripts hear those they declare.
 		public static void Hit(GameObject go, GameObject other)
 		{
 			Collider with = other.GetComponent<Collider>() ?? other.GetComponentInChildren<Collider>();
-			Collider own = go.GetComponent<Collider>();
-			bool trigger = with != null && with.isTrigger || own != null && own.isTrigger;
-			object trig = with, coll = new Collision { collider = with, contacts = new[] { new ContactPoint { point = other.transform.position } } };
-			string[] names = trigger ? new[] { "OnTriggerEnter", "OnTriggerStay" } : new[] { "OnCollisionEnter", "OnCollisionStay" };
-			string[] others = trigger ? new[] { "OnCollisionEnter", "OnCollisionStay" } : new[] { "OnTriggerEnter", "OnTriggerStay" };
-			if (!Declares(go, names)) names = others;
-			foreach (string n in names) Engine.Broadcast(go, n, n.Contains("Trigger") ? trig : coll, true);
+			Component[] own = go.GetComponents(typeof(Collider));
+			bool otherTrigger = with != null && with.isTrigger;
+			var collision = new Collision { collider = with, contacts = new[] { new ContactPoint { point = other.transform.position } } };
+			if (otherTrigger || own.Any(c => ((Collider)c).isTrigger))
+				foreach (string n in new[] { "OnTriggerEnter", "OnTriggerStay" }) Engine.Broadcast(go, n, with, true);
+			if (!otherTrigger && own.Any(c => !((Collider)c).isTrigger))
+				foreach (string n in new[] { "OnCollisionEnter", "OnCollisionStay" }) Engine.Broadcast(go, n, collision, true);
 		}
-
-		static bool Declares(GameObject go, string[] names) =>
-			go.GetComponents(typeof(MonoBehaviour)).Any(c => names.Any(n => c.GetType().GetMethod(n,
-				System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic) != null));
 
 		// What the screen would show of an object: its state and the texts and sliders in it.
 		public static void Show(GameObject go)

@@ -236,7 +236,7 @@ namespace Game
 			Collider(body, 10, true);
 			GameObject head = Make("Enemy_Ranged_Spitfire_Head", body);
 			head.AddComponent<Enemy_Head_Look_At>();
-			Make("Projectile_Launcher", head);
+			Collider(Make("Projectile_Launcher", head), 0.2f, true);
 			return body;
 		}
 
@@ -256,8 +256,9 @@ namespace Game
 			Collider(body, 8, true);
 			GameObject steam = Make("Collider_Steam_Attack", body);
 			Collider(steam, 2, true);
+			steam.AddComponent<AudioSource>();
 			steam.AddComponent<Enemy_Fast_FlashBoil_Attack_Steam>();
-			Particles(steam, "Particle_System_FlashBoil_Steam");
+			Particles(body, "Particle_System_FlashBoil_Steam");
 			return body;
 		}
 
@@ -288,7 +289,8 @@ namespace Game
 			cinematic.AddComponent<Camera>();
 			cinematic.AddComponent<Animator>();
 			cinematic.AddComponent<Camera_Cinematic>().target = boss;
-			boss.AddComponent<Enemy_Boss_Tiki>();
+			Collider(boss, 8, true);
+			boss.AddComponent<Enemy_Boss_Tiki>().sound_Attack_Fire = Make("Sound_Attack_Fire", boss).AddComponent<AudioSource>();
 			boss.SetActive(false);
 			return holder;
 		}
@@ -297,7 +299,7 @@ namespace Game
 		{
 			GameObject go = Make("Enemy_Ranged_Spitfire_Projectile");
 			go.AddComponent<Rigidbody>();
-			Collider(go, 0.3f, true);
+			Collider(go, 0.3f);
 			go.AddComponent<Enemy_Projectile_Spitfire>();
 			Particles(go, "Particle_System_Spitfire_Projectile", true);
 			return go;

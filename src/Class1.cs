@@ -25,7 +25,7 @@ public class Enemy_Projectile_Normal : MonoBehaviour {
 			particle_System.parent = null;
 		}
 		if (!other.collider.isTrigger) if (other.gameObject.tag == "Enemy") {
-			if (using_Status_Attack == val) other.gameObject.SendMessage ("HazardDamage", "Status " + projectile_Stats_Status, SendMessageOptions.DontRequireReceiver);
+			if (using_Status_Attack == val) other.gameObject.SendMessage ("HazardDamage", "Status|" + projectile_Stats_Status.Replace (" ", "|") + "|3", SendMessageOptions.DontRequireReceiver);
 			other.gameObject.SendMessage ("HazardDamage", projectile_Stats, SendMessageOptions.DontRequireReceiver);
 			UnityEngine.Object.Destroy (gameObject);
 		} else if (other.gameObject.tag == "Player") {
@@ -37,7 +37,7 @@ public class Enemy_Projectile_Normal : MonoBehaviour {
 			UnityEngine.Object.Destroy (gameObject);
 		} else if (other.collider.isTrigger == val) {
 			if (other.gameObject.tag == "Enemy") {
-				if (using_Status_Attack == val) other.gameObject.SendMessage ("HazardDamage", "Status " + projectile_Stats_Status, SendMessageOptions.DontRequireReceiver);
+				if (using_Status_Attack == val) other.gameObject.SendMessage ("HazardDamage", "Status|" + projectile_Stats_Status.Replace (" ", "|") + "|3", SendMessageOptions.DontRequireReceiver);
 				other.gameObject.SendMessage ("HazardDamage", projectile_Stats, SendMessageOptions.DontRequireReceiver);
 				UnityEngine.Object.Destroy (gameObject);
 			}
@@ -85,7 +85,7 @@ public class Enemy_Projectile_Spitfire : MonoBehaviour {
 			particle_System.parent = null;
 		}
 		if (!other.collider.isTrigger) if (other.gameObject.tag == "Enemy") {
-			if (using_Status_Attack == val) other.gameObject.SendMessage ("HazardDamage", "Status " + projectile_Stats_Status, SendMessageOptions.DontRequireReceiver);
+			if (using_Status_Attack == val) other.gameObject.SendMessage ("HazardDamage", "Status|" + projectile_Stats_Status.Replace (" ", "|") + "|3", SendMessageOptions.DontRequireReceiver);
 			other.gameObject.SendMessage ("HazardDamage", projectile_Stats, SendMessageOptions.DontRequireReceiver);
 			UnityEngine.Object.Destroy (gameObject);
 		} else if (other.gameObject.tag == "Player") {
@@ -97,7 +97,7 @@ public class Enemy_Projectile_Spitfire : MonoBehaviour {
 			UnityEngine.Object.Destroy (gameObject);
 		} else if (other.collider.isTrigger == val) {
 			if (other.gameObject.tag == "Enemy") {
-				if (using_Status_Attack == val) other.gameObject.SendMessage ("HazardDamage", "Status " + projectile_Stats_Status, SendMessageOptions.DontRequireReceiver);
+				if (using_Status_Attack == val) other.gameObject.SendMessage ("HazardDamage", "Status|" + projectile_Stats_Status.Replace (" ", "|") + "|3", SendMessageOptions.DontRequireReceiver);
 				other.gameObject.SendMessage ("HazardDamage", projectile_Stats, SendMessageOptions.DontRequireReceiver);
 				UnityEngine.Object.Destroy (gameObject);
 			}

@@ -152,6 +152,7 @@ public class Enemy_Fast_FlashBoil : MonoBehaviour
             this.transform.LookAt(player_Stats.gameObject_Player.transform);
             this.GetComponent<Rigidbody>().AddRelativeForce(Vector3.forward * Random.Range(speed/2, speed), ForceMode.VelocityChange);
             this.gameObject.transform.FindChild("Particle_System_FlashBoil_Steam").GetComponent<ParticleSystem>().Play();
+            collider_Attack.gameObject.SetActive(true);
             //Cooldown on how soon the enemy will be able to warp again.
             is_Moving = false;
             StartCoroutine(WarpCooldown());

@@ -205,7 +205,14 @@ namespace UnityEngine
 		}
 
 		public Vector3 localPosition { get => localPos; set => localPos = value; }
-		public Quaternion localRotation { get => localRot; set => localRot = value; }
+		public Quaternion localRotation { get => localRot; set => localRot = Normalized(value); }
+
+		// Unity keeps rotations normalized, whatever the scripts write.
+		static Quaternion Normalized(Quaternion q)
+		{
+			float n = (float)Math.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
+			return n < 1e-6f ? Quaternion.identity : new Quaternion(q.x / n, q.y / n, q.z / n, q.w / n);
+		}
 		public Vector3 localScale { get => localScl; set => localScl = value; }
 
 		internal Vector3 lossyScale => parentTransform == null ? localScl : Vector3.Scale(parentTransform.lossyScale, localScl);
@@ -225,7 +232,7 @@ namespace UnityEngine
 		public Quaternion rotation
 		{
 			get => parentTransform == null ? localRot : parentTransform.rotation * localRot;
-			set => localRot = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value;
+			set => localRot = Normalized(parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value);
 		}
 
 		public Vector3 right => rotation * Vector3.right;

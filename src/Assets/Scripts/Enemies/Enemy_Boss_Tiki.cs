@@ -465,9 +465,9 @@ public class Enemy_Boss_Tiki : MonoBehaviour
 	{
 		ui_Damage_Number_Position = transform.position;
 		
-		if (damage_Info.Contains("Status ") && is_Affected == false)
+		if (damage_Info.Contains("Status") && is_Affected == false)
 			return;
-		else if (!damage_Info.Contains("Status "))
+		else if (!damage_Info.Contains("Status"))
 			TakeDamage(int.Parse(damage_Info.Remove(0,damage_Info.IndexOf("|")+1)), damage_Info.Remove(damage_Info.IndexOf("|")));
 	}
 }

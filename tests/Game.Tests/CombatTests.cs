@@ -1,0 +1,133 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class CombatTests : GameTest
+	{
+		GameObject Player => Stats.gameObject_Player;
+		GameInfo_Player_Lvls_Perks Levels => Get<GameInfo_Player_Lvls_Perks>("GameInfo_Scripts_Holder");
+
+		// An enemy holder placed beside the player, woken by its culling.
+		GameObject Enemy(string name, float x = 5)
+		{
+			GameObject holder = Place("Prefabs/Worlds/World_Fire/Enemies/" + name, Player.transform.position + new Vector3(x, 0, 0), name + "_Holder");
+			Do("wait 0.1");
+			GameObject body = holder.transform.GetChild(0).gameObject;
+			Assert.True(body.activeSelf);
+			return body;
+		}
+
+		void Solve(string damage) => Do("ui GameInfo_Scripts_Holder DamageSolver " + damage);
+
+		[Fact]
+		public void DamageOnThePlayerFollowsItsFormsWeaknesses()
+		{
+			StartWorld(wait: 3);
+			Vector3 camera = Find("Camera_Main").transform.position;
+			Solve("Fire | 10");
+			Assert.Equal(90, Stats.health_Current);
+			Assert.Equal("10", Player.transform.Find("UI_Canvas/Text_Damage_Number(Clone)").GetComponent<Text>().text);
+			Assert.NotEqual(camera, Find("Camera_Main").transform.position);
+
+			Stats.damage_Type = "Plant Normal";
+			Solve("Fire | 10");
+			Assert.Equal(70, Stats.health_Current);
+			Stats.damage_Type = "Water Normal";
+			Solve("Fire | 10");
+			Assert.Equal(65, Stats.health_Current);
+			Stats.damage_Type = "Arcane Normal";
+			Solve("Arcane | 10");
+			Assert.Equal(45, Stats.health_Current);
+
+			Stats.health_Current = 20;
+			Solve("Rock | 5");
+			Assert.Equal(15, Stats.health_Current);
+			Assert.Equal(0.7f, Find("Sprite_Camera_Effects").GetComponent<Renderer>().material.color.r);
+
+			Stats.is_Attacking = true;
+			Solve("Rock | 5");
+			Assert.Equal(15, Stats.health_Current);
+			NoErrors();
+		}
+
+		[Fact]
+		public void StatusEffectsBurnFreezeAndSpareArcaneForms()
+		{
+			StartWorld(wait: 3);
+			Solve("Status Fire 5 Time 3");
+			Assert.Equal("Burned", Player.transform.Find("UI_Canvas/Text_Damage_Status(Clone)").GetComponent<Text>().text);
+			Assert.True(Player.transform.Find("Particle_System_Form_Normal_Status_Fire").GetComponent<ParticleSystem>().isPlaying);
+			AudioSource sound = Get<AudioSource>("Camera_Main");
+			Assert.Equal("Effect_Burning", sound.clip.name);
+			Assert.True(sound.loop);
+			Do("wait 3.1");
+			Assert.Equal(85, Stats.health_Current);
+			Assert.False(Player.transform.Find("Particle_System_Form_Normal_Status_Fire").GetComponent<ParticleSystem>().isPlaying);
+			Assert.False(sound.isPlaying);
+
+			Solve("Status Ice 0 Time 2");
+			Assert.True(Stats.immobile);
+			Assert.True(Player.transform.Find("Effect_Ice_Block").gameObject.activeSelf);
+			Do("wait 2.1");
+			Assert.False(Stats.immobile);
+
+			Stats.damage_Type = "Arcane Normal";
+			Solve("Status Poison 5 Time 3");
+			Do("wait 1");
+			Assert.False(Get<GameInfo_Player_Dmg_Calc>("GameInfo_Scripts_Holder").is_Affected);
+			Assert.Null(Player.transform.Find("UI_Canvas/Text_Damage_Status(Clone)"));
+			NoErrors();
+		}
+
+		[Fact]
+		public void DamageNumbersAndStatusWordsTakeTheirColoursAndGo()
+		{
+			StartWorld(wait: 3);
+			Do($"ui {Player.name} GetUIDamageInfo Water Normal | 7", $"ui {Player.name} GetUIStatusInfo Poisoned");
+			Text number = Player.transform.Find("UI_Canvas/Text_Damage_Number(Clone)").GetComponent<Text>();
+			Text status = Player.transform.Find("UI_Canvas/Text_Damage_Status(Clone)").GetComponent<Text>();
+			Assert.Equal("7", number.text);
+			Assert.Equal(new Color(0, 0, 1), number.color);
+			Assert.Equal(new Color(0.5f, 0, 1), status.color);
+			Do("wait 2.1");
+			Assert.False(number);
+			Assert.False(status);
+		}
+
+		[Fact]
+		public void TouchFireballHopsHitsTakesDamageAndDies()
+		{
+			StartWorld(wait: 3);
+			GameObject fireball = Enemy("Enemy_Touch_Fireball", 2);
+			Enemy_Touch_Fireball script = fireball.GetComponent<Enemy_Touch_Fireball>();
+			Assert.Equal(100, script.health);
+			Assert.Contains("Damage: 10", fireball.transform.Find("UI_Canvas/Panel_Mouse_Over/Text_Enemy_Info").GetComponent<Text>().text);
+
+			Do($"hit {fireball.name} Form_Normal(Clone)");
+			Assert.True(fireball.GetComponent<Rigidbody>().velocity.y > 0);
+			Assert.True(Stats.health_Current <= 90);
+
+			Do($"ui {fireball.name} HazardDamage Water Normal|10");
+			Assert.Equal(80, script.health);
+			Do($"ui {fireball.name} HazardDamage Plant Normal|10");
+			Assert.Equal(75, script.health);
+			Assert.Equal(75, fireball.transform.Find("UI_Canvas/Slider_Health_Bar").GetComponent<Slider>().value);
+			Transform canvas = fireball.transform.Find("UI_Canvas");
+			Assert.Equal("5", canvas.GetChild(canvas.childCount - 1).GetComponent<Text>().text);
+
+			Do($"ui {fireball.name} HazardDamage Status|Ice|0|2");
+			Assert.True(fireball.transform.Find("Effect_Ice_Block").gameObject.activeSelf);
+
+			int exp = Levels.exp;
+			Do($"ui {fireball.name} HazardDamage Normal Normal|100", "wait 0.1");
+			Assert.Equal(exp + 20, Levels.exp);
+			Assert.Equal("+20 EXP", Find("Text_Exp_Lvl(Clone)").GetComponent<Text>().text);
+			Assert.NotNull(GameObject.Find("Particle_System_Enemy_Destroyed(Clone)"));
+			Assert.Null(GameObject.Find("Enemy_Touch_Fireball_Holder"));
+			NoErrors();
+		}
+	}
+}
