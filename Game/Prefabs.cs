@@ -209,9 +209,10 @@ namespace Game
 			Collider(body, 0.5f);
 			body.AddComponent<AudioSource>();
 			GameObject canvas = Make("UI_Canvas", body);
+			canvas.AddComponent<Canvas>().renderMode = RenderMode.WorldSpace;
 			Make("Slider_Health_Bar", canvas).AddComponent<Slider>();
 			GameObject panel = Make("Panel_Mouse_Over", canvas);
-			panel.AddComponent<RectTransform>();
+			panel.AddComponent<RectTransform>().sizeDelta = new Vector2(2, 1);
 			Label(panel, "Text_Enemy_Info", info + "\nDamage: DMG");
 			panel.AddComponent<Enemy_Info_Send>();
 			panel.AddComponent<UI_Enemy_Mouse_Over>();
@@ -271,8 +272,10 @@ namespace Game
 			boss.AddComponent<AudioSource>();
 			GameObject canvas = Make("UI_Canvas", boss);
 			Make("Slider_Health_Bar", canvas).AddComponent<Slider>();
-			GameObject info = Make("Panel_Mouse_Over", Make("UI_Canvas_BossInfo", boss));
-			info.AddComponent<RectTransform>();
+			GameObject bossInfo = Make("UI_Canvas_BossInfo", boss);
+			bossInfo.AddComponent<Canvas>().renderMode = RenderMode.WorldSpace;
+			GameObject info = Make("Panel_Mouse_Over", bossInfo);
+			info.AddComponent<RectTransform>().sizeDelta = new Vector2(4, 2);
 			Label(info, "Text_Enemy_Info", "Tiki, the Fire Guardian\nDamage: DMG");
 			info.AddComponent<Enemy_Info_Send>();
 			GameObject name = Make("UI_Canvas_Boss_Name", boss);

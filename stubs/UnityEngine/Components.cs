@@ -45,9 +45,12 @@ namespace UnityEngine
 		public Ray ScreenPointToRay(Vector3 p) => new Ray(ScreenToWorldPoint(new Vector3(p.x, p.y, 0)), Vector3.forward);
 	}
 
+	public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
+
 	public class Canvas : Behaviour
 	{
 		public Camera worldCamera;
+		public RenderMode renderMode;
 	}
 
 	public class Light : Behaviour
@@ -241,11 +244,19 @@ namespace UnityEngine
 
 	public static class RectTransformUtility
 	{
-		// The rectangle is sizeDelta wide and high, centred on the transform's position in screen units.
+		// The rectangle is sizeDelta wide and high, centred on the transform's position: in screen units, or, under a
+		// world-space canvas, in world units seen through the camera.
 		public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint, Camera cam)
 		{
 			Vector3 c = rect.position;
-			return Math.Abs(screenPoint.x - c.x) <= rect.sizeDelta.x / 2 && Math.Abs(screenPoint.y - c.y) <= rect.sizeDelta.y / 2;
+			Vector2 size = rect.sizeDelta;
+			Canvas canvas = rect.GetComponentInParent(typeof(Canvas)) as Canvas;
+			if (canvas != null && canvas.renderMode == RenderMode.WorldSpace && cam != null)
+			{
+				c = cam.WorldToScreenPoint(c);
+				size = new Vector2(size.x * Camera.PixelsPerUnit, size.y * Camera.PixelsPerUnit);
+			}
+			return Math.Abs(screenPoint.x - c.x) <= size.x / 2 && Math.Abs(screenPoint.y - c.y) <= size.y / 2;
 		}
 
 		public static bool ScreenPointToLocalPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector2 localPoint)

@@ -108,6 +108,9 @@ namespace Game.Tests
 
 			Do($"hit {fireball.name} Form_Normal(Clone)");
 			Assert.True(fireball.GetComponent<Rigidbody>().velocity.y > 0);
+			Assert.Equal(100, Stats.health_Current);
+			fireball.transform.position = Player.transform.position + new Vector3(0.8f, 0, 0);
+			Do($"hit {fireball.name} Form_Normal(Clone)");
 			Assert.True(Stats.health_Current <= 90);
 
 			Do($"ui {fireball.name} HazardDamage Water Normal|10");
@@ -127,6 +130,126 @@ namespace Game.Tests
 			Assert.Equal("+20 EXP", Find("Text_Exp_Lvl(Clone)").GetComponent<Text>().text);
 			Assert.NotNull(GameObject.Find("Particle_System_Enemy_Destroyed(Clone)"));
 			Assert.Null(GameObject.Find("Enemy_Touch_Fireball_Holder"));
+			NoErrors();
+		}
+
+		[Fact]
+		public void SpitfireShootsProjectilesThatHitThePlayerOrOtherEnemies()
+		{
+			StartWorld(wait: 3);
+			GameObject spitfire = Enemy("Enemy_Ranged_Spitfire", 4);
+			Do($"hit {spitfire.name} Form_Normal(Clone)");
+			GameObject projectile = Find("Enemy_Ranged_Spitfire_Projectile(Clone)");
+			Assert.True(projectile.GetComponent<Rigidbody>().velocity.x < 0);
+			Do("hit Enemy_Ranged_Spitfire_Projectile(Clone) Form_Normal(Clone)");
+			Assert.Equal(100 - 4, Stats.health_Current);
+			Assert.False(projectile);
+
+			GameObject boil = Enemy("Enemy_Fast_FlashBoil", -4);
+			GameObject status = Place("Prefabs/Worlds/World_Fire/Enemy_Projectiles/Enemy_Ranged_Spitfire_Projectile", boil.transform.position, "Status_Projectile");
+			status.SendMessage("UpdateProjectileStats", "Status Fire | 4");
+			Do($"hit Status_Projectile {boil.name}");
+			Assert.Equal(50 - 4 / 2, boil.GetComponent<Enemy_Fast_FlashBoil>().health);
+			NoErrors();
+		}
+
+		[Fact]
+		public void FirecrackerWalksUpAndExplodes()
+		{
+			StartWorld(wait: 3);
+			GameObject firecracker = Enemy("Enemy_Explosive_Firecracker", 5);
+			Do($"hit {firecracker.name} Form_Normal(Clone)");
+			Assert.True(firecracker.GetComponent<Rigidbody>().velocity.x < 0);
+			Assert.Equal(100, Stats.health_Current);
+
+			firecracker.transform.position = Player.transform.position + new Vector3(1.5f, 0, 0);
+			Vector3 camera = Find("Camera_Main").transform.position;
+			Do($"hit {firecracker.name} Form_Normal(Clone)", "wait 0.1");
+			Assert.True(Stats.health_Current <= 100 - 30);
+			Assert.True(Player.GetComponent<Rigidbody>().velocity.x < 0);
+			Assert.NotEqual(camera, Find("Camera_Main").transform.position);
+			Assert.Null(GameObject.Find("Enemy_Explosive_Firecracker_Holder"));
+			NoErrors();
+		}
+
+		[Fact]
+		public void FlashBoilLungesAndItsSteamBurnsAtEveryLunge()
+		{
+			StartWorld(wait: 3);
+			GameObject boil = Enemy("Enemy_Fast_FlashBoil", 3);
+			for (int lunge = 0; lunge < 2; lunge++)
+			{
+				Do($"hit {boil.name} Form_Normal(Clone)");
+				Assert.True(boil.GetComponent<Rigidbody>().velocity.x < 0);
+				Assert.True(boil.transform.Find("Particle_System_FlashBoil_Steam").GetComponent<ParticleSystem>().isPlaying);
+				int health = Stats.health_Current;
+				Do("hit Collider_Steam_Attack Form_Normal(Clone)");
+				Assert.Equal(health - 4, Stats.health_Current);
+				// It reaches the player: its contact attack ends with the steam zone off.
+				boil.transform.position = Player.transform.position + new Vector3(0.8f, 0, 0);
+				Do($"hit {boil.name} Form_Normal(Clone)");
+				Assert.Equal(health - 8, Stats.health_Current);
+				boil.GetComponent<Rigidbody>().velocity = Vector3.zero;
+				boil.transform.position = Player.transform.position + new Vector3(3, 0, 0);
+				Do("wait 2.1");
+			}
+			Do($"ui {boil.name} HazardDamage Fire Normal|10");
+			Assert.Equal(50 - 5, boil.GetComponent<Enemy_Fast_FlashBoil>().health);
+		}
+
+		[Fact]
+		public void EnemiesWakeNearThePlayerLookAtItAndShowTheirInfo()
+		{
+			StartWorld(wait: 3);
+			GameObject spitfire = Enemy("Enemy_Ranged_Spitfire", 10);
+			Transform head = spitfire.transform.Find("Enemy_Ranged_Spitfire_Head");
+			Assert.True(head.forward.x < -0.9f);
+
+			Text mouseOver = Find("UI_Canvas_Player").transform.Find("Panel_Mouse_Over_Info/Text_Mouse_Over_Info").GetComponent<Text>();
+			Do("touch " + spitfire.name);
+			Assert.Equal("Spitfire (Plant)\nDamage: 4", mouseOver.text);
+			mouseOver.text = "";
+			Do("ui Panel_Mouse_Over ShowInfo");
+			Assert.Equal("Spitfire (Plant)\nDamage: 4", mouseOver.text);
+
+			Player.transform.position += new Vector3(-20, 0, 0);
+			Do("wait 0.6");
+			Assert.False(spitfire.activeSelf);
+			Player.transform.position += new Vector3(20, 0, 0);
+			Do("wait 0.6");
+			Assert.True(spitfire.activeSelf);
+		}
+
+		[Fact]
+		public void TheBossIntroducesItselfFightsAndFalls()
+		{
+			StartWorld(wait: 3);
+			Transform chunk = Find("World_Fire_Chunk_Boss_Tiki(Clone)").transform;
+			Player.transform.position = chunk.position + new Vector3(0, 2, 0);
+			Do("hit World_Fire_Chunk_Boss_Tiki(Clone) Form_Normal(Clone)");
+			Assert.StartsWith("Music_World_Fire_BossTheme", Get<AudioSource>("Music").clip.name);
+			Assert.False(Player.activeSelf);
+			GameObject boss = Find("Enemy_Boss_Tiki");
+			Assert.True(Find("Camera_Cinematic_Boss").GetComponent<Animator>().triggers.Contains("Start"));
+			Do("wait 7.1");
+			Assert.True(Player.activeSelf);
+			Assert.Null(GameObject.Find("Camera_Cinematic_Boss"));
+
+			Enemy_Boss_Tiki tiki = boss.GetComponent<Enemy_Boss_Tiki>();
+			Assert.Equal(2000, tiki.health);
+			Player.transform.position = boss.transform.position + new Vector3(4, 0, 0);
+			Do("hit Enemy_Boss_Tiki " + Player.name);
+			Assert.True(boss.GetComponent<Rigidbody>().velocity.x > 0);
+			Do("hit Enemy_Boss_Tiki_Fire " + Player.name);
+			Assert.True(Stats.health_Current < 100);
+
+			Do("ui Enemy_Boss_Tiki HazardDamage Fire Normal|30", "ui Enemy_Boss_Tiki HazardDamage Status|Fire|3|3");
+			Assert.True(tiki.health < 2000);
+			tiki.health = 0;
+			Do("wait 0.1");
+			Assert.Equal("+1000 EXP", Find("Text_Exp_Lvl(Clone)").GetComponent<Text>().text);
+			Assert.Equal("Boss_Defeated_1", Find("Effect_Boss_Destroyed(Clone)").GetComponent<AudioSource>().clip.name);
+			Assert.NotNull(GameObject.Find("Portal_World_Exit(Clone)"));
 			NoErrors();
 		}
 	}
