@@ -428,8 +428,10 @@ namespace UnityEngine
 			if (obj == null) return;
 			if (obj is GameObject go)
 			{
-				foreach (Transform child in go.transform.children.ToList()) DestroyNow(child.gameObject);
+				if (go.destroyed) return;
+				// The object's scripts hear OnDestroy first: a child they detach then lives on.
 				foreach (Component c in go.components.ToList()) DestroyComponent(c);
+				foreach (Transform child in go.transform.children.ToList()) DestroyNow(child.gameObject);
 				go.transform.parentTransform?.children.Remove(go.transform);
 				go.destroyed = true;
 				scene.Remove(go);
