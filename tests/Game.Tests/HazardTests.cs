@@ -12,12 +12,12 @@ namespace Game.Tests
 		GameObject Near(string prefab, string name, float x = 2) => Place(prefab, Player.transform.position + new Vector3(x, 0, 0), name);
 
 		[Fact]
-		public void FireballStormErruptsAfterItsWaitAndRainsFireballs()
+		public void FireballStormEruptsAfterItsWaitAndRainsFireballs()
 		{
 			StartWorld(wait: 3);
 			Do("wait 55");
 			Assert.Null(GameObject.Find("Hazard_Falling_Fireball(Clone)"));
-			Do("wait 70");
+			for (int second = 0; second < 70 && GameObject.Find("Hazard_Falling_Fireball(Clone)") == null; second++) Do("wait 1");
 			Assert.NotNull(GameObject.Find("Hazard_Falling_Fireball(Clone)"));
 			Assert.Contains(Engine.SceneObjects(), g => g.name == "Volcano" && g.GetComponent<Animator>().triggers.Contains("Erupt"));
 		}
