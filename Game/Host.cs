@@ -95,20 +95,16 @@ namespace Game
 		}
 
 		// other touches go: the trigger messages if either side has a trigger collider, the collision messages if both
-		// have solid ones (where go has both kinds, only when other is within reach of its solid one); go's scripts hear
-		// those they declare.
+		// have solid ones; go's scripts hear those they declare.
 		public static void Hit(GameObject go, GameObject other)
 		{
 			Collider with = other.GetComponent<Collider>() ?? other.GetComponentInChildren<Collider>();
 			Collider[] own = go.GetComponents(typeof(Collider)).Cast<Collider>().ToArray();
 			bool otherTrigger = with != null && with.isTrigger;
-			Collider[] solid = own.Where(c => !c.isTrigger).ToArray();
-			bool touching = !otherTrigger && solid.Length > 0 && (solid.Length == own.Length
-				|| solid.Any(c => Vector3.Distance(go.transform.position, other.transform.position) <= c.radius + (with == null ? 0 : with.radius)));
 			var collision = new Collision { collider = with, contacts = new[] { new ContactPoint { point = other.transform.position } } };
 			if (otherTrigger || own.Any(c => c.isTrigger))
 				foreach (string n in new[] { "OnTriggerEnter", "OnTriggerStay" }) Engine.Broadcast(go, n, with, true);
-			if (touching)
+			if (!otherTrigger && own.Any(c => !c.isTrigger))
 				foreach (string n in new[] { "OnCollisionEnter", "OnCollisionStay" }) Engine.Broadcast(go, n, collision, true);
 		}
 

@@ -16,7 +16,12 @@ namespace Game.Tests
 	{
 		protected readonly string Data = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 
-		protected void Start(string scene) => Host.Start(scene, Data);
+		// Unity seeds Random anew at each start; the tests fix it so that each run takes the same path.
+		protected void Start(string scene)
+		{
+			Host.Start(scene, Data);
+			UnityEngine.Random.InitState(1);
+		}
 
 		protected void Do(params string[] commands)
 		{
