@@ -126,7 +126,14 @@ namespace Game
 				go.AddComponent<Effect_Boss_Destroyed>();
 				return go;
 			});
-			Add("Prefabs/Effects/Effect_Plant_Hit", () => { GameObject go = Make("Effect_Plant_Hit"); go.AddComponent<ParticleSystem>(); return go; });
+			Add("Prefabs/Effects/Effect_Plant_Hit", () =>
+			{
+				GameObject go = Make("Effect_Plant_Hit");
+				go.AddComponent<ParticleSystem>();
+				go.AddComponent<AudioSource>();
+				go.AddComponent<Utility_Sound_RandomPitch>();
+				return go;
+			});
 
 			Add("Prefabs/Worlds/Portal_World_Entrance", () => Portal("Portal_World_Entrance", typeof(World_Portal_Entrance)));
 			Add("Prefabs/Worlds/Portal_World_Exit", () =>

@@ -180,8 +180,12 @@ namespace Game
 			Make("Slider_Mana_Bar", player).AddComponent<Slider>();
 			Make("Slider_Exp_Bar", player).AddComponent<Slider>();
 			GameObject formInfo = Panel("Panel_Form_Info", player);
+			formInfo.transform.position = new Vector3(680, 560, 0);
+			((RectTransform)formInfo.transform).sizeDelta = new Vector2(240, 80);
 			Label(formInfo, "Text_Form_Info");
 			GameObject mouseOver = Panel("Panel_Mouse_Over_Info", player);
+			mouseOver.transform.position = new Vector3(680, 460, 0);
+			((RectTransform)mouseOver.transform).sizeDelta = new Vector2(240, 100);
 			Label(mouseOver, "Text_Mouse_Over_Info");
 			hide.UI_FormInfo = formInfo;
 			hide.UI_MouseOverInfo = mouseOver;
@@ -197,6 +201,12 @@ namespace Game
 			joystick.transform.position = new Vector3(100, 100, 0);
 			Panel("Joystick_Thumb", joystick);
 			joystick.AddComponent<UI_Joystick>();
+
+			// Debug aids the project keeps on the player's canvas.
+			Label(player, "Text_Touch_Count").gameObject.AddComponent<hp>();
+			GameObject testColor = Make("Panel_Test_Color", player);
+			testColor.AddComponent<Image>();
+			testColor.AddComponent<TEST_COLOR>();
 
 			GameObject options = Panel("Panel_Options", player, false);
 			GameInfo_Player_Options playerOptions = options.AddComponent<GameInfo_Player_Options>();
@@ -215,7 +225,7 @@ namespace Game
 			perks.AddComponent<AudioSource>();
 			Label(Panel("Panel_Mouse_Over_Info", perks), "Text_Mouse_Over_Info");
 			Label(Panel("Panel_Perk_Points_Info", perks), "Text_Perk_Points_Info");
-			Label(Panel("Panel_Upper_Text", perks), "Text_Upper", "EXP: EXP/NXTLVL  Elemental: ELVL  Heroic: HLVL  Arcane Legend: ALVL");
+			Label(Panel("Panel_Upper_Text", perks), "Text_Upper", "Experience: EXP/NXTLVL  Elemental: ELVL  Heroic: HLVL  Arcane Legend: ALVL");
 			Label(Make("Button_Perk_Bonuses", Panel("Panel_Perks_Menu", perks)), "Text_Perk_Bonuses");
 
 			GameObject center = Make("Scene_Perks_Center");
