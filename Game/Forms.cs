@@ -69,10 +69,7 @@ namespace Game
 			{
 				GameObject form = Form("Form_Plant_VineWhip", typeof(Form_Plant_VineWhip), "Vine Whip (Plant)", "Form_Plant_VineWhip_Body");
 				AttackSound(form, typeof(Form_Plant_VineWhip));
-				GameObject vine = Make("Form_Plant_VineWhip_Vine", Find(form, "Form_Plant_VineWhip_Body"));
-				vine.AddComponent<Rigidbody>().isKinematic = true;
-				Collider(vine, 1.5f, true);
-				vine.AddComponent<Form_Plant_VineWhip_Attack>();
+				Striker(form, "Form_Plant_VineWhip_Body", "Form_Plant_VineWhip_Vine", 1.5f, typeof(Form_Plant_VineWhip_Attack));
 				Make("Form_Plant_VineWhip_Idle_Vines", Find(form, "Form_Plant_VineWhip_Body")).AddComponent<Form_Plant_VineWhip_Idle_Vines>();
 				return form;
 			});
@@ -139,25 +136,28 @@ namespace Game
 			{
 				GameObject form = Form("Form_PlantArcane_ForestElemental", typeof(Form_PlantArcane_ForestElemental), "Forest Elemental (Plant Arcane)", "Form_PlantArcane_ForestElemental_Body");
 				AttackSound(form, typeof(Form_PlantArcane_ForestElemental));
-				GameObject attack = Make("Form_PlantArcane_ForestElemental_Attack", Find(form, "Form_PlantArcane_ForestElemental_Body"));
-				attack.AddComponent<Rigidbody>().isKinematic = true;
-				Collider(attack, 2, true);
-				attack.AddComponent<Form_PlantArcane_ForestElemental_Attack>();
+				Striker(form, "Form_PlantArcane_ForestElemental_Body", "Form_PlantArcane_ForestElemental_Attack", 2, typeof(Form_PlantArcane_ForestElemental_Attack));
 				return form;
 			});
 			Add("Prefabs/Forms/Arcane/Form_WaterArcane_SeaElemental", () =>
 			{
 				GameObject form = Form("Form_WaterArcane_SeaElemental", typeof(Form_WaterArcane_SeaElemental), "Sea Elemental (Water Arcane)", "Form_WaterArcane_SeaElemental_Body");
 				AttackSound(form, typeof(Form_WaterArcane_SeaElemental));
-				GameObject attack = Make("Form_WaterArcane_SeaElemental_Attack", Find(form, "Form_WaterArcane_SeaElemental_Body"));
-				attack.AddComponent<Rigidbody>().isKinematic = true;
-				Collider(attack, 2, true);
-				attack.AddComponent<Form_WaterArcane_SeaElemental_Attack>();
+				Striker(form, "Form_WaterArcane_SeaElemental_Body", "Form_WaterArcane_SeaElemental_Attack", 2, typeof(Form_WaterArcane_SeaElemental_Attack));
 				return form;
 			});
 		}
 
 		static GameObject Find(GameObject form, string path) => form.transform.Find(path).gameObject;
+
+		// The part of a form that its animation swings into what it strikes: a kinematic trigger with its script.
+		static void Striker(GameObject form, string body, string name, float radius, Type script)
+		{
+			GameObject striker = Make(name, Find(form, body));
+			striker.AddComponent<Rigidbody>().isKinematic = true;
+			Collider(striker, radius, true);
+			striker.AddComponent(script);
+		}
 
 		// The inspector field sound_Source_Attack: an audio source on a child.
 		static void AttackSound(GameObject form, Type script) =>
