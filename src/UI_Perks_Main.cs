@@ -74,7 +74,7 @@ public class UI_Perks_Main : MonoBehaviour {
 			else if(perk.Contains("Arcane_Spec") && player_Lvls_Perks.perk_Points >= 25) { player_Lvls_Perks.perk_Points -= 25; player_Lvls_Perks.perk_Arcane_Spec += 1;	GetComponent<AudioSource>().Play(); }
 			else if(perk.Contains("Max_Health") && player_Lvls_Perks.perk_Points >= 1) { player_Lvls_Perks.perk_Points -= 1; player_Lvls_Perks.perk_Max_Health += 1;	GetComponent<AudioSource>().Play(); }
 			else if(perk.Contains("Max_Mana") && player_Lvls_Perks.perk_Points >= 1) { player_Lvls_Perks.perk_Points -= 1; player_Lvls_Perks.perk_Max_Mana += 1;	GetComponent<AudioSource>().Play(); }
-			else { StartCoroutine(NotEnoughPerkPoints());		GetComponent<AudioSource>().clip = sound_Error;		GetComponent<AudioSource>().Play(); }
+			else { StartCoroutine(NotEnoughPerkPoints());		GetComponent<AudioSource>().clip = sound_Error;		GetComponent<AudioSource>().Play(); return; }
 
 			UI_Text_Perk_Points_Info.text = "<b>" + player_Lvls_Perks.perk_Points + "</b> Points available";
 		}

@@ -103,7 +103,7 @@ public class Form_Plant_ThornTrap : MonoBehaviour
                     return;
                 }
             }
-            if (Input.GetTouch(1).phase == TouchPhase.Began && !player_Stats.using_UI)
+            if (Input.touchCount > 1 && Input.GetTouch(1).phase == TouchPhase.Began && !player_Stats.using_UI)
             {
                 if (!UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(Input.GetTouch(1).fingerId))
                 {

@@ -116,6 +116,8 @@ namespace Game.Tests
 			Assert.Equal(90, Stats.mana_Current);
 			Do("hit Form_Plant_VineWhip_Vine Target");
 			Assert.Equal(50 - Stats.damage_Amount, TargetHealth);
+			// A finger held down with one touch on the screen.
+			Do("hold 300 500", "wait 2", "release");
 			MovesJumpsAndShows("Vine Whip");
 		}
 
@@ -129,6 +131,7 @@ namespace Game.Tests
 			Assert.Equal(target.transform.position.x, trap.transform.position.x, 1);
 			Do("hit Form_Plant_ThornTrap_Attack(Clone) Target");
 			Assert.Equal(50 - Stats.damage_Amount, TargetHealth);
+			Do("hold 300 500", "wait 2", "release");
 			MovesJumpsAndShows("Thorn Trap");
 		}
 

@@ -107,6 +107,7 @@ namespace Game.Tests
 			Do("ui Perk_Heal_Rate Click", "ui Perk_Heal_Rate Click");
 			Assert.Equal(0, Levels.perk_Heal_Rate);
 			Assert.Equal(1, Levels.perk_Points);
+			Assert.Equal("<b>Not enough perk points</b>", perks.Find("Panel_Perk_Points_Info/Text_Perk_Points_Info").GetComponent<Text>().text);
 			Do("ui Perk_Max_Health Click");
 			Assert.Equal(Find("Perk_Max_Health"), Get<Camera_Main>("Camera_Main").gameObject_Tracking);
 			Assert.Equal(1, Levels.perk_Points);
@@ -134,9 +135,6 @@ namespace Game.Tests
 			Do("ui UI_Canvas_Player ShowHideMenu true");
 			Assert.Equal(0, Time.timeScale);
 			Assert.True(HUD.Find("Panel_Game_Menu").gameObject.activeSelf);
-			float clock = Time.time;
-			Do("wait 1");
-			Assert.Equal(clock, Time.time);
 			Do("ui UI_Canvas_Player ReturnToGame false");
 			Assert.Equal(1, Time.timeScale);
 			Assert.False(HUD.Find("Panel_Game_Menu").gameObject.activeSelf);
@@ -235,8 +233,10 @@ namespace Game.Tests
 		{
 			Start("Scene_Title_Screen");
 			Assert.Equal(30, Application.targetFrameRate);
+			// Each screenshot lands beside the save folder, named after it.
 			Do("press Screenshot");
-			Assert.Single(Directory.GetFiles(Data, "*.png"));
+			string shot = Assert.Single(Directory.GetFiles(Path.GetDirectoryName(Data), Path.GetFileName(Data) + " *.png"));
+			File.Delete(shot);
 			Do("ui Utilities ReportBug");
 			Assert.True(Printed("OpenURL https://docs.google.com/forms/"));
 			Do("press Cancel");

@@ -62,9 +62,9 @@ public class GameInfo_Player_Lvls_Perks : MonoBehaviour {
 
 		bool true_Bool = true;
 		
-		exp_Lvl_Up = 100 * lvl_Elemental;
 		ui_Slider_Exp.value = exp;
 		ui_Slider_Exp.maxValue = exp_Lvl_Up;
+		exp_Lvl_Up = 100 * lvl_Elemental;
 
 		if (exp >= exp_Lvl_Up) {
 			lvl_Elemental++;
