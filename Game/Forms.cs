@@ -150,12 +150,15 @@ namespace Game
 
 		static GameObject Find(GameObject form, string path) => form.transform.Find(path).gameObject;
 
-		// The part of a form that its animation swings into what it strikes: a kinematic trigger with its script.
+		// The part of a form that its animation swings into what it strikes: a kinematic trigger with its script, which
+		// the spawn check enables once the form has room.
 		static void Striker(GameObject form, string body, string name, float radius, Type script)
 		{
 			GameObject striker = Make(name, Find(form, body));
 			striker.AddComponent<Rigidbody>().isKinematic = true;
-			Collider(striker, radius, true);
+			Collider collider = Collider(striker, radius, true);
+			collider.enabled = false;
+			form.GetComponent<Form_SpawnCheck>().collider_To_Enable_2 = collider;
 			striker.AddComponent(script);
 		}
 
@@ -172,7 +175,7 @@ namespace Game
 
 		static GameObject Projectile(string name, Type script)
 		{
-			GameObject go = Make(name);
+			GameObject go = Make(name, tag: "Projectile_Player");
 			go.AddComponent<Rigidbody>();
 			Collider(go, 0.25f);
 			go.AddComponent<AudioSource>();

@@ -285,7 +285,7 @@ namespace Game
 			info.AddComponent<RectTransform>().sizeDelta = new Vector2(4, 2);
 			Label(info, "Text_Enemy_Info", "Tiki, the Fire Guardian\nDamage: DMG");
 			info.AddComponent<Enemy_Info_Send>();
-			GameObject name = Make("UI_Canvas_Boss_Name", boss);
+			GameObject name = Make("UI_Canvas_Boss_Name", boss, active: false);
 			name.AddComponent<Canvas>();
 			name.AddComponent<Enemy_Boss_UICanvas_Camera>();
 			Label(name, "Text_Boss_Name", "Tiki");

@@ -199,6 +199,7 @@ namespace Game
 			GameObject gameMenu = Panel("Panel_Game_Menu", player, false);
 			GameObject joystick = Panel("Joystick", player);
 			joystick.transform.position = new Vector3(100, 100, 0);
+			joystick.AddComponent<Image>();
 			Panel("Joystick_Thumb", joystick);
 			joystick.AddComponent<UI_Joystick>();
 
@@ -213,8 +214,10 @@ namespace Game
 			playerOptions.sound_Mixer = Mixer;
 			playerOptions.UI_GameMenu = gameMenu;
 			playerOptions.Player_Menu = menu;
+			// The sliders run up to the mixer's full level, 0 dB.
 			playerOptions.UI_Slider_SoundEffects = Make("Slider_Sound_Effects", options).AddComponent<Slider>();
 			playerOptions.UI_Slider_SoundMusic = Make("Slider_Music", options).AddComponent<Slider>();
+			playerOptions.UI_Slider_SoundEffects.maxValue = playerOptions.UI_Slider_SoundMusic.maxValue = 0;
 			menu.UI_Options_Menu = options;
 			saves.player_Options = playerOptions;
 

@@ -164,8 +164,9 @@ namespace UnityEngine
 		internal static IEnumerable<Collider> Colliders() =>
 			Engine.SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled && !c.destroyed);
 
-		// A sphere of radius r moved from origin along direction: every collider it meets, nearest first.
-		internal static IEnumerable<RaycastHit> Cast(Vector3 origin, float r, Vector3 direction, float maxDistance, Func<Collider, bool> filter = null)
+		// A sphere of radius r moved from origin along direction: every collider it meets, nearest first; with
+		// overlaps, also those it starts in, at distance 0.
+		internal static IEnumerable<RaycastHit> Cast(Vector3 origin, float r, Vector3 direction, float maxDistance, Func<Collider, bool> filter = null, bool overlaps = false)
 		{
 			Vector3 dir = direction.normalized;
 			var hits = new List<RaycastHit>();
@@ -176,7 +177,8 @@ namespace UnityEngine
 				float reach = c.radius + r;
 				Vector3 oc = origin - centre;
 				float b = Vector3.Dot(oc, dir), q = Vector3.Dot(oc, oc) - reach * reach;
-				// As in Unity, a collider that the cast starts inside is not hit.
+				// As in Unity, a ray or sweep does not hit a collider it starts inside; SphereCastAll gives it at distance 0.
+				if (q <= 0 && overlaps) hits.Add(new RaycastHit { collider = c, distance = 0, normal = -dir, point = origin });
 				float disc = b * b - q;
 				if (q <= 0 || disc < 0 || b > 0) continue;
 				float t = -b - (float)Math.Sqrt(disc);
@@ -199,7 +201,7 @@ namespace UnityEngine
 		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance) => Cast(ray.origin, 0, ray.direction, maxDistance).ToArray();
 
 		public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction, float maxDistance) =>
-			Cast(origin, radius, direction, maxDistance).ToArray();
+			Cast(origin, radius, direction, maxDistance, overlaps: true).ToArray();
 
 		public static Collider[] OverlapSphere(Vector3 position, float radius) =>
 			Colliders().Where(c => Vector3.Distance(c.transform.position, position) <= radius + c.radius).ToArray();
@@ -289,7 +291,16 @@ namespace UnityEngine.EventSystems
 
 		void OnEnable() => current = this;
 
-		public bool IsPointerOverGameObject(int pointerId) => false;
+		// True when that finger (or else the mouse) is over an active UI element with a rect: a Graphic or Selectable
+		// under an enabled Canvas, not the canvas itself.
+		public bool IsPointerOverGameObject(int pointerId)
+		{
+			Vector2 at = Input.touches.Where(t => t.fingerId == pointerId).Select(t => t.position).DefaultIfEmpty((Vector2)Input.mousePosition).First();
+			return Engine.SceneObjects().Any(g => g.activeInHierarchy && g.transform is RectTransform rect && g.GetComponent<Canvas>() == null
+				&& g.components.Any(c => (c is UI.Graphic || c is UI.Selectable) && ((Behaviour)c).enabled)
+				&& rect.GetComponentInParent(typeof(Canvas)) is Canvas canvas && canvas.enabled
+				&& RectTransformUtility.RectangleContainsScreenPoint(rect, at, Camera.main));
+		}
 	}
 }
 

@@ -297,7 +297,9 @@ namespace UnityEngine
 
 			foreach (var d in doomed.Where(d => d.due <= Time.time).ToList()) { doomed.Remove(d); DestroyNow(d.obj); }
 			Input.EndFrame();
-			if (pendingLevel != null) LoadScene(pendingLevel);
+			// Quit ends the game at the end of the frame: every object is destroyed and hears OnDestroy.
+			if (QuitRequested) foreach (GameObject go in scene.Where(g => g.transform.parent == null && !g.destroyed).ToList()) DestroyNow(go);
+			else if (pendingLevel != null) LoadScene(pendingLevel);
 		}
 
 		// Runs frames for that much time (unscaled, so that a paused game still lets the host go on).

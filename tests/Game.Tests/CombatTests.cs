@@ -234,6 +234,10 @@ namespace Game.Tests
 			Player.transform.position = boss.transform.position + new Vector3(4, 0, 0);
 			Do("hit Enemy_Boss_Tiki " + Player.name);
 			Assert.True(boss.GetComponent<Rigidbody>().velocity.x > 0);
+			// The player's projectile does not stop it as the ground does.
+			Place("Prefabs/Forms/Normal/Form_Normal_Projectile", boss.transform.position, "Shot");
+			Do("hit Enemy_Boss_Tiki Shot");
+			Assert.True(boss.GetComponent<Rigidbody>().velocity.x > 0);
 			Do("hit Enemy_Boss_Tiki_Fire " + Player.name);
 			Assert.True(Stats.health_Current < 100);
 

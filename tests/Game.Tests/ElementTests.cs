@@ -109,6 +109,13 @@ namespace Game.Tests
 			Assert.NotNull(GameObject.Find("Text_Spawn_Fail(Clone)"));
 			Do("wait 2");
 			Assert.Null(GameObject.Find("Text_Spawn_Fail(Clone)"));
+
+			// Nor where it would start inside something.
+			GameObject.Find("Ceiling").transform.position = Stats.gameObject_Player.transform.position;
+			Combos.element_1 = "Element_Fire";
+			Combos.CheckCombo(Combos.element_1, Combos.element_2);
+			Do("press Action", "wait 0.2");
+			Assert.NotNull(GameObject.Find("Text_Spawn_Fail(Clone)"));
 		}
 
 		[Fact]

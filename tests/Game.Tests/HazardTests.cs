@@ -80,6 +80,11 @@ namespace Game.Tests
 			Assert.Equal(80, Stats.health_Current);
 			Assert.False(rock);
 			Assert.True(Find("Particle_System_Break").GetComponent<ParticleSystem>().isPlaying);
+			// The player's projectile breaks it too.
+			rock = Near("Prefabs/Hazards/Hazard_Rock", "Rock");
+			Near("Prefabs/Forms/Normal/Form_Normal_Projectile", "Shot", 3);
+			Do("wait 0.1", "hit Rock Shot", "wait 0.1");
+			Assert.False(rock);
 			NoErrors();
 		}
 
@@ -122,6 +127,11 @@ namespace Game.Tests
 			Assert.True(fire.isPlaying);
 			Do("wait 5.1");
 			Assert.False(fire.isPlaying);
+			// So does the player's projectile.
+			Stats.is_Attacking = false;
+			Near("Prefabs/Forms/Normal/Form_Normal_Projectile", "Shot", 3);
+			Do("hit Prop Shot");
+			Assert.True(fire.isPlaying);
 
 			GameObject portal = Near("Prefabs/Worlds/Portal_World_Exit", "Portal_World_Exit(Clone)", 8);
 			Transform spin = portal.transform.GetChild(0);

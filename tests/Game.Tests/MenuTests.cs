@@ -209,6 +209,8 @@ namespace Game.Tests
 			float x = Stats.gameObject_Player.transform.position.x;
 			Do("hold 130 140");
 			Assert.True(Stats.ui_Button_Movement_Right);
+			// A finger on the joystick is over the UI: the form does not attack.
+			Assert.Equal(100, Stats.mana_Current);
 			Assert.True(Stats.ui_Button_Movement_Jump || Stats.jump_Toggle);
 			Assert.Equal(new Vector2(30, 40), (Vector2)thumb.anchoredPosition);
 			Do("wait 0.5", "release", "wait 0.1");
