@@ -18,6 +18,7 @@ namespace Game
 				try { Host.Execute(line); }
 				catch (Exception e) { Console.WriteLine("Error: " + e.Message); }
 			}
+			if (!Host.Quit) Host.End();
 			return 0;
 		}
 	}

@@ -195,7 +195,7 @@ namespace Game.Tests
 		public void EnemiesWakeNearThePlayerLookAtItAndShowTheirInfo()
 		{
 			StartWorld(wait: 3);
-			GameObject spitfire = Enemy("Enemy_Ranged_Spitfire", 10);
+			GameObject spitfire = Enemy("Enemy_Ranged_Spitfire", 6);
 			Transform head = spitfire.transform.Find("Enemy_Ranged_Spitfire_Head");
 			Assert.True(head.forward.x < -0.9f);
 
@@ -220,12 +220,20 @@ namespace Game.Tests
 			StartWorld(wait: 3);
 			Transform chunk = Find("World_Fire_Chunk_Boss_Tiki(Clone)").transform;
 			Player.transform.position = chunk.position + new Vector3(0, 2, 0);
+			// Something with no collider touches nothing.
+			Do("hit World_Fire_Chunk_Boss_Tiki(Clone) Camera_Main");
+			Assert.True(Player.activeSelf);
 			Do("hit World_Fire_Chunk_Boss_Tiki(Clone) Form_Normal(Clone)");
 			Assert.StartsWith("Music_World_Fire_BossTheme", Get<AudioSource>("Music").clip.name);
 			Assert.False(Player.activeSelf);
 			GameObject boss = Find("Enemy_Boss_Tiki");
 			Assert.True(Find("Camera_Cinematic_Boss").GetComponent<Animator>().triggers.Contains("Start"));
-			Do("wait 7.1");
+			GameObject bossName = boss.transform.Find("UI_Canvas_Boss_Name").gameObject;
+			Assert.False(bossName.activeSelf);
+			Do("wait 3.1");
+			Assert.True(bossName.activeSelf);
+			Do("wait 4");
+			Assert.False(bossName.activeSelf);
 			Assert.True(Player.activeSelf);
 			Assert.Null(GameObject.Find("Camera_Cinematic_Boss"));
 

@@ -147,12 +147,20 @@ namespace Game.Tests
 			Assert.Equal(0, Application.loadedLevel);
 		}
 
+		// Quitting, or leaving the app as the end of input does, saves the options for the next start.
 		[Fact]
-		public void QuitGameEndsTheProgram()
+		public void QuitOrLeavingTheAppKeepsTheOptions()
 		{
 			StartWorld(wait: 1);
-			Do("ui UI_Canvas_Player QuitGame");
+			Do("ui UI_Canvas_Player ShowHideMenu true", "ui UI_Canvas_Player OptionsMenu", "ui Slider_Music MusicVolume -20", "ui UI_Canvas_Player QuitGame");
 			Assert.True(Host.Quit);
+			StartWorld(wait: 0.1f);
+			Assert.Equal(-20, Mixer("Music"));
+
+			Do("ui UI_Canvas_Player ShowHideMenu true", "ui UI_Canvas_Player OptionsMenu", "ui Slider_Music MusicVolume -30");
+			Host.End();
+			StartWorld(wait: 0.1f);
+			Assert.Equal(-30, Mixer("Music"));
 		}
 
 		[Fact]
@@ -160,9 +168,12 @@ namespace Game.Tests
 		{
 			StartWorld(wait: 3);
 			Do("ui UI_Canvas_Player ShowHideMenu true", "ui UI_Canvas_Player OptionsMenu");
-			Do("ui Panel_Options SoundEffectsVolume -10", "ui Panel_Options MusicVolume -20");
+			Slider music = HUD.Find("Panel_Options/Slider_Music").GetComponent<Slider>();
+			Assert.Equal(0, music.maxValue);
+			Do("ui Slider_Sound_Effects SoundEffectsVolume -10", "ui Slider_Music MusicVolume -20");
 			Assert.Equal(-10, Mixer("Sound Effects"));
 			Assert.Equal(-20, Mixer("Music"));
+			Assert.Equal(-20, music.value);
 			Do("ui Panel_Options GameMenu");
 			Assert.False(HUD.Find("Panel_Options").gameObject.activeSelf);
 			Assert.True(HUD.Find("Panel_Game_Menu").gameObject.activeSelf);

@@ -29,7 +29,14 @@ namespace Game.Tests
 				Do("ui Panel_New_World InputSeed " + text);
 				Assert.Equal(ok, generate.interactable);
 			}
-			Do("ui Panel_New_World InputSeed 123456", "ui Panel_New_World GenerateNewWorld");
+			// A disabled button refuses; an emptied field enables it again.
+			Do("ui Panel_New_World InputSeed 12a456", "ui Button_Generate_World GenerateNewWorld");
+			Assert.True(Printed("Refused: Button_Generate_World can't be pressed"));
+			Assert.False(Enabled("UI_Canvas_Difficulty"));
+			Do("ui Panel_New_World InputSeed");
+			Assert.True(generate.interactable);
+			NoErrors();
+			Do("ui Panel_New_World InputSeed 123456", "ui Button_Generate_World GenerateNewWorld");
 
 			Assert.Equal("123456", Get<Menu_Game_Difficulty>("UI_Canvas_Difficulty").seed_Player_Defined);
 			Assert.True(Enabled("UI_Canvas_Difficulty"));
@@ -97,12 +104,14 @@ namespace Game.Tests
 			Do("ui UI_Canvas_Load_Seed UpdateSaveSlots Prev");
 			Assert.Equal("World 1", Slot(1));
 
-			Do("ui UI_Canvas_Load_Seed SetLoadWorld 2", "ui UI_Canvas_Load_Seed LoadWorld");
+			Do("ui Button_Delete_World DeleteWorld");
+			Assert.Equal(7, Saved<WorldSeeds>("worldFireSeeds.dat").world_Fire_Seeds_Array.Length);
+			Do("ui UI_Canvas_Load_Seed SetLoadWorld 2", "ui Button_Load_World LoadWorld");
 			Assert.True(Get<Button>("Button_Load_World").interactable);
 			Assert.Equal("222222", Get<Menu_Game_Difficulty>("UI_Canvas_Difficulty").seed_Player_Defined);
 			Assert.True(Enabled("UI_Canvas_Difficulty"));
 
-			Do("ui UI_Canvas_Load_Seed DeleteWorld");
+			Do("ui Button_Delete_World DeleteWorld");
 			string[] left = Saved<WorldSeeds>("worldFireSeeds.dat").world_Fire_Seeds_Array;
 			Assert.Equal(6, left.Length);
 			Assert.DoesNotContain("[Fire]<World 2>222222", left);
@@ -118,14 +127,18 @@ namespace Game.Tests
 			Button save = Get<Button>("Button_Save");
 			Text error = Get<Text>("Text_Error_Text");
 
-			Do("ui UI_Canvas_Save_Seed EnableSaveButton Lava <Run>");
+			Do("ui UI_Canvas_Save_Seed EnableSaveButton Lava <Run>", "ui Button_Save SaveSeed");
 			Assert.False(save.interactable);
 			Assert.True(error.enabled);
+			Assert.Empty(Saved<WorldSeeds>("worldFireSeeds.dat").world_Fire_Seeds_Array);
+			Do("ui UI_Canvas_Save_Seed EnableSaveButton");
+			Assert.False(save.interactable);
+			Assert.False(error.enabled);
 			Do("ui UI_Canvas_Save_Seed EnableSaveButton Lava Run");
 			Assert.True(save.interactable);
 			Assert.False(error.enabled);
 
-			Do("ui UI_Canvas_Save_Seed SaveSeed");
+			Do("ui Button_Save SaveSeed");
 			Assert.Equal(new[] { "[Fire]<Lava Run>123456" }, Saved<WorldSeeds>("worldFireSeeds.dat").world_Fire_Seeds_Array);
 			Assert.Equal(0, Application.loadedLevel);
 

@@ -36,6 +36,9 @@ namespace Game.Tests
 			Engine.Broadcast(globe, "OnMouseExit");
 			Assert.Equal(8, light.range);
 
+			// Its collider is off until the worlds are shown.
+			Do("click Scene_World_Fire");
+			Assert.Equal(0, Application.loadedLevel);
 			Do("ui UI_Canvas_Menu_Main SelectWorld", "click Scene_World_Fire");
 
 			Assert.Equal("Scene_World_Fire", Saved<TempData>("tempData.dat").world_Selected);
