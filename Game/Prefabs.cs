@@ -290,7 +290,7 @@ namespace Game
 			name.AddComponent<Enemy_Boss_UICanvas_Camera>();
 			Label(name, "Text_Boss_Name", "Tiki");
 			GameObject fire = Make("Enemy_Boss_Tiki_Fire", boss);
-			Collider(fire, 4, true);
+			Collider(fire, 0.5f, true);
 			fire.AddComponent<Enemy_Boss_Tiki_Attack_Fire>();
 			Particles(boss, "Particle_System_Boss_Tiki_Fire", true);
 			Particles(boss, "Particle_System_Boss_Tiki_Pound", true);

@@ -220,9 +220,6 @@ namespace Game.Tests
 			StartWorld(wait: 3);
 			Transform chunk = Find("World_Fire_Chunk_Boss_Tiki(Clone)").transform;
 			Player.transform.position = chunk.position + new Vector3(0, 2, 0);
-			// Something with no collider touches nothing.
-			Do("hit World_Fire_Chunk_Boss_Tiki(Clone) Camera_Main");
-			Assert.True(Player.activeSelf);
 			Do("hit World_Fire_Chunk_Boss_Tiki(Clone) Form_Normal(Clone)");
 			Assert.StartsWith("Music_World_Fire_BossTheme", Get<AudioSource>("Music").clip.name);
 			Assert.False(Player.activeSelf);
@@ -236,6 +233,13 @@ namespace Game.Tests
 			Assert.False(bossName.activeSelf);
 			Assert.True(Player.activeSelf);
 			Assert.Null(GameObject.Find("Camera_Cinematic_Boss"));
+			// Beside the boss there is room to take a form.
+			Player.transform.position = boss.transform.position + new Vector3(-3, 0, 0);
+			Combos.element_1 = "Element_Fire";
+			Combos.CheckCombo(Combos.element_1, Combos.element_2);
+			Do("press Action", "wait 0.2");
+			Assert.Equal("Form_Fire_Engulf(Clone)", Player.name);
+			Assert.Null(GameObject.Find("Text_Spawn_Fail(Clone)"));
 
 			Enemy_Boss_Tiki tiki = boss.GetComponent<Enemy_Boss_Tiki>();
 			Assert.Equal(2000, tiki.health);

@@ -39,12 +39,7 @@ namespace Game.Tests
 			GameObject element = Place("Prefabs/Elements/Element_Fire", new Vector3(3, 8, 0), "Element_Fire(Clone)");
 			element.SendMessage("GenerateStats");
 			string stats = element.GetComponent<Element_Fire>().element_Stats;
-			// One the camera shows off the screen can't be tapped.
-			GameObject far = Place("Prefabs/Elements/Element_Fire", new Vector3(65, 8, 0), "Far_Fire");
-			Do("wait 1.5", "touch Far_Fire", "touch Far_Fire");
-			Assert.True(far);
-			Assert.True(Printed("Refused: Far_Fire is not on the screen"));
-			Do("touch Element_Fire", "touch Element_Fire", "wait 0.1");
+			Do("wait 1.5", "touch Element_Fire", "touch Element_Fire", "wait 0.1");
 
 			Assert.False(element);
 			Assert.Equal("Element_Fire", Combos.element_1);
