@@ -218,11 +218,17 @@ namespace UnityEngine
 		public static void LoadScene(string name)
 		{
 			pendingLevel = null;
-			foreach (GameObject go in scene.Where(g => g.transform.parent == null && !g.dontDestroy && !g.destroyed).ToList()) DestroyNow(go);
+			DestroyRoots(all: false);
 			Application.loadedLevel = Array.IndexOf(SceneNames, name);
 			Time.timeSinceLevelLoad = 0;
 			BuildScene?.Invoke(name);
 			WakeAll();
+		}
+
+		// Destroys the scene's root objects, all of them or those not kept across loads.
+		static void DestroyRoots(bool all)
+		{
+			foreach (GameObject go in scene.Where(g => g.transform.parent == null && (all || !g.dontDestroy) && !g.destroyed).ToList()) DestroyNow(go);
 		}
 
 		static void WakeAll()
@@ -298,7 +304,7 @@ namespace UnityEngine
 			foreach (var d in doomed.Where(d => d.due <= Time.time).ToList()) { doomed.Remove(d); DestroyNow(d.obj); }
 			Input.EndFrame();
 			// Quit ends the game at the end of the frame: every object is destroyed and hears OnDestroy.
-			if (QuitRequested) foreach (GameObject go in scene.Where(g => g.transform.parent == null && !g.destroyed).ToList()) DestroyNow(go);
+			if (QuitRequested) DestroyRoots(all: true);
 			else if (pendingLevel != null) LoadScene(pendingLevel);
 		}
 
