@@ -51,6 +51,8 @@ namespace Game
 		{
 			string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			if (w.Length == 0 || w[0].StartsWith("#")) return;
+			// A typed command reaches only started scripts, as input and contacts do in Unity.
+			Engine.StartPending();
 			switch (w[0])
 			{
 				case "wait": Engine.Run(Number(w[1])); return;

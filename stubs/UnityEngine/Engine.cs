@@ -283,8 +283,7 @@ namespace UnityEngine
 			Time.unscaledTime += FrameStep;
 			Time.timeSinceLevelLoad += Time.deltaTime;
 
-			foreach (MonoBehaviour mb in Live().ToList())
-				if (!mb.started && mb.enabled && !mb.destroyed) { mb.started = true; Message(mb, "Start"); }
+			StartPending();
 
 			fixedTime += Time.deltaTime;
 			while (fixedTime >= FixedStep - 1e-6f)
@@ -306,6 +305,13 @@ namespace UnityEngine
 			// Quit ends the game at the end of the frame: every object is destroyed and hears OnDestroy.
 			if (QuitRequested) DestroyRoots(all: true);
 			else if (pendingLevel != null) LoadScene(pendingLevel);
+		}
+
+		// Gives Start to the enabled scripts that have not had it yet, as Unity does before the next physics step and input.
+		public static void StartPending()
+		{
+			foreach (MonoBehaviour mb in Live().ToList())
+				if (!mb.started && mb.enabled && !mb.destroyed) { mb.started = true; Message(mb, "Start"); }
 		}
 
 		// Runs frames for that much time (unscaled, so that a paused game still lets the host go on).
