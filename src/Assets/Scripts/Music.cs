@@ -35,7 +35,7 @@ public class Music : MonoBehaviour {
 		if (File.Exists(Application.persistentDataPath + "/playerOptions.dat")){
 			BinaryFormatter bf = new BinaryFormatter();
 			bf.Binder = new PlayerOptionsBinder();
-			FileStream file = File.Open(Application.persistentDataPath + "/playerOptions.dat", FileMode.Open);
+			using FileStream file = File.Open(Application.persistentDataPath + "/playerOptions.dat", FileMode.Open);
 			PlayerOptions data = (PlayerOptions)bf.Deserialize(file);
 			file.Close();
 			

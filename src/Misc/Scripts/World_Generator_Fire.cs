@@ -36,7 +36,7 @@ public class World_Generator_Fire_OLD : MonoBehaviour{
 		
 		world_Chunk_Last_Loaded = (GameObject)Instantiate ((Object)world_Chunks[1], new Vector3(0,0,0), Quaternion.identity);
 		for(; world_Chunks_Index <= world_Chunks.Length-1; seed_Index++, world_Chunks_Index++){ //for(; skips the initialization portion of the for loop.
-			if (seed_Index >= seed_String.Length-1){ //If the seed integer index is equal or greater than the maximum length...
+			if (seed_Index >= seed_String.Length){ //If the seed integer index is equal or greater than the maximum length...
 				seed_Index = 0; //Reset the seed integer index to zero.
 			}
 			
@@ -77,11 +77,11 @@ public class World_Generator_Fire_OLD : MonoBehaviour{
 						if (world_Chunk_Last_Loaded.name.Contains("Up")){ //Determine if the last loaded chunk has the string "Up" in their name...
 							world_Height += 15; //Increment the chunk height by fifteen (15) since we need to create a hilly terrain.
 							world_Height_Max += 15;
-							player_Stats.world_Height_Max = world_Height;
+							player_Stats.world_Height_Max = world_Height_Max;
 						}else if (world_Chunk_Last_Loaded.name.Contains("Down")){ //Determine if the last loaded chunk has the string "Down" in their name...
 							world_Height -= 15; //Decrement the chunk height by fifteen (15) since we need to create a hilly terrain.
 							world_Height_Min -= 15;
-							player_Stats.world_Height_Min = world_Height;
+							player_Stats.world_Height_Min = world_Height_Min;
 						}
 					}
 					if (world_Chunk_Last_Loaded.name.Contains("Up")){ //Determine if the last loaded chunk has the string "Up" in their name...
@@ -120,7 +120,7 @@ public class World_Generator_Fire_OLD : MonoBehaviour{
 					if (world_Chunk_Last_Loaded.name.Contains("Up")){ //Determine if the last loaded chunk has the string "Up" in their name...
 							world_Height += 15; //Increment the chunk height by fifteen (15) since we need to create a hilly terrain.
 							world_Height_Max += 15;
-							player_Stats.world_Height_Max = world_Height;
+							player_Stats.world_Height_Max = world_Height_Max;
 							
 							player_Position_Last += 30; //Enable the next chunk position by increasing the last known player position.
 							world_Chunk_Last_Loaded = (GameObject)Instantiate ((Object)world_Chunks[1], new Vector3(player_Position_Last-1,world_Height,0), Quaternion.identity);
@@ -135,7 +135,7 @@ public class World_Generator_Fire_OLD : MonoBehaviour{
 						}else if (world_Chunk_Last_Loaded.name.Contains("Down")){ //Determine if the last loaded chunk has the string "Down" in their name...
 							world_Height -= 15; //Decrement the chunk height by fifteen (15) since we need to create a hilly terrain.
 							world_Height_Min -= 15;
-							player_Stats.world_Height_Min = world_Height;
+							player_Stats.world_Height_Min = world_Height_Min;
 							
 							player_Position_Last += 30; //Enable the next chunk position by increasing the last known player position.
 							world_Chunk_Last_Loaded = (GameObject)Instantiate ((Object)world_Chunks[1], new Vector3(player_Position_Last-1,world_Height,0), Quaternion.identity);

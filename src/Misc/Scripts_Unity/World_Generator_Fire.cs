@@ -48,7 +48,7 @@ public class World_Generator_Fire : MonoBehaviour
 		{
 			BinaryFormatter binaryFormatter = new BinaryFormatter();
 			binaryFormatter.Binder = new TempDataBinder();
-			FileStream fileStream = File.Open(RuntimeServices.op_Addition(Application.persistentDataPath, "/tempData.dat"), FileMode.Open);
+			using FileStream fileStream = File.Open(RuntimeServices.op_Addition(Application.persistentDataPath, "/tempData.dat"), FileMode.Open);
 			object obj = binaryFormatter.Deserialize(fileStream);
 			if (!(obj is TempData))
 			{

@@ -50,7 +50,7 @@ public class GameInfo_Data_Save_Load : MonoBehaviour {
 			
 			//Creat file...
 			var formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-			var file = System.IO.File.Create (Application.persistentDataPath + "/achievements.dat");
+			using var file = System.IO.File.Create (Application.persistentDataPath + "/achievements.dat");
 			
 			Achievements data = new Achievements ();
 			data.world_Fire_Achievements = player_Achievements.world_Fire_Achievements;
@@ -64,7 +64,7 @@ public class GameInfo_Data_Save_Load : MonoBehaviour {
 			
 			//Creat file...
 			var formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-			var file = System.IO.File.Create (Application.persistentDataPath + "/elements.dat");
+			using var file = System.IO.File.Create (Application.persistentDataPath + "/elements.dat");
 			
 			Elements data = new Elements ();
 			data.element_1 = player_Elements_Combos.element_1;
@@ -102,7 +102,7 @@ public class GameInfo_Data_Save_Load : MonoBehaviour {
 			
 			//Creat file...
 			var formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-			var file = System.IO.File.Create (Application.persistentDataPath + "/playerLvlsPerksExp.dat");
+			using var file = System.IO.File.Create (Application.persistentDataPath + "/playerLvlsPerksExp.dat");
 			
 			LevelsPerksExp data = new LevelsPerksExp();
 			data.exp = player_Lvls_Perks.exp;
@@ -141,7 +141,7 @@ public class GameInfo_Data_Save_Load : MonoBehaviour {
 			
 			//Creat file...
 			var formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-			var file = System.IO.File.Create (Application.persistentDataPath + "/tempData.dat");
+			using var file = System.IO.File.Create (Application.persistentDataPath + "/tempData.dat");
 			
 			TempData data = new TempData();
 			data.save_World_Seed_Temp = player_Stats.save_World_Seed_Temp;
@@ -156,7 +156,7 @@ public class GameInfo_Data_Save_Load : MonoBehaviour {
 
 			//Creat file...
 			var formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-			var file = System.IO.File.Create (Application.persistentDataPath + "/playerOptions.dat");
+			using var file = System.IO.File.Create (Application.persistentDataPath + "/playerOptions.dat");
 			
 			PlayerOptions data = new PlayerOptions();
 			data.sound_Effects_Volume = player_Options.sound_Effects_Volume;
@@ -178,7 +178,8 @@ public class GameInfo_Data_Save_Load : MonoBehaviour {
 			
 			//Load File...
 			var formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-			var file = System.IO.File.Open (Application.persistentDataPath + "/achievements.dat", System.IO.FileMode.Open);
+			formatter.Binder = new SaveDataBinder (typeof(Achievements));
+			using var file = System.IO.File.Open (Application.persistentDataPath + "/achievements.dat", System.IO.FileMode.Open);
 			Achievements data = (Achievements)formatter.Deserialize(file);
 			file.Close ();
 			
@@ -190,7 +191,8 @@ public class GameInfo_Data_Save_Load : MonoBehaviour {
 			
 			//Load File...
 			var formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-			var file = System.IO.File.Open (Application.persistentDataPath + "/elements.dat", System.IO.FileMode.Open);
+			formatter.Binder = new SaveDataBinder (typeof(Elements));
+			using var file = System.IO.File.Open (Application.persistentDataPath + "/elements.dat", System.IO.FileMode.Open);
 			Elements data = (Elements)formatter.Deserialize(file);
 			file.Close ();
 			
@@ -214,7 +216,8 @@ public class GameInfo_Data_Save_Load : MonoBehaviour {
 			
 			//Load File...
 			var formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-			var file = System.IO.File.Open (Application.persistentDataPath + "/playerLvlsPerksExp.dat", System.IO.FileMode.Open);
+			formatter.Binder = new SaveDataBinder (typeof(LevelsPerksExp));
+			using var file = System.IO.File.Open (Application.persistentDataPath + "/playerLvlsPerksExp.dat", System.IO.FileMode.Open);
 			LevelsPerksExp data = (LevelsPerksExp)formatter.Deserialize(file);
 			file.Close ();
 		
@@ -251,7 +254,8 @@ public class GameInfo_Data_Save_Load : MonoBehaviour {
 			
 			//Load File...
 			var formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-			var file = System.IO.File.Open (Application.persistentDataPath + "/playerOptions.dat", System.IO.FileMode.Open);
+			formatter.Binder = new SaveDataBinder (typeof(PlayerOptions));
+			using var file = System.IO.File.Open (Application.persistentDataPath + "/playerOptions.dat", System.IO.FileMode.Open);
 			PlayerOptions data = (PlayerOptions)formatter.Deserialize(file);
 			file.Close ();
 			
@@ -261,5 +265,21 @@ public class GameInfo_Data_Save_Load : MonoBehaviour {
 			
 			print ("Loaded player options...");
 		}
+	}
+}
+
+// Only lets a save file resolve the type that it holds.
+public sealed class SaveDataBinder : System.Runtime.Serialization.SerializationBinder {
+
+	private Type save_Type;
+
+	public SaveDataBinder (Type type) {
+		save_Type = type;
+	}
+
+	public override Type BindToType (string assemblyName, string typeName) {
+		if (typeName != save_Type.FullName)
+			throw new System.Runtime.Serialization.SerializationException ("Unexpected type in saved data: " + typeName);
+		return save_Type;
 	}
 }

@@ -30,7 +30,7 @@ public class Menu_Game_Difficulty : MonoBehaviour
         {
             BinaryFormatter bf = new BinaryFormatter();
             bf.Binder = new TempDataBinder();
-            FileStream loadFile = File.Open(Application.persistentDataPath + "/tempData.dat", FileMode.Open);
+            using FileStream loadFile = File.Open(Application.persistentDataPath + "/tempData.dat", FileMode.Open);
             TempData data = (TempData)bf.Deserialize(loadFile);
             loadFile.Close();
 

@@ -56,7 +56,8 @@ public class Menu_World_Fire_Seed_Load : MonoBehaviour
 		if(File.Exists(Application.persistentDataPath + "/worldFireSeeds.dat"))
 		{
 			BinaryFormatter bf = new BinaryFormatter();
-			FileStream file = File.Open(Application.persistentDataPath + "/worldFireSeeds.dat", FileMode.Open);
+			bf.Binder = new SaveDataBinder(typeof(WorldSeeds));
+			using FileStream file = File.Open(Application.persistentDataPath + "/worldFireSeeds.dat", FileMode.Open);
 
 			worldSeed = (WorldSeeds)bf.Deserialize(file);
 			file.Close();
@@ -85,7 +86,8 @@ public class Menu_World_Fire_Seed_Load : MonoBehaviour
 		if(File.Exists(Application.persistentDataPath + "/tempData.dat"))
 		{
 			BinaryFormatter bf = new BinaryFormatter();
-			FileStream file = File.Open(Application.persistentDataPath + "/tempData.dat", FileMode.Open);
+			bf.Binder = new SaveDataBinder(typeof(TempData));
+			using FileStream file = File.Open(Application.persistentDataPath + "/tempData.dat", FileMode.Open);
 
 			TempData tempData = (TempData)bf.Deserialize(file);
 			file.Close();

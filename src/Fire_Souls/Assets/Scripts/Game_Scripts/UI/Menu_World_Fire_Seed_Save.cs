@@ -26,7 +26,8 @@ public class Menu_World_Fire_Seed_Save : MonoBehaviour
 		if(File.Exists(Application.persistentDataPath + "/tempData.dat"))
 		{
 			BinaryFormatter bf = new BinaryFormatter();
-			FileStream file = File.Open(Application.persistentDataPath + "/tempData.dat", FileMode.Open);
+			bf.Binder = new SaveDataBinder(typeof(TempData));
+			using FileStream file = File.Open(Application.persistentDataPath + "/tempData.dat", FileMode.Open);
 
 			TempData tempData = (TempData)bf.Deserialize(file);
 			file.Close();
@@ -39,7 +40,8 @@ public class Menu_World_Fire_Seed_Save : MonoBehaviour
 		if(File.Exists(Application.persistentDataPath + "/worldFireSeeds.dat"))
 		{
 			BinaryFormatter bf = new BinaryFormatter();
-			FileStream file = File.Open(Application.persistentDataPath + "/worldFireSeeds.dat", FileMode.Open);
+			bf.Binder = new SaveDataBinder(typeof(WorldSeeds));
+			using FileStream file = File.Open(Application.persistentDataPath + "/worldFireSeeds.dat", FileMode.Open);
 
 			WorldSeeds worldSeed = (WorldSeeds)bf.Deserialize(file);
 			file.Close();
