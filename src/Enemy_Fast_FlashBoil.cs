@@ -37,6 +37,7 @@ public class Enemy_Fast_FlashBoil : MonoBehaviour
     private bool is_Destroying;
     private bool immobile;
     private string collision_Last_Touched;
+    private AudioClip sound_Attack;
     private AudioClip sound_Burning;
     private AudioClip sound_Poisoned;
     private AudioClip sound_Ice_Growing;
@@ -50,6 +51,7 @@ public class Enemy_Fast_FlashBoil : MonoBehaviour
         this.ui_Damage_Number = Resources.Load("Prefabs/UI/Text_Damage_Number") as GameObject;
         this.ui_Damage_Status = Resources.Load("Prefabs/UI/Text_Damage_Status") as GameObject;
         //Loading Sound Effects.
+        this.sound_Attack = this.GetComponent<AudioSource>().clip;
         this.sound_Burning = Resources.Load("Sounds/Status_Effects/Effect_Burning") as AudioClip;
         this.sound_Poisoned = Resources.Load("Sounds/Status_Effects/Effect_Poisoned") as AudioClip;
         this.sound_Ice_Growing = Resources.Load("Sounds/Status_Effects/Effect_Ice_Growing") as AudioClip;
@@ -157,6 +159,8 @@ public class Enemy_Fast_FlashBoil : MonoBehaviour
             is_Moving = false;
             StartCoroutine(WarpCooldown());
             //Sfx
+            if (is_Affected == false)
+                this.GetComponent<AudioSource>().clip = sound_Attack;
             this.GetComponent<AudioSource>().pitch = Random.Range(0.9f, 1.1f);
             this.GetComponent<AudioSource>().Play();
         }
@@ -215,6 +219,8 @@ public class Enemy_Fast_FlashBoil : MonoBehaviour
         //Making sure this enemy is Available to Attack.
         if (is_Attacking == false && immobile == false)
         {
+            if (is_Affected == false)
+                this.GetComponent<AudioSource>().clip = sound_Attack;
             this.GetComponent<AudioSource>().pitch = Random.Range(0.9f, 1.1f);
             this.GetComponent<AudioSource>().Play();
             if (attack_Type == "Single")

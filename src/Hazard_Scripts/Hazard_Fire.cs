@@ -15,7 +15,7 @@ public class Hazard_Fire : MonoBehaviour {
 	
 		particle_System = transform.FindChild("Particle_System_Hazard_Fire");
 
-		GetComponent<AudioSource>().pitch = Random.Range(1, 2);
+		GetComponent<AudioSource>().pitch = Random.Range(1f, 2f);
 
 		Destroy (gameObject, 10.0f);
 	}

@@ -207,10 +207,11 @@ namespace UnityEngine
 		public Vector3 localPosition { get => localPos; set => localPos = value; }
 		public Quaternion localRotation { get => localRot; set => localRot = Normalized(value); }
 
-		// Unity keeps rotations normalized, whatever the scripts write.
+		// Unity keeps rotations normalized, whatever the scripts write, and logs an error for a zero quaternion.
 		static Quaternion Normalized(Quaternion q)
 		{
 			float n = (float)Math.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
+			if (n < 1e-6f) Engine.LogError("Quaternion To Matrix conversion failed because input Quaternion is invalid");
 			return n < 1e-6f ? Quaternion.identity : new Quaternion(q.x / n, q.y / n, q.z / n, q.w / n);
 		}
 		public Vector3 localScale { get => localScl; set => localScl = value; }

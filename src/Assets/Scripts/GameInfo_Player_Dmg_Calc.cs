@@ -314,7 +314,7 @@ public class GameInfo_Player_Dmg_Calc : MonoBehaviour
         else if (damage_Type.Contains("Arcane"))
             if (player_Stats.damage_Type.Contains("Arcane"))
             {
-                player_Stats.gameObject_Player.SendMessage("GetUIDamageInfo", damage_Type + " | " + damage_Amount,
+                player_Stats.gameObject_Player.SendMessage("GetUIDamageInfo", damage_Type + " | " + damage_Amount * 2,
                     SendMessageOptions.RequireReceiver);
                 player_Stats.health_Current -= damage_Amount * 2;
             }

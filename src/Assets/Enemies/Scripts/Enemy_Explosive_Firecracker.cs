@@ -237,7 +237,6 @@ public class Enemy_Explosive_Firecracker : MonoBehaviour
 					{
 						gameinfo_Scripts_Holder.SendMessage("DamageSolver", RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Status ", enemy_Type), " "), (object)(enemy_Damage / 4)), " Time 3"), SendMessageOptions.DontRequireReceiver);
 						gameinfo_Scripts_Holder.SendMessage("DamageSolver", RuntimeServices.op_Addition(RuntimeServices.op_Addition(enemy_Type, " | "), enemy_Damage.ToString()), SendMessageOptions.DontRequireReceiver);
-						break;
 					}
 				}
 				camera_Main.SendMessage("CameraShake", 0.5f * transform.localScale.x);

@@ -280,7 +280,7 @@ public class Enemy_Boss_Tiki : MonoBehaviour
 			else if (player_Stats.gameObject_Player.transform.position.x>=transform.position.x)
 			{
 				GetComponent<Rigidbody>().AddForce(new Vector3 (Random.Range (0.5f, 5), Random.Range (speed-3, speed),0), ForceMode.Acceleration);
-				transform.localRotation = new Quaternion (0,0,0,0);
+				transform.localRotation = Quaternion.identity;
 				is_Moving = false;
 			}
 			
@@ -307,7 +307,7 @@ public class Enemy_Boss_Tiki : MonoBehaviour
 							
 							else if (player_Stats.gameObject_Player.transform.position.x>=transform.position.x)
 							{
-								transform.localRotation = new Quaternion (0,0,0,0);
+								transform.localRotation = Quaternion.identity;
 							}
 							
 							StartCoroutine(BossAttack("Pound"));

@@ -51,7 +51,7 @@ public class Hazard_Steam_Jet : MonoBehaviour
     {
         bool r = true;
 
-        if (other.isTrigger == false && can_Attack == r && is_Attacking == false)
+        if (other.isTrigger == false && can_Attack == r && is_Attacking == false && player_Stats != null)
         {
             is_Attacking = true;
 

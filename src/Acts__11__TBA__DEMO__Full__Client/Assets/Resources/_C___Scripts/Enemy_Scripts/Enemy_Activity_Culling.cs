@@ -44,7 +44,7 @@ public class Enemy_Activity_Culling : MonoBehaviour
 
     public virtual IEnumerator FollowGameObject()
     {
-        while (this.is_Following)
+        while (this.is_Following && this.player_Stats.gameObject_Player != null)
         {
             this.gameObject.transform.position = this.gameObject_Following.position;
             if (!(Vector3.Distance(this.transform.position, this.player_Stats.gameObject_Player.transform.position) < 15))

@@ -83,6 +83,8 @@ public class Enemy_Ranged_Spitfire : MonoBehaviour
 
 	private string collision_Last_Touched;
 
+	private AudioClip sound_Attack;
+
 	private AudioClip sound_Burning;
 
 	private AudioClip sound_Poisoned;
@@ -102,6 +104,7 @@ public class Enemy_Ranged_Spitfire : MonoBehaviour
 	{
 		ui_Damage_Number = (GameObject)Resources.Load("Prefabs/UI/Text_Damage_Number");
 		ui_Damage_Status = (GameObject)Resources.Load("Prefabs/UI/Text_Damage_Status");
+		sound_Attack = ((Component)this).GetComponent<AudioSource>().clip;
 		sound_Burning = (AudioClip)Resources.Load("Sounds/Status_Effects/Effect_Burning");
 		sound_Poisoned = (AudioClip)Resources.Load("Sounds/Status_Effects/Effect_Poisoned");
 		sound_Ice_Growing = (AudioClip)Resources.Load("Sounds/Status_Effects/Effect_Ice_Growing");
@@ -233,6 +236,8 @@ public class Enemy_Ranged_Spitfire : MonoBehaviour
 		bool y = true;
 		if (!is_Attacking && !immobile)
 		{
+			if (!is_Affected)
+				((Component)this).GetComponent<AudioSource>().clip = sound_Attack;
 			((Component)this).GetComponent<AudioSource>().pitch = UnityEngine.Random.Range(0.9f, 1.1f);
 			((Component)this).GetComponent<AudioSource>().Play();
 			if (attack_Type == "Single")
