@@ -79,6 +79,13 @@ namespace Game.Tests
 			Do("ui UI_Canvas_Difficulty CustomGameDifficulty 0");
 			Assert.Equal(1, Saved<TempData>("tempData.dat").game_Difficulty);
 			Assert.Equal(2, Application.loadedLevel);
+
+			// An empty or non-numeric difficulty is no difficulty: the easiest.
+			Start("Scene_Title_Screen");
+			FromTitle();
+			Do("ui UI_Canvas_Difficulty CustomGameDifficulty");
+			Assert.Equal(1, Saved<TempData>("tempData.dat").game_Difficulty);
+			Assert.Equal(2, Application.loadedLevel);
 		}
 
 		[Fact]
@@ -116,6 +123,11 @@ namespace Game.Tests
 			Assert.Equal(6, left.Length);
 			Assert.DoesNotContain("[Fire]<World 2>222222", left);
 			Assert.Equal("World 3", Slot(2));
+			// The selection goes with its page, and a slot with no seed selects nothing.
+			Assert.False(Get<Button>("Button_Delete_World").interactable);
+			Do("ui UI_Canvas_Load_Seed UpdateSaveSlots Next", "ui UI_Canvas_Load_Seed SetLoadWorld 3");
+			Assert.Equal(new[] { "World 7", "Save Slot" }, Enumerable.Range(1, 2).Select(Slot));
+			Assert.False(Get<Button>("Button_Load_World").interactable);
 			NoErrors();
 		}
 

@@ -105,7 +105,7 @@ public class Menu_Game_Difficulty : MonoBehaviour
         GetComponent<AudioSource>().pitch = Random.Range(0.9f, 1.1f);
         GetComponent<AudioSource>().Play();
 
-        game_Difficulty = int.Parse(difficulty);
+        int.TryParse(difficulty, out game_Difficulty);
 
         if (game_Difficulty <= 0)
             game_Difficulty = 1;

@@ -121,6 +121,8 @@ public class Menu_World_Fire_Seed_Load : MonoBehaviour
 				ui_Save_3.text = "Save Slot";
 				ui_Save_4.text = "Save Slot";
 				ui_Save_5.text = "Save Slot";
+				save_1_Index = save_2_Index = save_3_Index = save_4_Index = save_5_Index = -1;
+				ui_Button_Load.interactable = ui_Button_Delete.interactable = false;
 	
 				seeds_Index += 1;
 				if(seeds_Index >= world_Seed_Array.Length){return;}
@@ -168,6 +170,7 @@ public class Menu_World_Fire_Seed_Load : MonoBehaviour
 				ui_Save_3.text = "Save Slot";
 				ui_Save_4.text = "Save Slot";
 				ui_Save_5.text = "Save Slot";
+				ui_Button_Load.interactable = ui_Button_Delete.interactable = false;
 	
 				seeds_Index = save_1_Index;
 				
@@ -220,6 +223,7 @@ public class Menu_World_Fire_Seed_Load : MonoBehaviour
 	
 	public virtual void SetLoadWorld(int save_Slot)
 	{
+		if(new int[] {save_1_Index, save_2_Index, save_3_Index, save_4_Index, save_5_Index}[save_Slot - 1] < 0){return;}
 		ui_Button_Load.interactable = true;
 		ui_Button_Delete.interactable = true;
 		GetComponent<AudioSource>().Play();
