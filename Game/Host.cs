@@ -109,7 +109,8 @@ namespace Game
 		{
 			Selectable control = go.GetComponent<Selectable>();
 			if (control != null && !control.interactable) return Refuse(go.name + " can't be pressed");
-			if (control is Slider slider && value != null) slider.value = Number(value);
+			// A slider takes the value within its range, and hands that on.
+			if (control is Slider slider && value != null) { slider.value = Number(value); value = slider.value.ToString(CultureInfo.InvariantCulture); }
 			for (Transform t = go.transform; t != null; t = t.parent)
 				foreach (MonoBehaviour mb in t.gameObject.GetComponents(typeof(MonoBehaviour)))
 					if (Engine.Message(mb, method, value ?? (TakesText(mb, method) ? "" : null), value != null)) return true;

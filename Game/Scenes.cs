@@ -214,10 +214,11 @@ namespace Game
 			playerOptions.sound_Mixer = Mixer;
 			playerOptions.UI_GameMenu = gameMenu;
 			playerOptions.Player_Menu = menu;
-			// The sliders run up to the mixer's full level, 0 dB.
+			// The sliders run from the mixer's floor, -80 dB, up to its full level, 0 dB.
 			playerOptions.UI_Slider_SoundEffects = Make("Slider_Sound_Effects", options).AddComponent<Slider>();
 			playerOptions.UI_Slider_SoundMusic = Make("Slider_Music", options).AddComponent<Slider>();
 			playerOptions.UI_Slider_SoundEffects.maxValue = playerOptions.UI_Slider_SoundMusic.maxValue = 0;
+			playerOptions.UI_Slider_SoundEffects.minValue = playerOptions.UI_Slider_SoundMusic.minValue = -80;
 			menu.UI_Options_Menu = options;
 			saves.player_Options = playerOptions;
 

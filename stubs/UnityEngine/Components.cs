@@ -334,7 +334,10 @@ namespace UnityEngine.UI
 
 	public class Slider : Selectable
 	{
-		public float value, maxValue = 1;
+		float current;
+		public float minValue, maxValue = 1;
+		// As in Unity, a value set stays within the range.
+		public float value { get => current; set => current = Math.Min(Math.Max(value, minValue), maxValue); }
 	}
 
 	public class Toggle : Selectable
