@@ -26,6 +26,8 @@ public class UI_Joystick : MonoBehaviour {
 	void Update () {
 		if(Input.touchCount >= 1) {					// If no.of touches on screen > 0, do fancy shit
 			touch_Pos = Input.GetTouch(0).position;		// Get position of touch
+			for(int i = 1; i < Input.touchCount && !RectTransformUtility.RectangleContainsScreenPoint(rect_Transform, touch_Pos, Camera.main); i++)
+				touch_Pos = Input.GetTouch(i).position;	// Or of the next finger, while this one is outside joystick's base
 			if(RectTransformUtility.RectangleContainsScreenPoint(rect_Transform, touch_Pos, Camera.main)) {		// Check if touch is within joystick's base range
 				RectTransformUtility.ScreenPointToLocalPointInRectangle(rect_Transform, touch_Pos, Camera.main, out local_Rect_Pos);
 				joystick_Thumb_Rect.anchoredPosition = local_Rect_Pos;				// Transform joystick's "Thumb" to follow touch pos (lies within joystick's base)

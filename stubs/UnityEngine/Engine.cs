@@ -51,7 +51,8 @@ namespace UnityEngine
 		public static void PressKey(KeyCode key) => keys.Add(key);
 		public static void SetAxis(string name, float value) => axes[name] = value;
 
-		// Host: a finger goes down at a screen point; a second tap at the same place within half a second counts 2.
+		// Host: a finger goes down at a screen point, beside the fingers still held; a second tap at the same place within
+		// half a second counts 2.
 		public static void TouchDown(Vector2 at)
 		{
 			bool again = Time.unscaledTime - lastTapTime < 0.5f && (at - lastTapAt).x * (at - lastTapAt).x + (at - lastTapAt).y * (at - lastTapAt).y < 100;
@@ -59,28 +60,17 @@ namespace UnityEngine
 			lastTapAt = at;
 			lastTapTime = Time.unscaledTime;
 			mousePosition = at;
-			current.Clear();
-			current.Add(new Touch { position = at, tapCount = lastTapCount, phase = TouchPhase.Began });
+			current.RemoveAll(t => t.phase == TouchPhase.Ended);
+			current.Add(new Touch { fingerId = current.Count, position = at, tapCount = lastTapCount, phase = TouchPhase.Began });
 		}
 
-		// Host: the finger still down moves to a point (or stays).
-		public static void TouchMove(Vector2 at)
-		{
-			if (current.Count == 0) return;
-			Touch t = current[0];
-			t.phase = (at - t.position).x == 0 && (at - t.position).y == 0 ? TouchPhase.Stationary : TouchPhase.Moved;
-			t.position = at;
-			mousePosition = at;
-			current[0] = t;
-		}
-
-		// Host: the finger comes up.
+		// Host: the last finger put down comes up.
 		public static void TouchUp()
 		{
 			if (current.Count == 0) return;
-			Touch t = current[0];
+			Touch t = current[current.Count - 1];
 			t.phase = TouchPhase.Ended;
-			current[0] = t;
+			current[current.Count - 1] = t;
 		}
 
 		internal static void EndFrame()
@@ -88,9 +78,8 @@ namespace UnityEngine
 			buttons.Clear();
 			keys.Clear();
 			axes.Clear();
-			if (current.Count == 0) return;
-			if (current[0].phase == TouchPhase.Ended) current.Clear();
-			else TouchMove(current[0].position);
+			current.RemoveAll(t => t.phase == TouchPhase.Ended);
+			for (int i = 0; i < current.Count; i++) current[i] = new Touch { fingerId = current[i].fingerId, position = current[i].position, tapCount = current[i].tapCount, phase = TouchPhase.Stationary };
 		}
 
 		internal static void Reset()

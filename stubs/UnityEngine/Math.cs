@@ -129,6 +129,7 @@ namespace UnityEngine
 			return new Quaternion(axis.x * s, axis.y * s, axis.z * s, (float)Math.Cos(h));
 		}
 
+		public static Quaternion Euler(float x, float y, float z) => Euler(new Vector3(x, y, z));
 		public static Quaternion Euler(Vector3 e) =>
 			AngleAxis(e.y, Vector3.up) * AngleAxis(e.x, Vector3.right) * AngleAxis(e.z, Vector3.forward);
 

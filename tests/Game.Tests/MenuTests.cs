@@ -232,6 +232,10 @@ namespace Game.Tests
 			Do("hold 70 100");
 			Assert.True(Stats.ui_Button_Movement_Left);
 			Do("release", "wait 0.1");
+			// A finger resting on the HUD leaves the joystick to a second finger.
+			Do("hold 680 560", "hold 130 100");
+			Assert.True(Stats.ui_Button_Movement_Right);
+			Do("release", "release", "wait 0.1");
 
 			Engine.Message(Find("UI_Canvas_Player").GetComponent<Form_Movement_Mobile>(), "ButtonMoveLeft");
 			Assert.True(Stats.ui_Button_Movement_Left);
@@ -246,10 +250,12 @@ namespace Game.Tests
 		{
 			Start("Scene_Title_Screen");
 			Assert.Equal(30, Application.targetFrameRate);
-			// Each screenshot lands beside the save folder, named after it.
+			// Each screenshot lands in the save folder, numbered after those of the day that are there.
+			string day = System.DateTime.Now.Month + "-" + System.DateTime.Now.Day + "-" + System.DateTime.Now.Year;
+			File.WriteAllText(Path.Combine(Data, day + " 0.png"), "");
+			File.WriteAllText(Path.Combine(Data, day + " 1.png"), "");
 			Do("press Screenshot");
-			string shot = Assert.Single(Directory.GetFiles(Path.GetDirectoryName(Data), Path.GetFileName(Data) + " *.png"));
-			File.Delete(shot);
+			Assert.NotEqual(0, new FileInfo(Path.Combine(Data, day + " 2.png")).Length);
 			Do("ui Utilities ReportBug");
 			Assert.True(Printed("OpenURL https://docs.google.com/forms/"));
 			Do("press Cancel");

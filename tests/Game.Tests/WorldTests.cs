@@ -132,9 +132,9 @@ namespace Game.Tests
 			Assert.NotEqual(before, camera.position);
 
 			Material effect = Find("Sprite_Camera_Effects").GetComponent<Renderer>().material;
-			Do("ui Camera_Main CameraEffect Hurt");
+			Do("ui Camera_Main CameraEffect Hurt", "wait 0.3");
 			Assert.Equal(0.7f, effect.color.r);
-			Assert.Equal(1f, effect.color.a);
+			Assert.Equal(1f, effect.color.a, 3);
 			Do("ui Camera_Main CameraEffect None", "wait 0.3");
 			Assert.True(effect.color.a <= 0);
 

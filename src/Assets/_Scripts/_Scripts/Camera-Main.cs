@@ -140,7 +140,7 @@ public class Camera_Main : MonoBehaviour
             GetComponent<Camera>().farClipPlane = 100;
             gameObject_Tracking = GameObject.Find("Scene_Perks_Center");
             transform.position = new Vector3 (gameObject_Tracking.transform.position.x, gameObject_Tracking.transform.position.y - 5, gameObject_Tracking.transform.position.z + 10);
-            transform.rotation = new Quaternion (transform.rotation.x, 180, transform.rotation.z, transform.rotation.w);
+            transform.rotation = Quaternion.Euler (0, 180, 0);
         }
         else if(target == "Player")
         {
@@ -148,7 +148,7 @@ public class Camera_Main : MonoBehaviour
             GetComponent<Camera>().farClipPlane = 1000;
             gameObject_Tracking = player_Stats.gameObject_Player;
             transform.position = new Vector3 (gameObject_Tracking.transform.position.x, gameObject_Tracking.transform.position.y, gameObject_Tracking.transform.position.z - 10);
-            transform.rotation = new Quaternion (transform.rotation.x, 0, transform.rotation.z, transform.rotation.w);
+            transform.rotation = Quaternion.identity;
         }
         else
         {
@@ -176,7 +176,7 @@ public class Camera_Main : MonoBehaviour
             if(effect == "Hurt")
             {
                 effect_Current = transform.FindChild("Sprite_Camera_Effects");
-                effect_Current.GetComponent<Renderer>().material.color = new Color (0.7f, 0, 0);
+                effect_Current.GetComponent<Renderer>().material.color = new Color (0.7f, 0, 0, 0);
                 while(effect_Current.GetComponent<Renderer>().material.color.a < 1)
                 {
                     Color c = effect_Current.GetComponent<Renderer>().material.color;

@@ -44,14 +44,12 @@ public class Utility_Screenshot : MonoBehaviour {
 	*/
 	public virtual void Update() {
 		if (Input.GetButtonDown ("Screenshot")) {
-			fileName = " " + System.DateTime.Now.Month.ToString () + "-" + System.DateTime.Now.Day.ToString () + "-" + System.DateTime.Now.Year.ToString () + " " + fileNumber.ToString () + ".png";
-			if (File.Exists (Application.persistentDataPath + fileName)) {
+			fileName = "/" + System.DateTime.Now.Month.ToString () + "-" + System.DateTime.Now.Day.ToString () + "-" + System.DateTime.Now.Year.ToString () + " " + fileNumber.ToString () + ".png";
+			while (File.Exists (Application.persistentDataPath + fileName)) {
 				fileNumber++;
-				fileName = " " + System.DateTime.Now.Month.ToString () + "-" + System.DateTime.Now.Day.ToString () + "-" + System.DateTime.Now.Year.ToString () + " " + fileNumber.ToString () + ".png";
-				Application.CaptureScreenshot (Application.persistentDataPath + fileName, screenshot_Scale);
-			} else {
-				Application.CaptureScreenshot (Application.persistentDataPath + fileName, screenshot_Scale);
+				fileName = "/" + System.DateTime.Now.Month.ToString () + "-" + System.DateTime.Now.Day.ToString () + "-" + System.DateTime.Now.Year.ToString () + " " + fileNumber.ToString () + ".png";
 			}
+			Application.CaptureScreenshot (Application.persistentDataPath + fileName, screenshot_Scale);
 		}
 	}// END of Update function
 }// END of Utility_Screenshot class
