@@ -196,7 +196,10 @@ public class Form_Arcane_ArcaneElemental : MonoBehaviour {
 		}
 	}
 	
+	bool action_Pressed; // The Action press lasts one frame: kept for the next physics step.
+
 	public virtual void Update () {
+		if (Input.GetButtonDown ("Action")) action_Pressed = true;
 		ui_Canvas.localRotation = Quaternion.Inverse (this.transform.rotation);
 		if (player_Stats.ui_Button_Movement_Jump && !player_Stats.jump_Toggle && !player_Stats.immobile) {
 			player_Stats.ui_Button_Movement_Jump = false;
@@ -221,7 +224,7 @@ public class Form_Arcane_ArcaneElemental : MonoBehaviour {
 	public virtual void FixedUpdate () {
 		var val = true;
 		if (!player_Stats.immobile) {
-			if (Input.GetButtonDown ("Action") == val) {
+			if (action_Pressed == val) {
 				Instantiate (player_Elements_Combos.combo, this.transform.position, Quaternion.identity);
 				player_Elements_Combos.SwitchForm ();
 				UnityEngine.Object.Destroy (gameObject);
@@ -264,6 +267,7 @@ public class Form_Arcane_ArcaneElemental : MonoBehaviour {
 				effect_Movement.Stop ();
 			}
 		}
+		action_Pressed = false;
 	}
 	
 	public virtual void OnCollisionEnter (Collision other) {

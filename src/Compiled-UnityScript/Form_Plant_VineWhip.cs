@@ -80,8 +80,11 @@ public class Form_Plant_VineWhip : MonoBehaviour
         }
     }
 
+    bool action_Pressed; // The Action press lasts one frame: kept for the next physics step.
+
     public virtual void Update()
     {
+        if (Input.GetButtonDown("Action")) action_Pressed = true;
         ui_Canvas.localRotation = Quaternion.Inverse(transform.rotation);
         if (player_Stats.ui_Button_Movement_Jump && !player_Stats.jump_Toggle && !player_Stats.immobile)
         {
@@ -120,7 +123,7 @@ public class Form_Plant_VineWhip : MonoBehaviour
         temp_00 = true;
         if (!player_Stats.immobile)
         {
-            if ((Input.GetButtonDown("Action")) == temp_00)
+            if (action_Pressed == temp_00)
             {
                 Instantiate(player_Elements_Combos.combo, transform.position, Quaternion.identity);
                 player_Elements_Combos.SwitchForm();
@@ -181,6 +184,7 @@ public class Form_Plant_VineWhip : MonoBehaviour
                 animator.SetBool("is_Moving", false);
             }
         }
+        action_Pressed = false;
     }
 
     public virtual void OnCollisionEnter(Collision other)

@@ -115,9 +115,12 @@ public class Form_FireWater_SteamJet:MonoBehaviour
 		}
 	}
 	
+	bool action_Pressed; // The Action press lasts one frame: kept for the next physics step.
+
 	// Update is called once per frame
 	public void Update ()
 	{
+		if (Input.GetButtonDown("Action")) action_Pressed = true;
 		ui_Canvas.localRotation = Quaternion.Inverse(transform.rotation);
 		
 		//Set mouse position, used for: form attack direction
@@ -179,7 +182,7 @@ public class Form_FireWater_SteamJet:MonoBehaviour
 	{
 		if (player_Stats.immobile == false)
 		{
-			if (Input.GetButtonDown("Action") == true)
+			if (action_Pressed == true)
 			{
 				Instantiate(player_Elements_Combos.combo, transform.position, Quaternion.identity);
 				
@@ -241,6 +244,7 @@ public class Form_FireWater_SteamJet:MonoBehaviour
 			sound_Source.Stop();
 			animator.SetBool("is_Moving", false);
 		}		
+		action_Pressed = false;
 	}
 	
 	public void OnCollisionEnter(Collision other)

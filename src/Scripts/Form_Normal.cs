@@ -102,8 +102,11 @@ public class Form_Normal : MonoBehaviour {
 		}
 	}
 
+	bool action_Pressed; // The Action press lasts one frame: kept for the next physics step.
+
 	// Update is called once per frame
 	public virtual void Update () {
+		if (Input.GetButtonDown("Action")) action_Pressed = true;
 		ui_Canvas.localRotation = Quaternion.Inverse(transform.rotation);
 
 		if(player_Stats.ui_Button_Movement_Jump && player_Stats.jump_Toggle == false && !player_Stats.immobile) {
@@ -135,7 +138,7 @@ public class Form_Normal : MonoBehaviour {
 		bool isPreferenceSelectButtonType = true;
 
 		if(!player_Stats.immobile) {
-			if(Input.GetButtonDown("Action") == isPreferenceSelectButtonType) {
+			if(action_Pressed == isPreferenceSelectButtonType) {
 				Instantiate(player_Elements_Combos.combo, transform.position, Quaternion.identity);
 				player_Elements_Combos.SwitchForm();
 				Destroy(gameObject);
@@ -179,6 +182,7 @@ public class Form_Normal : MonoBehaviour {
 			sound_Source.Stop ();
 			animator.SetBool ("is_Moving", false);
 		}
+		action_Pressed = false;
 	}
 
 	public virtual void OnCollisionEnter (Collision other) {

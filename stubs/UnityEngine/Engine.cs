@@ -140,7 +140,9 @@ namespace UnityEngine
 	// The player loop and the host's handle on it.
 	public static class Engine
 	{
-		public const float FixedStep = 0.02f, FrameStep = 0.02f;
+		public const float FixedStep = 0.02f;
+		// A frame lasts as long as the target frame rate asks (50 a second when none is set).
+		static float FrameStep => Application.targetFrameRate > 0 ? 1f / Application.targetFrameRate : 0.02f;
 
 		public static Action<string> Log = Console.WriteLine;
 		public static Action<string> LogError = m => Console.WriteLine("Error: " + m);
@@ -201,6 +203,7 @@ namespace UnityEngine
 			fixedTime = 0;
 			Time.time = Time.unscaledTime = Time.timeSinceLevelLoad = Time.deltaTime = 0;
 			Time.timeScale = 1;
+			Application.targetFrameRate = -1;
 		}
 
 		// Loads a scene now: clears the old one (but what is kept across loads), builds the new one and wakes it.
@@ -278,11 +281,13 @@ namespace UnityEngine
 			while (fixedTime >= FixedStep - 1e-6f)
 			{
 				fixedTime -= FixedStep;
+				Time.deltaTime = FixedStep * Time.timeScale;
 				foreach (MonoBehaviour mb in Live().Where(m => m.started).ToList()) if (mb.enabled && !mb.destroyed) Message(mb, "FixedUpdate");
 				foreach (Rigidbody rb in SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Rigidbody>()).ToList())
 					if (!rb.isKinematic && !rb.destroyed) rb.transform.position += rb.velocity * FixedStep;
 			}
 
+			Time.deltaTime = FrameStep * Time.timeScale;
 			foreach (MonoBehaviour mb in Live().Where(m => m.started).ToList()) if (mb.enabled && !mb.destroyed) Message(mb, "Update");
 
 			RunInvokes();

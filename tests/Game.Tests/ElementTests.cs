@@ -73,7 +73,9 @@ namespace Game.Tests
 		[Fact]
 		public void ActionSwitchesToTheComboFormAndSwapsTheSets()
 		{
-			StartWorld(wait: 3);
+			// From the title, as the game runs: 30 frames a second, so a frame may hold two physics steps.
+			Start("Scene_Title_Screen");
+			Do("ui Button_Quick_Play QuickPlay", "wait 3");
 			Stats.gameObject_Player.transform.position = new Vector3(2, 8, 0);
 			GameObject normal = Stats.gameObject_Player;
 			Combos.element_1 = "Element_Fire";
@@ -92,6 +94,10 @@ namespace Game.Tests
 			Assert.Equal("Form_Normal", Combos.combo.name);
 			Assert.Equal(10 + 3, Stats.damage_Amount);
 			Assert.Contains("Engulf", Find("UI_Canvas_Player").transform.Find("Panel_Form_Info/Text_Form_Info").GetComponent<Text>().text);
+			// Each press switches once, whatever physics steps its frame holds.
+			Do("press Action", "wait 0.2");
+			Assert.Equal(1, Combos.element_Set);
+			Assert.Equal("Form_Normal(Clone)", Stats.gameObject_Player.name);
 			NoErrors();
 		}
 

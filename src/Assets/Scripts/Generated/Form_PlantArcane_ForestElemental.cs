@@ -112,8 +112,11 @@ public class Form_PlantArcane_ForestElemental : MonoBehaviour
 		CancelInvoke("CameraShake");
 	}
 
+	bool action_Pressed; // The Action press lasts one frame: kept for the next physics step.
+
 	public virtual void Update()
 	{
+		if (Input.GetButtonDown("Action")) action_Pressed = true;
 		ui_Canvas.localRotation = Quaternion.Inverse(transform.rotation);
 		if (player_Stats.ui_Button_Movement_Jump && !player_Stats.jump_Toggle && !player_Stats.immobile)
 		{
@@ -151,7 +154,7 @@ public class Form_PlantArcane_ForestElemental : MonoBehaviour
 		bool active = true;
 		if (!player_Stats.immobile)
 		{
-			if (Input.GetButtonDown("Action") == active)
+			if (action_Pressed == active)
 			{
 				Instantiate(player_Elements_Combos.combo, transform.position, Quaternion.identity);
 				player_Elements_Combos.SwitchForm();
@@ -222,6 +225,7 @@ public class Form_PlantArcane_ForestElemental : MonoBehaviour
 				animator.SetBool("is_Moving", false);
 			}
 		}
+		action_Pressed = false;
 	}
 
 	public virtual void OnCollisionEnter(Collision other)

@@ -113,8 +113,11 @@ public class Form_FireArcane_PhoenixElemental : MonoBehaviour
 		}
 	}
 
+	bool action_Pressed; // The Action press lasts one frame: kept for the next physics step.
+
 	void Update ()
 	{
+		if (Input.GetButtonDown ("Action")) action_Pressed = true;
 		ui_Canvas.localRotation = Quaternion.Inverse (transform.rotation);
 
 		if (Input.touchCount > 1) {
@@ -173,7 +176,7 @@ public class Form_FireArcane_PhoenixElemental : MonoBehaviour
 
 		if (!player_Stats.immobile) {
 			// Forcing Form/ Combo.
-			if (Input.GetButtonDown ("Action") == trueBool) {
+			if (action_Pressed == trueBool) {
 				Instantiate (player_Elements_Combos.combo, transform.position, Quaternion.identity);
 				player_Elements_Combos.SwitchForm ();
 				Destroy (gameObject);
@@ -223,6 +226,7 @@ public class Form_FireArcane_PhoenixElemental : MonoBehaviour
 
 			animator.SetBool ("is_Moving", false);
 		}
+		action_Pressed = false;
 	}
 
 	void OnCollisionEnter (Collision other)

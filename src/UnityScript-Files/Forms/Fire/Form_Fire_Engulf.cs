@@ -80,8 +80,11 @@ public class Form_Fire_Engulf : MonoBehaviour
         }
     }
     
+    bool action_Pressed; // The Action press lasts one frame: kept for the next physics step.
+
     public virtual void Update()
     {
+        if (Input.GetButtonDown("Action")) action_Pressed = true;
         bool _true_ = true;
         ui_Canvas.localRotation = Quaternion.Inverse(transform.rotation);
         if (!player_Stats.immobile)
@@ -170,7 +173,7 @@ public class Form_Fire_Engulf : MonoBehaviour
         bool _true_ = true;
         if (!player_Stats.immobile)
         {
-            if ((Input.GetButtonDown("Action") == _true_))
+            if ((action_Pressed == _true_))
             {
                 {
                     Instantiate(player_Elements_Combos.combo, transform.position, Quaternion.identity);
@@ -209,6 +212,7 @@ public class Form_Fire_Engulf : MonoBehaviour
                 }
             }
         }
+        action_Pressed = false;
     }
     
     public virtual void OnCollisionEnter(Collision other)

@@ -89,8 +89,11 @@ public class Form_Fire_Nova : MonoBehaviour
         }
     }
     
+    bool action_Pressed; // The Action press lasts one frame: kept for the next physics step.
+
     public virtual void Update()
     {
+        if (Input.GetButtonDown("Action")) action_Pressed = true;
         ui_Canvas.localRotation = Quaternion.Inverse(transform.rotation);
         if ((player_Stats.ui_Button_Movement_Jump && !player_Stats.jump_Toggle) && !player_Stats.immobile)
         {
@@ -139,7 +142,7 @@ public class Form_Fire_Nova : MonoBehaviour
         bool _true_ = true;
         if (!player_Stats.immobile)
         {
-            if ((Input.GetButtonDown("Action") == _true_))
+            if ((action_Pressed == _true_))
             {
                 {
                     Instantiate(player_Elements_Combos.combo, transform.position, Quaternion.identity);
@@ -174,6 +177,7 @@ public class Form_Fire_Nova : MonoBehaviour
                 }
             }
         }
+        action_Pressed = false;
     }
     
     public virtual void OnCollisionEnter(Collision other)

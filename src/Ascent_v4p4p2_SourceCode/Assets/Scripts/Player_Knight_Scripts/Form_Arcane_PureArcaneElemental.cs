@@ -130,8 +130,11 @@ public class Form_Arcane_PureArcaneElemental : MonoBehaviour
         }
     }
 
+    bool action_Pressed; // The Action press lasts one frame: kept for the next physics step.
+
     public void Update() 
     {   
+        if (Input.GetButtonDown("Action")) action_Pressed = true;
         //rotate ui with character
         ui_Canvas.localRotation = Quaternion.Inverse(transform.rotation);
 
@@ -213,7 +216,7 @@ public class Form_Arcane_PureArcaneElemental : MonoBehaviour
     {
         if(player_Stats.immobile == false)
         {
-            if (Input.GetButtonDown("Action") == true)
+            if (action_Pressed == true)
             {    
                 //instantiate form and destroy self
                 Instantiate(player_Elements_Combos.combo, transform.position, Quaternion.identity);
@@ -276,6 +279,7 @@ public class Form_Arcane_PureArcaneElemental : MonoBehaviour
             animator.SetBool("is_Moving", false);
         }
         
+        action_Pressed = false;
     }
     
     public void OnCollisionEnter(Collision other)

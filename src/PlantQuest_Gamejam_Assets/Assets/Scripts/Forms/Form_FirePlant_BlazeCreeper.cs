@@ -78,7 +78,10 @@ public class Form_FirePlant_BlazeCreeper : MonoBehaviour {
 		}
 	}
 
+	bool action_Pressed; // The Action press lasts one frame: kept for the next physics step.
+
 	public void Update() {
+		if (Input.GetButtonDown("Action")) action_Pressed = true;
 		ui_Canvas.localRotation = Quaternion.Inverse(transform.rotation);
 		if(player_Stats.ui_Button_Movement_Jump && !player_Stats.jump_Toggle && !player_Stats.immobile) {
 			player_Stats.ui_Button_Movement_Jump = false;
@@ -111,7 +114,7 @@ public class Form_FirePlant_BlazeCreeper : MonoBehaviour {
 
 	public void FixedUpdate() {
 		if(!player_Stats.immobile) {
-			if(Input.GetButtonDown("Action") == true) {
+			if(action_Pressed == true) {
 				Instantiate(player_Elements_Combos.combo, transform.position, Quaternion.identity);
 				player_Elements_Combos.SwitchForm();
 				Destroy(gameObject);
@@ -152,6 +155,7 @@ public class Form_FirePlant_BlazeCreeper : MonoBehaviour {
 			sound_Source.Stop();
 			animator.SetBool("is_Moving", false);
 		}
+		action_Pressed = false;
 	} // end Fixed Update
 
 	public void OnCollisionEnter(Collision other) {

@@ -101,8 +101,11 @@ public class Form_WaterPlant_Growth : MonoBehaviour
 	
 	
 	
+    bool action_Pressed; // The Action press lasts one frame: kept for the next physics step.
+
     public void Update()
     {
+		if (Input.GetButtonDown("Action")) action_Pressed = true;
 		ui_Canvas.localRotation			= Quaternion.Inverse( this.transform.rotation );
 		
 		// JUMP FUNCTION (CROSS-PLATFORM)
@@ -167,7 +170,7 @@ public class Form_WaterPlant_Growth : MonoBehaviour
 		if ( !player_Stats.immobile )
 		{
 			// TRANSFORM FORM "BUTTON"
-			if ( Input.GetButtonDown("Action") == true )
+			if ( action_Pressed == true )
 			{
 				Instantiate( player_Elements_Combos.combo, transform.position, Quaternion.identity );
 				player_Elements_Combos.SwitchForm();
@@ -220,6 +223,7 @@ public class Form_WaterPlant_Growth : MonoBehaviour
 			sound_Source.Stop();
 			animator.SetBool("is_Moving", false);
 		}
+		action_Pressed = false;
     }
 	
 	

@@ -92,8 +92,11 @@ public class Form_Water_TidalWave : MonoBehaviour
 	
 	
 	
+    bool action_Pressed; // The Action press lasts one frame: kept for the next physics step.
+
     public void Update()
     {
+		if (Input.GetButtonDown("Action")) action_Pressed = true;
 		ui_Canvas.localRotation			= Quaternion.Inverse( this.transform.rotation );
 		
 		// JUMP FUNCTION (CROSS-PLATFORM)
@@ -135,7 +138,7 @@ public class Form_Water_TidalWave : MonoBehaviour
 		if ( !player_Stats.immobile )
 		{
 			// TRANSFORM FORM "BUTTON"
-			if ( Input.GetButtonDown("Action") == true )
+			if ( action_Pressed == true )
 			{
 				Instantiate( player_Elements_Combos.combo, transform.position, Quaternion.identity );
 				player_Elements_Combos.SwitchForm();
@@ -172,6 +175,7 @@ public class Form_Water_TidalWave : MonoBehaviour
 		{
 			animator.SetBool("is_Moving", false);
 		}
+		action_Pressed = false;
     }
 	
 	

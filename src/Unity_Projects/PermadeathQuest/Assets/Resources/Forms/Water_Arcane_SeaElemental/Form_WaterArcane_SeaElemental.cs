@@ -97,8 +97,11 @@ public class Form_WaterArcane_SeaElemental : MonoBehaviour
         }
     }
 
+    bool action_Pressed; // The Action press lasts one frame: kept for the next physics step.
+
     void Update()
     {
+        if (Input.GetButtonDown("Action")) action_Pressed = true;
         ui_Canvas.localRotation = Quaternion.Inverse(transform.rotation);
 
         if (player_Stats.ui_Button_Movement_Jump && !player_Stats.jump_Toggle && !player_Stats.immobile)
@@ -151,7 +154,7 @@ public class Form_WaterArcane_SeaElemental : MonoBehaviour
         if (!player_Stats.immobile)
         {
 
-            if (Input.GetButtonDown("Action") == switch_Form) //ACTION SWITCH:
+            if (action_Pressed == switch_Form) //ACTION SWITCH:
             {
                 Instantiate(player_Elements_Combos.combo, transform.position, Quaternion.identity);
                 player_Elements_Combos.SwitchForm();
@@ -214,6 +217,7 @@ public class Form_WaterArcane_SeaElemental : MonoBehaviour
             sound_Source.Stop();
             animator.SetBool("is_Moving", false);
         }
+        action_Pressed = false;
     }
 
     void OnCollisionEnter(Collision other)

@@ -104,8 +104,11 @@ public class Form_Water_WaterBurst : MonoBehaviour
 		}
 	}
 
+	bool action_Pressed; // The Action press lasts one frame: kept for the next physics step.
+
 	public virtual void Update()
 	{
+		if (Input.GetButtonDown("Action")) action_Pressed = true;
 		ui_Canvas.localRotation = Quaternion.Inverse(transform.rotation);
 		if (player_Stats.ui_Button_Movement_Jump && !player_Stats.jump_Toggle && !player_Stats.immobile)
 		{
@@ -145,7 +148,7 @@ public class Form_Water_WaterBurst : MonoBehaviour
 		bool button_Action = true;
 		if (!player_Stats.immobile)
 		{
-			if (Input.GetButtonDown("Action") == button_Action)
+			if (action_Pressed == button_Action)
 			{
 				Instantiate(player_Elements_Combos.combo, transform.position, Quaternion.identity);
 				player_Elements_Combos.SwitchForm();
@@ -212,6 +215,7 @@ public class Form_Water_WaterBurst : MonoBehaviour
 				animator.SetBool("is_Moving", false);
 			}
 		}
+		action_Pressed = false;
 	}
 
 	public virtual void OnCollisionEnter(Collision other)
