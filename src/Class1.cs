@@ -276,7 +276,7 @@ public class Form_Arcane_ArcaneElemental : MonoBehaviour {
 	}
 	
 	public virtual IEnumerator Attack (string attack_Type) {
-		if (Input.touchCount > 1) {
+		if (Input.touchCount > 1 && Input.GetTouch (0).phase != TouchPhase.Began) {
 			player_Stats.mana_Current = player_Stats.mana_Current - 10;
 			mouse_Position = (Vector3)Input.GetTouch (1).position;
 			mouse_Position.z = Camera.main.transform.position.z * -1;
@@ -317,7 +317,7 @@ public class Form_Arcane_ArcaneElemental : MonoBehaviour {
 	public virtual IEnumerator JumpDetection () {
 		while (player_Stats.jump_Toggle) {
 			yield return new WaitForSeconds (0.1f);
-			if (Physics.Raycast (this.transform.position, new Vector3 (0, -1, 0), (float)2)) player_Stats.jump_Toggle = false;
+			if (Physics.Raycast (this.transform.position, new Vector3 (0, -1, 0), (float)2) && GetComponent<Rigidbody>().velocity.y <= 0) player_Stats.jump_Toggle = false;
 		}
 	}
 	
@@ -344,7 +344,7 @@ public class Form_Arcane_ArcaneElemental : MonoBehaviour {
 			particle_System_Current.GetComponent<ParticleSystem> ().Play ();
 			if (particle_System.Contains ("Ice") == val) {
 				effect_Ice_Block.gameObject.SetActive (true);
-				while (effect_Ice_Block.localScale.x < (float)2) {
+				while (effect_Ice_Block.localScale.x < (float)2 && effect_Ice_Block.gameObject.activeSelf) {
 					effect_Ice_Block.localScale = effect_Ice_Block.localScale + new Vector3 ((float)0.2, (float)0.2, (float)0.2);
 					yield return new WaitForSeconds (0.1f);
 				}

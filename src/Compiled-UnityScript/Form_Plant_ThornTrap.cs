@@ -199,7 +199,7 @@ public class Form_Plant_ThornTrap : MonoBehaviour
 
     public virtual IEnumerator Attack(string attack_Type)
     {
-        if (Input.touchCount > 1)
+        if (Input.touchCount > 1 && Input.GetTouch(0).phase != TouchPhase.Began)
         {
             player_Stats.mana_Current = player_Stats.mana_Current - 5;
             mouse_Position = Input.GetTouch(1).position;
@@ -246,7 +246,7 @@ public class Form_Plant_ThornTrap : MonoBehaviour
             if ((particle_System.Contains("Ice")) == temp_00)
             {
                 effect_Ice_Block.gameObject.SetActive(true);
-                while (effect_Ice_Block.localScale.x < 2)
+                while (effect_Ice_Block.localScale.x < 2 && effect_Ice_Block.gameObject.activeSelf)
                 {
                     effect_Ice_Block.localScale = effect_Ice_Block.localScale + new Vector3(0.2f, 0.2f, 0.2f);
                     yield return new WaitForSeconds(0.1f);

@@ -28,14 +28,12 @@ public class Form_AlignToSurface : MonoBehaviour {
 		transform.rotation = Quaternion.FromToRotation(Vector3.up, hit_Average);
 
 		if(Input.GetAxis("Horizontal") == 1 && direction_Toggle == true) {
-			Quaternion rotation = form_Body.localRotation;
-			rotation.y = 0.0f;
+			Quaternion rotation = Quaternion.identity;
 			form_Body.localRotation = rotation;
 			direction_Toggle = false;
 		}
 		else if(Input.GetAxis("Horizontal") == -1 && direction_Toggle == false) {
-			Quaternion settings = form_Body.localRotation;
-			settings.y = -180.0f;
+			Quaternion settings = Quaternion.Euler(0, -180.0f, 0);
 			form_Body.localRotation = settings;
 			direction_Toggle = true;
 		}

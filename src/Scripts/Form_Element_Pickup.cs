@@ -32,7 +32,7 @@ public class Form_Element_Pickup : MonoBehaviour {
 		}
 		else if(Input.touchCount > 1 && Input.touches[1].fingerId != 0 && Input.touches[1].tapCount == 2 && !is_Using && !player_Stats.immobile) {
 			is_Using = true;
-			Ray raycast = Camera.main.ScreenPointToRay(Input.mousePosition);
+			Ray raycast = Camera.main.ScreenPointToRay(Input.touches[1].position);
 			raycast_Hit = Physics.RaycastAll(raycast, 20);
 
 			for(int i = 0; i < raycast_Hit.Length; i++) {

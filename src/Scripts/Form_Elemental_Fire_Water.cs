@@ -94,6 +94,7 @@ public class Form_FireWater_SteamJet:MonoBehaviour
 	{
 		if (player_Stats != null)
 		{
+			StartCoroutine(PlayEffects());
 			player_Stats.is_Attacking = false;
 			player_Stats.disable_Regen = false;
 			player_Stats.jump_Toggle = false;
@@ -331,7 +332,6 @@ public class Form_FireWater_SteamJet:MonoBehaviour
 	
 	public IEnumerator ApplyForce()
 	{
-		Vector3 mouse_Position = new Vector3();
 		Vector3 force_Direction = new Vector3();
 		
 		//Set mouse position, used for: form attack direction
@@ -354,6 +354,7 @@ public class Form_FireWater_SteamJet:MonoBehaviour
 		{
 			while (Input.touchCount == 2 && player_Stats.mana_Current >= 20)
 			{
+				force_Direction = Camera.main.ScreenToWorldPoint (mouse_Position) - transform.position;
 				//Raycast: create collider tip of particle system, that way it will push what its hitting, not just ground
 				RaycastHit[] hit_Array_Force = Physics.SphereCastAll(transform.position, 0.5f, Camera.main.ScreenToWorldPoint(mouse_Position) - transform.position, 7);
 				
@@ -374,6 +375,7 @@ public class Form_FireWater_SteamJet:MonoBehaviour
 		{
 			while (Input.touchCount == 1 && player_Stats.mana_Current >= 20)
 			{
+				force_Direction = Camera.main.ScreenToWorldPoint (mouse_Position) - transform.position;
 				//Raycast: create collider tip of particle system, that way it will push what its hitting, not just ground
 				RaycastHit[] hit_Array_Force = Physics.SphereCastAll(transform.position, 0.5f, Camera.main.ScreenToWorldPoint(mouse_Position) - transform.position, 7);
 				
@@ -459,7 +461,7 @@ public class Form_FireWater_SteamJet:MonoBehaviour
 			{
 				effect_Ice_Block.gameObject.SetActive(true);
 				
-				while (effect_Ice_Block.localScale.x < 2)
+				while (effect_Ice_Block.localScale.x < 2 && effect_Ice_Block.gameObject.activeSelf)
 				{
 					effect_Ice_Block.localScale = effect_Ice_Block.localScale + new Vector3(0.2f, 0.2f, 0.2f);
 					

@@ -130,7 +130,7 @@ public class Form_Normal : MonoBehaviour {
 			}
 		}
 		
-		if(Input.GetKeyDown(KeyCode.LeftControl))
+		if(Input.GetKeyDown(KeyCode.LeftControl) && !player_Stats.is_Attacking && player_Stats.mana_Current >= 10 && !player_Stats.immobile)
 			StartCoroutine(Attack("Single Fire"));
 	}
 
@@ -191,7 +191,7 @@ public class Form_Normal : MonoBehaviour {
 	}
 
 	public virtual IEnumerator Attack (string attack_Type) {
-		if(Input.touchCount > 1) {
+		if(Input.touchCount > 1 && Input.GetTouch(0).phase != TouchPhase.Began) {
 			player_Stats.mana_Current -= 10;
 			mouse_Position = Input.GetTouch(1).position;
 			mouse_Position.z = Camera.main.transform.position.z * -1;
@@ -244,7 +244,7 @@ public class Form_Normal : MonoBehaviour {
 			
 			if(particle_System.Contains("Ice") == isPreferenceSelectButtonType) {
 				effect_Ice_Block.gameObject.SetActive(true);
-				while(!(effect_Ice_Block.localScale.x >= 2) ) {
+				while(!(effect_Ice_Block.localScale.x >= 2) && effect_Ice_Block.gameObject.activeSelf) {
 					effect_Ice_Block.localScale += new Vector3(0.2f, 0.2f, 0.2f);
 					yield return new WaitForSeconds (0.1f);
 				}

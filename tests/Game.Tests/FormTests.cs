@@ -28,7 +28,7 @@ namespace Game.Tests
 		}
 
 		// Moving right and jumping act on its Rigidbody; its info reaches the HUD; damage numbers, status words and particles show on it.
-		void MovesJumpsAndShows(string info, bool clean = true)
+		void MovesJumpsAndShows(string info)
 		{
 			Do("wait 1.1");
 			Vector3 before = form.transform.position;
@@ -48,7 +48,7 @@ namespace Game.Tests
 			Assert.True(form.transform.Find("Effect_Ice_Block").gameObject.activeSelf);
 			Do("wait 2.1");
 			Assert.Null(form.transform.Find("UI_Canvas/Text_Damage_Number(Clone)"));
-			if (clean) NoErrors();
+			NoErrors();
 		}
 
 		[Fact]
@@ -80,6 +80,9 @@ namespace Game.Tests
 			Become("Fire", "Fire", targetX: 3);
 			Do("touch Target");
 			Assert.Equal(50, Stats.mana_Current);
+			// A tap during the charge starts no second attack.
+			Do("touch Target");
+			Assert.Equal(50, Stats.mana_Current);
 			Assert.Equal(50, TargetHealth);
 			Do("wait 1.1");
 			Assert.Equal(50, Stats.damage_Amount);
@@ -104,8 +107,7 @@ namespace Game.Tests
 			Do("hold Target", "wait 0.1", "release");
 			Assert.Equal(80, Stats.mana_Current);
 			Assert.True(TargetHealth < 50);
-			// The vine's first OnEnable runs before its Start and logs an error, as it would in Unity.
-			MovesJumpsAndShows("Blaze Creeper", clean: false);
+			MovesJumpsAndShows("Blaze Creeper");
 		}
 
 		[Fact]
@@ -131,6 +133,9 @@ namespace Game.Tests
 			Assert.Equal(target.transform.position.x, trap.transform.position.x, 1);
 			Do("hit Form_Plant_ThornTrap_Attack(Clone) Target");
 			Assert.Equal(50 - Stats.damage_Amount, TargetHealth);
+			// Facing left turns the body about.
+			Do("axis Horizontal -1");
+			Assert.Equal(1, System.Math.Abs(form.transform.Find("Form_Plant_ThornTrap_Body").localRotation.y), 5);
 			Do("hold 300 500", "wait 2", "release");
 			MovesJumpsAndShows("Thorn Trap");
 		}
@@ -166,6 +171,11 @@ namespace Game.Tests
 			Do("hold Target", "wait 1.1", "release");
 			Assert.Equal(50 + 2 * Stats.damage_Amount, Stats.health_Current);
 			Assert.Equal(80, Stats.mana_Current);
+			// A heal cut short as the form is put away (a boss's entrance does) is over when it comes back.
+			Do("hold Target");
+			form.SetActive(false);
+			Do("release", "wait 0.1");
+			form.SetActive(true);
 			MovesJumpsAndShows("Growth");
 		}
 
@@ -206,7 +216,7 @@ namespace Game.Tests
 			Become("Plant", "Arcane");
 			Do("touch Target");
 			Assert.Equal(90, Stats.mana_Current);
-			Do("hit Form_PlantArcane_ForestElemental_Attack Target");
+			Do("hit Form_PlantArcane_ForestElemental_Attack Target", "hit Form_PlantArcane_ForestElemental_Attack Target");
 			Assert.Equal(50 - Stats.damage_Amount, TargetHealth);
 			MovesJumpsAndShows("Forest Elemental");
 		}
@@ -217,7 +227,7 @@ namespace Game.Tests
 			Become("Water", "Arcane");
 			Do("touch Target");
 			Assert.Equal(90, Stats.mana_Current);
-			Do("hit Form_WaterArcane_SeaElemental_Attack Target");
+			Do("hit Form_WaterArcane_SeaElemental_Attack Target", "hit Form_WaterArcane_SeaElemental_Attack Target");
 			Assert.Equal(50 - Stats.damage_Amount, TargetHealth);
 			MovesJumpsAndShows("Sea Elemental");
 		}

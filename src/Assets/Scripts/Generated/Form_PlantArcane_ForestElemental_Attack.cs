@@ -46,7 +46,7 @@ public class Form_PlantArcane_ForestElemental_Attack : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		if (!other.isTrigger && (bool)other.GetComponent<Rigidbody>())
+		if (!other.isTrigger && (bool)other.GetComponent<Rigidbody>() && !RuntimeServices.op_Member(other.gameObject, last_Hit))
 		{
 			last_Hit.Add(other.gameObject);
 			other.transform.gameObject.SendMessage("HazardDamage", RuntimeServices.op_Addition(RuntimeServices.op_Addition(player_Stats.damage_Type, "|"), player_Stats.damage_Amount), SendMessageOptions.DontRequireReceiver);

@@ -248,7 +248,7 @@ public class Form_FireArcane_PhoenixElemental : MonoBehaviour
 
 		sound_Source_Attack.Play ();
 
-		if (Input.touchCount > 1) {
+		if (Input.touchCount > 1 && Input.GetTouch (0).phase != TouchPhase.Began) {
 			mouse_Position = (Vector3)Input.GetTouch (1).position;
 			mouse_Position.z = ((Transform)Camera.main.transform).position.z * -1;
 		} else {
@@ -284,7 +284,7 @@ public class Form_FireArcane_PhoenixElemental : MonoBehaviour
 		while (player_Stats.jump_Toggle) {
 			yield return new WaitForSeconds (0.1f);
 
-			if (Physics.Raycast (transform.position, new Vector3 (0, -1, 0), 2))
+			if (Physics.Raycast (transform.position, new Vector3 (0, -1, 0), 2) && GetComponent<Rigidbody>().velocity.y <= 0)
 				player_Stats.jump_Toggle = false;
 		}
 	}
@@ -335,7 +335,7 @@ public class Form_FireArcane_PhoenixElemental : MonoBehaviour
 
 			if (particle_System.Contains ("Ice") == trueBool) {
 				((Transform)effect_Ice_Block).gameObject.SetActive (true);
-				while (effect_Ice_Block.localScale.x < 2) {
+				while (effect_Ice_Block.localScale.x < 2 && effect_Ice_Block.gameObject.activeSelf) {
 					effect_Ice_Block.localScale += new Vector3 (0.2f, 0.2f, 0.2f);
 					yield return new WaitForSeconds (0.1f);
 				}

@@ -298,7 +298,7 @@ public class Form_Fire_Engulf : MonoBehaviour
                 {
                     {
                         effect_Ice_Block.gameObject.SetActive(true);
-                        while ((effect_Ice_Block.localScale.x < 1))
+                        while ((effect_Ice_Block.localScale.x < 1) && effect_Ice_Block.gameObject.activeSelf)
                         {
                             {
                                 effect_Ice_Block.localScale = (effect_Ice_Block.localScale + new Vector3(0.1f, 0.1f, 0.1f));

@@ -187,6 +187,7 @@ public class Form_Fire_Nova : MonoBehaviour
     public virtual IEnumerator Attack(string attack_Type)
     {
         player_Stats.mana_Current = (player_Stats.mana_Current - 50);
+        player_Stats.is_Attacking = true;
         if ((attack_Type == "Explode"))
         {
             {
@@ -207,7 +208,6 @@ public class Form_Fire_Nova : MonoBehaviour
                         collider_Array[hit].GetComponent<Rigidbody>().AddExplosionForce(12f, transform.position, 4.5f, 0, ForceMode.Impulse);
                     }
                 }
-                player_Stats.is_Attacking = true;
                 sound_Source.clip = sound_Explode;
                 sound_Source.pitch = UnityEngine.Random.Range(0.8f, 1.1f);
                 sound_Source.Play();
@@ -228,7 +228,7 @@ public class Form_Fire_Nova : MonoBehaviour
         {
             {
                 yield return new WaitForSeconds(0.1f);
-                if (Physics.Raycast(transform.position, new Vector3(0, (0 - 1), 0), (float)2))
+                if (Physics.Raycast(transform.position, new Vector3(0, (0 - 1), 0), (float)2) && GetComponent<Rigidbody>().velocity.y <= 0)
                 {
                     player_Stats.jump_Toggle = false;
                 }
@@ -266,7 +266,7 @@ public class Form_Fire_Nova : MonoBehaviour
                 {
                     {
                         effect_Ice_Block.gameObject.SetActive(true);
-                        while ((effect_Ice_Block.localScale.x < 2))
+                        while ((effect_Ice_Block.localScale.x < 2) && effect_Ice_Block.gameObject.activeSelf)
                         {
                             {
                                 effect_Ice_Block.localScale = (effect_Ice_Block.localScale + new Vector3(0.2f, 0.2f, 0.2f));

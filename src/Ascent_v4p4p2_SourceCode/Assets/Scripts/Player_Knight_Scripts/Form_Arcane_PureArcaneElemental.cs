@@ -397,7 +397,7 @@ public class Form_Arcane_PureArcaneElemental : MonoBehaviour
         {
             yield return new WaitForSeconds(0.1f);
 
-            if(Physics.Raycast(transform.position, new Vector3(0, -1, 0), 2))
+            if(Physics.Raycast(transform.position, new Vector3(0, -1, 0), 2) && GetComponent<Rigidbody>().velocity.y <= 0)
             {
                 player_Stats.jump_Toggle = false;
 
@@ -461,7 +461,7 @@ public class Form_Arcane_PureArcaneElemental : MonoBehaviour
             if(particle_System.Contains("Ice") == use_Ice_On)
             {
                 effect_Ice_Block.gameObject.SetActive(true);
-                while(effect_Ice_Block.localScale.x < 2)
+                while(effect_Ice_Block.localScale.x < 2 && effect_Ice_Block.gameObject.activeSelf)
                 {
                     effect_Ice_Block.localScale = effect_Ice_Block.localScale + new Vector3(0.2f, 0.2f, 0.2f);
                     yield return new WaitForSeconds(0.1f);

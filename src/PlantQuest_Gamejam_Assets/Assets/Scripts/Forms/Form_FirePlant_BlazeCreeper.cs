@@ -209,7 +209,7 @@ public class Form_FirePlant_BlazeCreeper : MonoBehaviour {
 			(particle_System_Current.GetComponent(typeof(ParticleSystem)) as ParticleSystem).Play();
 			if(particle_System.Contains("Ice") == true) {
 				effect_Ice_Block.gameObject.SetActive(true);
-				while(effect_Ice_Block.localScale.x < 2) {
+				while(effect_Ice_Block.localScale.x < 2 && effect_Ice_Block.gameObject.activeSelf) {
 					effect_Ice_Block.localScale += new Vector3(0.2f, 0.2f, 0.2f);
 					yield return new WaitForSeconds(0.1f);
 				}

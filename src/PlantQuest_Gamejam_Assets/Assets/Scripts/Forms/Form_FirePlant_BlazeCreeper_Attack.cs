@@ -12,7 +12,7 @@ public class Form_FirePlant_BlazeCreeper_Attack : MonoBehaviour {
 	}
 
 	public void OnEnable() {
-		StartCoroutine(Attack());
+		if(player_Stats != null) StartCoroutine(Attack()); // The first time, Start starts it.
 	}
 
 	public IEnumerator Attack() {

@@ -89,6 +89,8 @@ public class Form_WaterPlant_Growth : MonoBehaviour
 			
 			player_Stats.is_Healing			= false;
 			player_Stats.is_Regen			= false;
+			is_Healing						= false;
+			animator.SetBool("is_Healing", false);
 
 			if ( particle_System_Current != null )	particle_System_Current.GetComponent<ParticleSystem>().Stop();
 			if ( effect_Ice_Block != null )
@@ -304,7 +306,7 @@ public class Form_WaterPlant_Growth : MonoBehaviour
 			if ( particle_System.Contains("Ice") == true )
 			{
 				effect_Ice_Block.gameObject.SetActive(true);
-				while ( effect_Ice_Block.localScale.x < 2 )
+				while ( effect_Ice_Block.localScale.x < 2 && effect_Ice_Block.gameObject.activeSelf )
 				{
 					effect_Ice_Block.localScale			+= new Vector3(0.2f, 0.2f, 0.2f);
 					yield return new WaitForSeconds(0.1f);

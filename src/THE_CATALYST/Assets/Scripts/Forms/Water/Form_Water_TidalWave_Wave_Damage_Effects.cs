@@ -71,6 +71,13 @@ public class Form_Water_TidalWave_Wave_Damage_Effects : MonoBehaviour
 		spawn_Delay		= true;
 		effect_Spawned	= (GameObject) Instantiate( Resources.Load("Prefabs/Forms/Water/ParticleSystem_TidalWave_Hit"), position, Quaternion.identity );
 		Destroy( effect_Spawned, 2.0f );
+		Invoke( "EndSpawnDelay", 2.0f );
+	}
+	
+	
+	
+	public void EndSpawnDelay()
+	{
 		spawn_Delay		= false;
 	}
 }

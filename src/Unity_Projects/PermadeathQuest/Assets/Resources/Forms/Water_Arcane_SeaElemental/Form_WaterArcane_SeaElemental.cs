@@ -258,7 +258,7 @@ public class Form_WaterArcane_SeaElemental : MonoBehaviour
         {
             yield return new WaitForSeconds(0.1f);
 
-            if (Physics.Raycast(transform.position, new Vector3(0, -1, 0), 2.0f))
+            if (Physics.Raycast(transform.position, new Vector3(0, -1, 0), 2.0f) && GetComponent<Rigidbody>().velocity.y <= 0)
             {
                 player_Stats.jump_Toggle = false;
             }
@@ -308,7 +308,7 @@ public class Form_WaterArcane_SeaElemental : MonoBehaviour
             {
                 effect_Ice_Block.gameObject.SetActive(true);
 
-                while (effect_Ice_Block.localScale.x < 2)
+                while (effect_Ice_Block.localScale.x < 2 && effect_Ice_Block.gameObject.activeSelf)
                 {
                     effect_Ice_Block.localScale = effect_Ice_Block.localScale + new Vector3(0.2f, 0.2f, 0.2f);
                     yield return new WaitForSeconds(0.1f);

@@ -284,7 +284,7 @@ public class Form_Water_WaterBurst : MonoBehaviour
 			if (particle_System.Contains("Ice") == particle_Status_Active)
 			{
 				effect_Ice_Block.gameObject.SetActive(true);
-				while (effect_Ice_Block.localScale.x < 2)
+				while (effect_Ice_Block.localScale.x < 2 && effect_Ice_Block.gameObject.activeSelf)
 				{
 					effect_Ice_Block.localScale = effect_Ice_Block.localScale + new Vector3(0.2f, 0.2f, 0.2f);
 					yield return new WaitForSeconds(0.1f);
