@@ -79,7 +79,7 @@ namespace UnityEngine
 			keys.Clear();
 			axes.Clear();
 			current.RemoveAll(t => t.phase == TouchPhase.Ended);
-			for (int i = 0; i < current.Count; i++) current[i] = new Touch { fingerId = current[i].fingerId, position = current[i].position, tapCount = current[i].tapCount, phase = TouchPhase.Stationary };
+			for (int i = 0; i < current.Count; i++) { Touch t = current[i]; t.phase = TouchPhase.Stationary; current[i] = t; }
 		}
 
 		internal static void Reset()
