@@ -28,13 +28,11 @@ public class Form_AlignToSurface : MonoBehaviour {
 		transform.rotation = Quaternion.FromToRotation(Vector3.up, hit_Average);
 
 		if(Input.GetAxis("Horizontal") == 1 && direction_Toggle == true) {
-			Quaternion rotation = Quaternion.identity;
-			form_Body.localRotation = rotation;
+			form_Body.localRotation = Quaternion.identity;
 			direction_Toggle = false;
 		}
 		else if(Input.GetAxis("Horizontal") == -1 && direction_Toggle == false) {
-			Quaternion settings = Quaternion.Euler(0, -180.0f, 0);
-			form_Body.localRotation = settings;
+			form_Body.localRotation = Quaternion.Euler(0, -180.0f, 0);
 			direction_Toggle = true;
 		}
 	}
