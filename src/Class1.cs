@@ -18,26 +18,25 @@ public class Enemy_Projectile_Normal : MonoBehaviour {
 	}
 	
 	public virtual void OnCollisionEnter (Collision other) {
-		var val = true;
 		if (particle_System != null) {
 			particle_System.GetComponent<ParticleSystem> ().Stop ();
 			UnityEngine.Object.Destroy (particle_System.gameObject, 1f);
 			particle_System.parent = null;
 		}
 		if (!other.collider.isTrigger) if (other.gameObject.tag == "Enemy") {
-			if (using_Status_Attack == val) other.gameObject.SendMessage ("HazardDamage", "Status|" + projectile_Stats_Status.Replace (" ", "|") + "|3", SendMessageOptions.DontRequireReceiver);
+			if (using_Status_Attack == true) other.gameObject.SendMessage ("HazardDamage", "Status|" + projectile_Stats_Status.Replace (" ", "|") + "|3", SendMessageOptions.DontRequireReceiver);
 			other.gameObject.SendMessage ("HazardDamage", projectile_Stats, SendMessageOptions.DontRequireReceiver);
 			UnityEngine.Object.Destroy (gameObject);
 		} else if (other.gameObject.tag == "Player") {
-			if (using_Status_Attack == val) gameinfo_Scripts_Holder.SendMessage ("DamageSolver", "Status " + projectile_Stats_Status + " Time 3", SendMessageOptions.DontRequireReceiver);
+			if (using_Status_Attack == true) gameinfo_Scripts_Holder.SendMessage ("DamageSolver", "Status " + projectile_Stats_Status + " Time 3", SendMessageOptions.DontRequireReceiver);
 			gameinfo_Scripts_Holder.SendMessage ("DamageSolver", projectile_Stats, SendMessageOptions.DontRequireReceiver);
 			UnityEngine.Object.Destroy (gameObject);
 		} else {
 			other.gameObject.SendMessage ("HazardDamage", projectile_Stats, SendMessageOptions.DontRequireReceiver);
 			UnityEngine.Object.Destroy (gameObject);
-		} else if (other.collider.isTrigger == val) {
+		} else if (other.collider.isTrigger == true) {
 			if (other.gameObject.tag == "Enemy") {
-				if (using_Status_Attack == val) other.gameObject.SendMessage ("HazardDamage", "Status|" + projectile_Stats_Status.Replace (" ", "|") + "|3", SendMessageOptions.DontRequireReceiver);
+				if (using_Status_Attack == true) other.gameObject.SendMessage ("HazardDamage", "Status|" + projectile_Stats_Status.Replace (" ", "|") + "|3", SendMessageOptions.DontRequireReceiver);
 				other.gameObject.SendMessage ("HazardDamage", projectile_Stats, SendMessageOptions.DontRequireReceiver);
 				UnityEngine.Object.Destroy (gameObject);
 			}
@@ -76,7 +75,6 @@ public class Enemy_Projectile_Spitfire : MonoBehaviour {
 	}
 	
 	public virtual void OnCollisionEnter (Collision other) {
-		var val = true;
 		if (particle_System != null) {
 			particle_System.GetComponent<ParticleSystem> ().Play ();
 			particle_System.GetComponent<AudioSource> ().pitch = UnityEngine.Random.Range ((float)0.8, (float)1.1);
@@ -85,19 +83,19 @@ public class Enemy_Projectile_Spitfire : MonoBehaviour {
 			particle_System.parent = null;
 		}
 		if (!other.collider.isTrigger) if (other.gameObject.tag == "Enemy") {
-			if (using_Status_Attack == val) other.gameObject.SendMessage ("HazardDamage", "Status|" + projectile_Stats_Status.Replace (" ", "|") + "|3", SendMessageOptions.DontRequireReceiver);
+			if (using_Status_Attack == true) other.gameObject.SendMessage ("HazardDamage", "Status|" + projectile_Stats_Status.Replace (" ", "|") + "|3", SendMessageOptions.DontRequireReceiver);
 			other.gameObject.SendMessage ("HazardDamage", projectile_Stats, SendMessageOptions.DontRequireReceiver);
 			UnityEngine.Object.Destroy (gameObject);
 		} else if (other.gameObject.tag == "Player") {
-			if (using_Status_Attack == val) gameinfo_Scripts_Holder.SendMessage ("DamageSolver", "Status " + projectile_Stats_Status + " Time 3", SendMessageOptions.DontRequireReceiver);
+			if (using_Status_Attack == true) gameinfo_Scripts_Holder.SendMessage ("DamageSolver", "Status " + projectile_Stats_Status + " Time 3", SendMessageOptions.DontRequireReceiver);
 			gameinfo_Scripts_Holder.SendMessage ("DamageSolver", projectile_Stats, SendMessageOptions.DontRequireReceiver);
 			UnityEngine.Object.Destroy (gameObject);
 		} else {
 			other.gameObject.SendMessage ("HazardDamage", projectile_Stats, SendMessageOptions.DontRequireReceiver);
 			UnityEngine.Object.Destroy (gameObject);
-		} else if (other.collider.isTrigger == val) {
+		} else if (other.collider.isTrigger == true) {
 			if (other.gameObject.tag == "Enemy") {
-				if (using_Status_Attack == val) other.gameObject.SendMessage ("HazardDamage", "Status|" + projectile_Stats_Status.Replace (" ", "|") + "|3", SendMessageOptions.DontRequireReceiver);
+				if (using_Status_Attack == true) other.gameObject.SendMessage ("HazardDamage", "Status|" + projectile_Stats_Status.Replace (" ", "|") + "|3", SendMessageOptions.DontRequireReceiver);
 				other.gameObject.SendMessage ("HazardDamage", projectile_Stats, SendMessageOptions.DontRequireReceiver);
 				UnityEngine.Object.Destroy (gameObject);
 			}
@@ -222,9 +220,8 @@ public class Form_Arcane_ArcaneElemental : MonoBehaviour {
 	}
 	
 	public virtual void FixedUpdate () {
-		var val = true;
 		if (!player_Stats.immobile) {
-			if (action_Pressed == val) {
+			if (action_Pressed == true) {
 				Instantiate (player_Elements_Combos.combo, this.transform.position, Quaternion.identity);
 				player_Elements_Combos.SwitchForm ();
 				UnityEngine.Object.Destroy (gameObject);
@@ -261,7 +258,7 @@ public class Form_Arcane_ArcaneElemental : MonoBehaviour {
 				effect_Movement.Stop ();
 			}
 		} else {
-			if (player_Stats.immobile == val) {
+			if (player_Stats.immobile == true) {
 				sound_Source.Stop ();
 				animator.SetBool ("is_Moving", false);
 				effect_Movement.Stop ();
@@ -338,11 +335,10 @@ public class Form_Arcane_ArcaneElemental : MonoBehaviour {
 	}
 	
 	public virtual IEnumerator StatusParticles (string particle_System) {
-		var val = true;
 		if (particle_System.Contains ("True")) {
 			particle_System_Current = this.transform.FindChild ("Particle_System_Form_Normal_Status_" + particle_System.Replace (" True", string.Empty));
 			particle_System_Current.GetComponent<ParticleSystem> ().Play ();
-			if (particle_System.Contains ("Ice") == val) {
+			if (particle_System.Contains ("Ice") == true) {
 				effect_Ice_Block.gameObject.SetActive (true);
 				while (effect_Ice_Block.localScale.x < (float)2 && effect_Ice_Block.gameObject.activeSelf) {
 					effect_Ice_Block.localScale = effect_Ice_Block.localScale + new Vector3 ((float)0.2, (float)0.2, (float)0.2);
@@ -352,7 +348,7 @@ public class Form_Arcane_ArcaneElemental : MonoBehaviour {
 		} else if (particle_System.Contains ("False")) {
 			particle_System_Current = this.transform.FindChild ("Particle_System_Form_Normal_Status_" + particle_System.Replace (" False", string.Empty));
 			particle_System_Current.GetComponent<ParticleSystem> ().Stop ();
-			if (particle_System.Contains ("Ice") == val) {
+			if (particle_System.Contains ("Ice") == true) {
 				effect_Ice_Block.localScale = new Vector3 ((float)0.1, (float)0.1, (float)0.1);
 				effect_Ice_Block.gameObject.SetActive (false);
 			}

@@ -215,7 +215,6 @@ public class Enemy_Fast_FlashBoil : MonoBehaviour
     //The Attack Code this enemy mostly uses. Type is for both Single Attacks or Continuous Attacks.
     public virtual IEnumerator Attack( string attack_Type )
     {
-        bool a = true;
         //Making sure this enemy is Available to Attack.
         if (is_Attacking == false && immobile == false)
         {
@@ -227,7 +226,7 @@ public class Enemy_Fast_FlashBoil : MonoBehaviour
             {
                 is_Attacking = true;
                 //Sending Enemy's Damage to the Player. Avoids sending a Status Attack if the Player is in game_Attack_Solver_Cooldown (set in the GameInfo code).
-                if (player_Dmg_Calc.is_Affected == false && using_Status_Attack == a)
+                if (player_Dmg_Calc.is_Affected == false && using_Status_Attack == true)
                     gameinfo_Scripts_Holder.SendMessage("DamageSolver", "Status " + enemy_Type + " " + enemy_Damage + " Time 3", SendMessageOptions.DontRequireReceiver);
                 gameinfo_Scripts_Holder.SendMessage("DamageSolver", enemy_Type + " | " + enemy_Damage.ToString(), SendMessageOptions.DontRequireReceiver);
                 //Animation Time.
@@ -241,7 +240,7 @@ public class Enemy_Fast_FlashBoil : MonoBehaviour
                 //Damaging the Player every 0.5 seconds, until the Player stops touching this enemy.
                 while (collision_Last_Touched != null)
                 {
-                    if (player_Dmg_Calc.is_Affected == false && using_Status_Attack == a)
+                    if (player_Dmg_Calc.is_Affected == false && using_Status_Attack == true)
                         gameinfo_Scripts_Holder.SendMessage("DamageSolver", "Status " + enemy_Type + " " + enemy_Damage + " Time 3", SendMessageOptions.DontRequireReceiver);
                     gameinfo_Scripts_Holder.SendMessage("DamageSolver", enemy_Type + " | " + enemy_Damage.ToString(), SendMessageOptions.DontRequireReceiver);
                     yield return new WaitForSeconds(0.5f);

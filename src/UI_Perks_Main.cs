@@ -56,9 +56,8 @@ public class UI_Perks_Main : MonoBehaviour {
 
 	// Show or hide individual panels
 	public virtual void ShowHidePanels(bool toggle) {
-		bool SHOW = true;
 		if(toggle == false) { UI_Mouse_Over_Info.gameObject.SetActive(false); UI_Perk_Points.gameObject.SetActive(false); UI_Upper_Text.gameObject.SetActive(false); }
-		else if(toggle == SHOW) { UI_Mouse_Over_Info.gameObject.SetActive(true); UI_Perk_Points.gameObject.SetActive(true); UI_Upper_Text.gameObject.SetActive(true); }
+		else if(toggle == true) { UI_Mouse_Over_Info.gameObject.SetActive(true); UI_Perk_Points.gameObject.SetActive(true); UI_Upper_Text.gameObject.SetActive(true); }
 	}
 
 	// Use perk points for perks

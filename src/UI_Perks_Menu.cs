@@ -18,7 +18,6 @@ public class UI_Perks_Menu : MonoBehaviour {
 	private Vector3 player_Last_Position;
 
 	IEnumerator Start () {
-		bool ENABLED = true;
 		player_Stats = (GameInfo_Player_Stats)GameObject.Find("GameInfo_Scripts_Holder").GetComponent(typeof(GameInfo_Player_Stats));
 		player_Lvls_Perks = (GameInfo_Player_Lvls_Perks)GameObject.Find("GameInfo_Scripts_Holder").GetComponent(typeof(GameInfo_Player_Lvls_Perks));
 		player_Elements_Combos = (GameInfo_Elements_Combos)GameObject.Find("GameInfo_Scripts_Holder").GetComponent(typeof(GameInfo_Elements_Combos));
@@ -32,7 +31,7 @@ public class UI_Perks_Menu : MonoBehaviour {
 		
 		yield return null;
 
-		if(player_Lvls_Perks.perks_Enabled == ENABLED)
+		if(player_Lvls_Perks.perks_Enabled == true)
 			UI_Text_Perks_Bonuses.text = "Disable Perk Bonuses";
 		else
 			UI_Text_Perks_Bonuses.text = "Enable Perk Bonuses";
@@ -40,17 +39,15 @@ public class UI_Perks_Menu : MonoBehaviour {
 
 	// Show or hide menu
 	public virtual void ShowHideMenu(bool toggle) {
-		bool SHOW = true;
-		if(toggle == SHOW && wi.gameObject.activeSelf == SHOW) { wi.gameObject.SetActive(false); Time.timeScale = 1f; }
+		if(toggle == true && wi.gameObject.activeSelf == true) { wi.gameObject.SetActive(false); Time.timeScale = 1f; }
 		else if(toggle == false) { wi.gameObject.SetActive(false); Time.timeScale = 1f; }
-		else if(toggle == SHOW) { wi.gameObject.SetActive(true); Time.timeScale = 0f; }
+		else if(toggle == true) { wi.gameObject.SetActive(true); Time.timeScale = 0f; }
 	}
 
 	// Reset UI
 	public virtual void ReturnToGame(bool from_Other_Menu) {
-		bool FROM_OTHER = true;
 		if(from_Other_Menu == false) { ShowHideMenu(false); player_Stats.using_UI = false; }
-		else if(from_Other_Menu == FROM_OTHER) {
+		else if(from_Other_Menu == true) {
 			ShowHideMenu(false);
 			player_Stats.using_UI = false;
 
@@ -82,8 +79,7 @@ public class UI_Perks_Menu : MonoBehaviour {
 
 	// Disable/enable perks
 	public virtual void DisablePerks() {
-		bool ENABLED = true;
-		if(player_Lvls_Perks.perks_Enabled == ENABLED) {
+		if(player_Lvls_Perks.perks_Enabled == true) {
 			player_Lvls_Perks.perks_Enabled = false;
 			UI_Text_Perks_Bonuses.text = "Enable Perk Bonuses";
 		}else {

@@ -70,10 +70,8 @@ public class UI_Perks_Perk : MonoBehaviour {
 
 	// Effects loop
 	public virtual IEnumerator EffectLoop(string loop_Type) {
-		bool SELECTED = true;
-		
 		if(loop_Type == "Selected") {								// Increase light range over time
-			while(!Mathf.Approximately(component_Light.range, 2f) && selected == SELECTED) {
+			while(!Mathf.Approximately(component_Light.range, 2f) && selected == true) {
 				component_Light.range = Mathf.MoveTowards(component_Light.range, 2f, 0.1f);
 				yield return null;
 			}
@@ -84,11 +82,11 @@ public class UI_Perks_Perk : MonoBehaviour {
 				yield return null;
 			}
 		}else if(loop_Type == "Clicked") {							// Light flash
-			while(!Mathf.Approximately(component_Light.range, 3f) && selected == SELECTED) {
+			while(!Mathf.Approximately(component_Light.range, 3f) && selected == true) {
 				component_Light.range = Mathf.MoveTowards(component_Light.range, 3f, 0.25f);
 				yield return null;
 			}
-			while(!Mathf.Approximately(component_Light.range, 2f) && selected == SELECTED) {
+			while(!Mathf.Approximately(component_Light.range, 2f) && selected == true) {
 				component_Light.range = Mathf.MoveTowards(component_Light.range, 2f, 0.25f);
 				yield return null;
 			}

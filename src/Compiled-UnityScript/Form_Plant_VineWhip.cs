@@ -119,11 +119,9 @@ public class Form_Plant_VineWhip : MonoBehaviour
 
     public virtual void FixedUpdate()
     {
-        bool temp_00;
-        temp_00 = true;
         if (!player_Stats.immobile)
         {
-            if (action_Pressed == temp_00)
+            if (action_Pressed == true)
             {
                 Instantiate(player_Elements_Combos.combo, transform.position, Quaternion.identity);
                 player_Elements_Combos.SwitchForm();
@@ -178,7 +176,7 @@ public class Form_Plant_VineWhip : MonoBehaviour
         }
         else
         {
-            if ((player_Stats.immobile) == temp_00)
+            if ((player_Stats.immobile) == true)
             {
                 sound_Source.Stop();
                 animator.SetBool("is_Moving", false);
@@ -226,13 +224,11 @@ public class Form_Plant_VineWhip : MonoBehaviour
 
     public virtual IEnumerator StatusParticles(string particle_System)
     {
-        bool temp_00;
-        temp_00 = true;
         if (particle_System.Contains("True"))
         {
             particle_System_Current = transform.FindChild(("Particle_System_Form_Normal_Status_" + particle_System.Replace(" True", string.Empty)));
             particle_System_Current.GetComponent<ParticleSystem>().Play();
-            if ((particle_System.Contains("Ice")) == temp_00)
+            if ((particle_System.Contains("Ice")) == true)
             {
                 effect_Ice_Block.gameObject.SetActive(true);
                 while (effect_Ice_Block.localScale.x < 2 && effect_Ice_Block.gameObject.activeSelf)
@@ -248,7 +244,7 @@ public class Form_Plant_VineWhip : MonoBehaviour
             {
                 particle_System_Current = transform.FindChild(("Particle_System_Form_Normal_Status_" + particle_System.Replace(" False", string.Empty)));
                 particle_System_Current.GetComponent<ParticleSystem>().Stop();
-                if ((particle_System.Contains("Ice")) == temp_00)
+                if ((particle_System.Contains("Ice")) == true)
                 {
                     effect_Ice_Block.localScale = new Vector3(0.1f, 0.1f, 0.1f);
                     effect_Ice_Block.gameObject.SetActive(false);

@@ -135,10 +135,8 @@ public class Form_Normal : MonoBehaviour {
 	}
 
 	public virtual void FixedUpdate () {
-		bool isPreferenceSelectButtonType = true;
-
 		if(!player_Stats.immobile) {
-			if(action_Pressed == isPreferenceSelectButtonType) {
+			if(action_Pressed == true) {
 				Instantiate(player_Elements_Combos.combo, transform.position, Quaternion.identity);
 				player_Elements_Combos.SwitchForm();
 				Destroy(gameObject);
@@ -178,7 +176,7 @@ public class Form_Normal : MonoBehaviour {
 				animator.SetBool("is_Moving", false);
 			}
 		}
-		else if(player_Stats.immobile == isPreferenceSelectButtonType) {
+		else if(player_Stats.immobile == true) {
 			sound_Source.Stop ();
 			animator.SetBool ("is_Moving", false);
 		}
@@ -236,13 +234,11 @@ public class Form_Normal : MonoBehaviour {
 	}
 
 	public virtual IEnumerator StatusParticles (string particle_System) {
-		bool isPreferenceSelectButtonType = true;
-
 		if(particle_System.Contains("True")) {
 			particle_System_Current = transform.FindChild("Particle_System_Form_Normal_Status_" + particle_System.Replace(" True", string.Empty));
 			particle_System_Current.GetComponent<ParticleSystem>().Play();
 			
-			if(particle_System.Contains("Ice") == isPreferenceSelectButtonType) {
+			if(particle_System.Contains("Ice") == true) {
 				effect_Ice_Block.gameObject.SetActive(true);
 				while(!(effect_Ice_Block.localScale.x >= 2) && effect_Ice_Block.gameObject.activeSelf) {
 					effect_Ice_Block.localScale += new Vector3(0.2f, 0.2f, 0.2f);
@@ -254,7 +250,7 @@ public class Form_Normal : MonoBehaviour {
 			particle_System_Current = transform.FindChild("Particle_System_Form_Normal_Status_" + particle_System.Replace(" False", string.Empty));
 			particle_System_Current.GetComponent<ParticleSystem>().Stop();
 
-			if(particle_System.Contains("Ice") == isPreferenceSelectButtonType) {
+			if(particle_System.Contains("Ice") == true) {
 				effect_Ice_Block.localScale = new Vector3(0.1f, 0.1f, 0.1f);
 				effect_Ice_Block.gameObject.SetActive(false);
 			}

@@ -60,7 +60,6 @@ public class GameInfo_Player_Lvls_Perks : MonoBehaviour {
 		 	
 	public void Update () {
 
-		bool true_Bool = true;
 		
 		ui_Slider_Exp.value = exp;
 		ui_Slider_Exp.maxValue = exp_Lvl_Up;
@@ -89,7 +88,7 @@ public class GameInfo_Player_Lvls_Perks : MonoBehaviour {
 		if (perk_Points > 0 && ui_Panel_Perks.gameObject.activeSelf == false)
 			ui_Panel_Perks.gameObject.SetActive (true);
 		
-		if (perk_Points == 0 && ui_Panel_Perks.gameObject.activeSelf == true_Bool)
+		if (perk_Points == 0 && ui_Panel_Perks.gameObject.activeSelf == true)
 			ui_Panel_Perks.gameObject.SetActive (false);
 		
 	}

@@ -44,13 +44,12 @@ using UnityEngine.UI;
     }
 
     public virtual IEnumerator  HoverMovement (){
-        bool bool_Flow = true;
         if(movement_Toggle == false) {
             transform.position = Vector3.SmoothDamp(transform.position, element_Target_Position + new Vector3(0, 0.5f, 0), ref element_Velocity, element_Smooth_Time);
             yield return new WaitForSeconds(element_Smooth_Time + 1);
             movement_Toggle = true;
         }
-        else if(movement_Toggle == bool_Flow) {
+        else if(movement_Toggle == true) {
             transform.position = Vector3.SmoothDamp(transform.position, element_Target_Position, ref element_Velocity, element_Smooth_Time);
             yield return new WaitForSeconds(element_Smooth_Time + 1);
             movement_Toggle = false;

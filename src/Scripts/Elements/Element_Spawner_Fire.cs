@@ -34,13 +34,12 @@ using UnityEngine;
     }
 
     public virtual void HazardDamage ( string damage_Info  ){
-        bool bool_Flow = true;
         if(damage_Info.Contains("Status") == false && damage_Info.Contains("Player") == false)  {
             health -= player_Stats.damage_Amount;
             gameObject.GetComponent<Renderer>().material.color = new Color(health / 100, health / 100, health / 100);
         }
-        else if(damage_Info.Contains("Player") == bool_Flow)  {
-            if(damage_Info.Contains("Status") == bool_Flow) {
+        else if(damage_Info.Contains("Player") == true)  {
+            if(damage_Info.Contains("Status") == true) {
                 return;
             }
             health -= player_Stats.damage_Amount;

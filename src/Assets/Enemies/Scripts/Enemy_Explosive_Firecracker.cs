@@ -200,7 +200,6 @@ public class Enemy_Explosive_Firecracker : MonoBehaviour
 	
 	public virtual void OnTriggerStay(Collider other)
 	{
-		bool explode_Flag = true;
 		if (other.tag == "Player" && !is_Moving && !is_Jumping && !immobile)
 		{
 			is_Moving = true;
@@ -221,7 +220,7 @@ public class Enemy_Explosive_Firecracker : MonoBehaviour
 				GetComponent<Rigidbody>().AddRelativeForce(Vector3.forward * (float)speed, ForceMode.Force);
 				is_Moving = false;
 			}
-			else if (is_Exploding != explode_Flag)
+			else if (!is_Exploding)
 			{
 				is_Exploding = true;
 				collider_Array = Physics.OverlapSphere(transform.position, 6 * transform.localScale.x / 2);
@@ -310,7 +309,6 @@ public class Enemy_Explosive_Firecracker : MonoBehaviour
 	
 	public virtual IEnumerator Attack(string attack_Type)
 	{
-		bool status_Flag = true;
 		if (!is_Attacking && !immobile)
 		{
 			if (attack_Type == "Single")
@@ -324,7 +322,7 @@ public class Enemy_Explosive_Firecracker : MonoBehaviour
 				is_Attacking = true;
 				while (collision_Last_Touched != null)
 				{
-					if (!player_Dmg_Calc.is_Affected && using_Status_Attack == status_Flag)
+					if (!player_Dmg_Calc.is_Affected && using_Status_Attack == true)
 					{
 						gameinfo_Scripts_Holder.SendMessage("DamageSolver", RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Status ", enemy_Type), " "), (object)enemy_Damage), " Time 3"), SendMessageOptions.DontRequireReceiver);
 					}

@@ -49,9 +49,7 @@ public class Hazard_Steam_Jet : MonoBehaviour
 
     IEnumerator OnTriggerStay(Collider other)
     {
-        bool r = true;
-
-        if (other.isTrigger == false && can_Attack == r && is_Attacking == false && player_Stats != null)
+        if (other.isTrigger == false && can_Attack == true && is_Attacking == false && player_Stats != null)
         {
             is_Attacking = true;
 

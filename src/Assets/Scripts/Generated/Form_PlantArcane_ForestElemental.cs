@@ -151,10 +151,9 @@ public class Form_PlantArcane_ForestElemental : MonoBehaviour
 
 	public virtual void FixedUpdate()
 	{
-		bool active = true;
 		if (!player_Stats.immobile)
 		{
-			if (action_Pressed == active)
+			if (action_Pressed == true)
 			{
 				Instantiate(player_Elements_Combos.combo, transform.position, Quaternion.identity);
 				player_Elements_Combos.SwitchForm();
@@ -218,7 +217,7 @@ public class Form_PlantArcane_ForestElemental : MonoBehaviour
 		}
 		else
 		{
-			if (player_Stats.immobile == active)
+			if (player_Stats.immobile == true)
 			{
 				sound_Source.Stop();
 				CancelInvoke("CameraShake");
@@ -298,12 +297,11 @@ public class Form_PlantArcane_ForestElemental : MonoBehaviour
 
 	public virtual IEnumerator StatusParticles(string particle_System)
 	{
-		bool active = true;
 		if (particle_System.Contains("True"))
 		{
 			particle_System_Current = transform.FindChild(RuntimeServices.op_Addition("Particle_System_Form_Normal_Status_", particle_System.Replace(" True", string.Empty)));
 			particle_System_Current.GetComponent<ParticleSystem>().Play();
-			if (particle_System.Contains("Ice") == active)
+			if (particle_System.Contains("Ice") == true)
 			{
 				effect_Ice_Block.gameObject.SetActive(true);
 				while (effect_Ice_Block.localScale.x < 2 && effect_Ice_Block.gameObject.activeSelf)
@@ -318,7 +316,7 @@ public class Form_PlantArcane_ForestElemental : MonoBehaviour
 		{
 			particle_System_Current = transform.FindChild(RuntimeServices.op_Addition("Particle_System_Form_Normal_Status_", particle_System.Replace(" False", string.Empty)));
 			particle_System_Current.GetComponent<ParticleSystem>().Stop();
-			if (particle_System.Contains("Ice") == active)
+			if (particle_System.Contains("Ice") == true)
 			{
 				effect_Ice_Block.localScale = new Vector3(0.1f, 0.1f, 0.1f);
 				effect_Ice_Block.gameObject.SetActive(false);

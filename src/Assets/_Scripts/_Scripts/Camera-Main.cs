@@ -45,7 +45,6 @@ public class Camera_Main : MonoBehaviour
     //Adjusts zoom when within perk menu
     public virtual void Update ()
     {
-        bool yes = true;
         if(gameObject_Tracking != null && camera_Control == "Perks")
         {
             if(Input.GetAxis("Mouse ScrollWheel") > 0) // forward
@@ -61,7 +60,7 @@ public class Camera_Main : MonoBehaviour
 
         if(camera_Control == "Game" && gameObject_Tracking != null)
         {
-                if (tracking_Toggle == yes && gameObject_Tracking != null)
+                if (tracking_Toggle == true && gameObject_Tracking != null)
                 {
                     if (gameObject_Tracking.transform.position.y >= player_Stats.world_Height_Max + 30)
                     {
@@ -89,8 +88,7 @@ public class Camera_Main : MonoBehaviour
     //Moves camera towards player
     public virtual void FixedUpdate ()
     {
-        bool yes = true;
-        if(tracking_Toggle == yes && camera_Control == "Game")
+        if(tracking_Toggle == true && camera_Control == "Game")
         {
             if(player_Stats.gameObject_Player)
             {
@@ -102,7 +100,7 @@ public class Camera_Main : MonoBehaviour
                 transform.position = Vector3.SmoothDamp (transform.position, tracking_Position_Usable, ref camera_Velocity, camera_Smooth_Time);
             }
         }
-        else if(tracking_Toggle == yes && camera_Control == "Perks")
+        else if(tracking_Toggle == true && camera_Control == "Perks")
         {
             if(gameObject_Tracking == null)
             {

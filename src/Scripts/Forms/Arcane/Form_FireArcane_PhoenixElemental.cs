@@ -172,11 +172,9 @@ public class Form_FireArcane_PhoenixElemental : MonoBehaviour
 
 	void FixedUpdate ()
 	{
-		var trueBool = true;
-
 		if (!player_Stats.immobile) {
 			// Forcing Form/ Combo.
-			if (action_Pressed == trueBool) {
+			if (action_Pressed == true) {
 				Instantiate (player_Elements_Combos.combo, transform.position, Quaternion.identity);
 				player_Elements_Combos.SwitchForm ();
 				Destroy (gameObject);
@@ -220,7 +218,7 @@ public class Form_FireArcane_PhoenixElemental : MonoBehaviour
 
 				animator.SetBool ("is_Moving", false);
 			}
-		} else if (player_Stats.immobile == trueBool) {
+		} else if (player_Stats.immobile == true) {
 
 			sound_Source.Stop ();
 
@@ -326,14 +324,12 @@ public class Form_FireArcane_PhoenixElemental : MonoBehaviour
 
 	public virtual IEnumerator StatusParticles (string particle_System)
 	{
-		var trueBool = true;
-
 		if (particle_System.Contains ("True")) {
 			particle_System_Current = ((Transform)transform.FindChild ("Particle_System_Form_Normal_Status_" + particle_System.Replace (" True", string.Empty)));
 
 			((Transform)particle_System_Current).GetComponent<ParticleSystem> ().Play ();
 
-			if (particle_System.Contains ("Ice") == trueBool) {
+			if (particle_System.Contains ("Ice") == true) {
 				((Transform)effect_Ice_Block).gameObject.SetActive (true);
 				while (effect_Ice_Block.localScale.x < 2 && effect_Ice_Block.gameObject.activeSelf) {
 					effect_Ice_Block.localScale += new Vector3 (0.2f, 0.2f, 0.2f);
@@ -345,7 +341,7 @@ public class Form_FireArcane_PhoenixElemental : MonoBehaviour
 
 			((Transform)particle_System_Current).GetComponent<ParticleSystem> ().Stop ();
 
-			if (particle_System.Contains ("Ice") == trueBool) {
+			if (particle_System.Contains ("Ice") == true) {
 				effect_Ice_Block.localScale = new Vector3 (0.1f, 0.1f, 0.1f);
 				((Transform)effect_Ice_Block).gameObject.SetActive (false);
 			}

@@ -24,8 +24,7 @@ public class World_Gen_Fire_Flat_1_Deco : MonoBehaviour {
 	}
 
 	public virtual void GenerateForegroundDeco(){
-		bool boss_Chunk = true;
-		if (this.gameObject.name.Contains("Boss") == boss_Chunk) {
+		if (this.gameObject.name.Contains("Boss") == true) {
 			GenerateBackgroundDeco();
 		}
 		else {

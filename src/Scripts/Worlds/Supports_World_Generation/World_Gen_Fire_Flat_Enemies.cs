@@ -53,14 +53,13 @@ public class World_Gen_Fire_Flat_Enemies : MonoBehaviour {
 	}
 
 	public virtual  void GenerateEnemies (){
-		bool boolean = true;
 		if (enemy_Max_Index <= (enemy_Max.Length - 1)) {
 			for (int i = 0; i < enemy_Max[enemy_Max_Index]; i++){	
 				if (world_Seed_Index > (world_Seed.Length-1)){
 					world_Seed_Index = 0;
 				}
 				
-				if (spawn_Direction_Toggle == boolean) {
+				if (spawn_Direction_Toggle == true) {
 					enemy_Spawned_Last = (GameObject)Instantiate (enemy_Prefabs [enemy_Max_Index], transform.localPosition + new Vector3 (position_Positive, 4, 0), Quaternion.identity);
 					position_Positive += 3;
 					spawn_Direction_Toggle = false;

@@ -85,7 +85,6 @@ public class Form_Fire_Engulf : MonoBehaviour
     public virtual void Update()
     {
         if (Input.GetButtonDown("Action")) action_Pressed = true;
-        bool _true_ = true;
         ui_Canvas.localRotation = Quaternion.Inverse(transform.rotation);
         if (!player_Stats.immobile)
         {
@@ -135,7 +134,7 @@ public class Form_Fire_Engulf : MonoBehaviour
                     player_Stats.is_Attacking = false;
                 }
             }
-            else if ((using_Touch_2 == _true_))
+            else if ((using_Touch_2 == true))
             {
                 {
                     if ((Input.touchCount == 1))
@@ -170,10 +169,9 @@ public class Form_Fire_Engulf : MonoBehaviour
     
     public virtual void FixedUpdate()
     {
-        bool _true_ = true;
         if (!player_Stats.immobile)
         {
-            if ((action_Pressed == _true_))
+            if ((action_Pressed == true))
             {
                 {
                     Instantiate(player_Elements_Combos.combo, transform.position, Quaternion.identity);
@@ -226,14 +224,13 @@ public class Form_Fire_Engulf : MonoBehaviour
     
     public virtual IEnumerator Attack()
     {
-        bool _true_ = true;
         particle_System_Current = transform.FindChild("Particle_System_Form_Fire");
         particle_System_Current.GetComponent<ParticleSystem>().Play();
         sound_Attack_Fire.Play();
         if (!is_Attacking_Local)
         {
             is_Attacking_Local = true;
-            while (player_Stats.is_Attacking == _true_ && player_Stats.mana_Current > 3)
+            while (player_Stats.is_Attacking == true && player_Stats.mana_Current > 3)
             {
                 collider_Array = Physics.OverlapSphere(transform.position, 0.75f);
                 for (int hit = 0; hit < collider_Array.Length; hit++)
@@ -288,13 +285,12 @@ public class Form_Fire_Engulf : MonoBehaviour
     
     public virtual IEnumerator StatusParticles(string particle_System)
     {
-        bool _true_ = true;
         if (particle_System.Contains("True"))
         {
             {
                 particle_System_Current = transform.FindChild("Particle_System_Form_Normal_Status_" + particle_System.Replace(" True", string.Empty));
                 particle_System_Current.GetComponent<ParticleSystem>().Play();
-                if ((particle_System.Contains("Ice") == _true_))
+                if ((particle_System.Contains("Ice") == true))
                 {
                     {
                         effect_Ice_Block.gameObject.SetActive(true);
@@ -314,7 +310,7 @@ public class Form_Fire_Engulf : MonoBehaviour
             {
                 particle_System_Current = transform.FindChild("Particle_System_Form_Normal_Status_" + particle_System.Replace(" False", string.Empty));
                 particle_System_Current.GetComponent<ParticleSystem>().Stop();
-                if ((particle_System.Contains("Ice") == _true_))
+                if ((particle_System.Contains("Ice") == true))
                 {
                     {
                         effect_Ice_Block.localScale = new Vector3(0.1f, 0.1f, 0.1f);

@@ -139,10 +139,9 @@ public class Form_Fire_Nova : MonoBehaviour
     
     public virtual void FixedUpdate()
     {
-        bool _true_ = true;
         if (!player_Stats.immobile)
         {
-            if ((action_Pressed == _true_))
+            if ((action_Pressed == true))
             {
                 {
                     Instantiate(player_Elements_Combos.combo, transform.position, Quaternion.identity);
@@ -256,13 +255,12 @@ public class Form_Fire_Nova : MonoBehaviour
     
     public virtual IEnumerator StatusParticles(string particle_System)
     {
-        bool _true_ = true;
         if (particle_System.Contains("True"))
         {
             {
                 particle_System_Current = transform.FindChild("Particle_System_Form_Normal_Status_" + particle_System.Replace(" True", string.Empty));
                 particle_System_Current.GetComponent<ParticleSystem>().Play();
-                if ((particle_System.Contains("Ice") == _true_))
+                if ((particle_System.Contains("Ice") == true))
                 {
                     {
                         effect_Ice_Block.gameObject.SetActive(true);
@@ -282,7 +280,7 @@ public class Form_Fire_Nova : MonoBehaviour
             {
                 particle_System_Current = transform.FindChild("Particle_System_Form_Normal_Status_" + particle_System.Replace(" False", string.Empty));
                 particle_System_Current.GetComponent<ParticleSystem>().Stop();
-                if ((particle_System.Contains("Ice") == _true_))
+                if ((particle_System.Contains("Ice") == true))
                 {
                     {
                         effect_Ice_Block.localScale = new Vector3(0.1f, 0.1f, 0.1f);

@@ -452,13 +452,11 @@ public class Form_Arcane_PureArcaneElemental : MonoBehaviour
 
     public IEnumerator StatusParticles(string particle_System)
     {
-        bool use_Ice_On = true;
-        
         if(particle_System.Contains("True"))
         {
             particle_System_Current = transform.FindChild("Particle_System_Form_Normal_Status_" + particle_System.Replace(" True", string.Empty));
             particle_System_Current.GetComponent<ParticleSystem>().Play();
-            if(particle_System.Contains("Ice") == use_Ice_On)
+            if(particle_System.Contains("Ice") == true)
             {
                 effect_Ice_Block.gameObject.SetActive(true);
                 while(effect_Ice_Block.localScale.x < 2 && effect_Ice_Block.gameObject.activeSelf)
@@ -473,7 +471,7 @@ public class Form_Arcane_PureArcaneElemental : MonoBehaviour
             particle_System_Current = transform.FindChild("Particle_System_Form_Normal_Status_" + particle_System.Replace(" False", string.Empty));
             particle_System_Current.GetComponent<ParticleSystem>().Stop();
             
-            if(particle_System.Contains("Ice") == use_Ice_On)
+            if(particle_System.Contains("Ice") == true)
             {
                 effect_Ice_Block.localScale = new Vector3(0.1f, 0.1f, 0.1f);
                 effect_Ice_Block.gameObject.SetActive(false);

@@ -22,10 +22,9 @@ public class Deco_Status_Effects : MonoBehaviour
 
 	public virtual void OnCollisionEnter(Collision other)
 	{
-		bool flag = true;
 		if (other.gameObject.tag == "Player")
 		{
-			if (player_Stats.is_Attacking == flag)
+			if (player_Stats.is_Attacking == true)
 				StartCoroutine(StatusParticles(player_Stats.damage_Type));
 		}
 		else if (other.gameObject.tag == "Projectile_Player")

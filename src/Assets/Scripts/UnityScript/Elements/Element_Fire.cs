@@ -58,15 +58,13 @@ public class Element_Fire : MonoBehaviour
 	
 	public IEnumerator HoverMovement()
 	{
-		bool break_Loop = true;
-		
 		if (!movement_Toggle)
 		{
 			transform.position = Vector3.SmoothDamp(transform.position, element_Target_Position+new Vector3(0, 0.5f, 0), ref element_Velocity, element_Smooth_Time);
 			yield return new WaitForSeconds(element_Smooth_Time+1);
 			movement_Toggle = true;
 		}
-		else if (movement_Toggle == break_Loop)
+		else if (movement_Toggle == true)
 		{
 			transform.position = Vector3.SmoothDamp(transform.position, element_Target_Position, ref element_Velocity, element_Smooth_Time);
 			yield return new WaitForSeconds(element_Smooth_Time+1);

@@ -49,7 +49,6 @@ public class Effect_Enemy_Destroyed : MonoBehaviour
 
 	public IEnumerator ParticleSystemLoop(string particle_Color)
 	{
-		bool flag = true;
 		int index = default(int);
 		for (; index < ((System.Array)element_Type_Array).Length; index++)
 			if (particle_Color.Contains(element_Type_Array[index]))
@@ -57,7 +56,7 @@ public class Effect_Enemy_Destroyed : MonoBehaviour
 		if (particle_Color == "Normal")
 			((Component)this).GetComponent<ParticleSystem>().startColor = new Color(0.5f, 0.5f, 0.5f);
 		((Component)this).GetComponent<ParticleSystem>().Play();
-		while (((Component)this).GetComponent<ParticleSystem>().isPlaying == flag)
+		while (((Component)this).GetComponent<ParticleSystem>().isPlaying == true)
 			yield return new WaitForSeconds(1f);
 		UnityEngine.Object.Destroy(((Component)this).gameObject);
 	}

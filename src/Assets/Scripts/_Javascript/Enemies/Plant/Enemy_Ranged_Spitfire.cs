@@ -233,7 +233,6 @@ public class Enemy_Ranged_Spitfire : MonoBehaviour
 
 	public virtual IEnumerator Attack(string attack_Type)
 	{
-		bool y = true;
 		if (!is_Attacking && !immobile)
 		{
 			if (!is_Affected)
@@ -255,7 +254,7 @@ public class Enemy_Ranged_Spitfire : MonoBehaviour
 				}
 				projectile_Launched = (GameObject)projectile_Instance;
 				projectile_Launched.transform.localScale = projectile_Launched.transform.localScale * transform.localScale.x;
-				if (using_Status_Attack == y)
+				if (using_Status_Attack == true)
 				{
 					projectile_Launched.SendMessage("UpdateProjectileStats", "Status " + "Fire" + " | " + enemy_Damage.ToString(), SendMessageOptions.DontRequireReceiver);
 					Physics.IgnoreCollision(((Component)projectile_Launcher).GetComponent<Collider>(), projectile_Launched.gameObject.GetComponent<Collider>());
@@ -278,7 +277,7 @@ public class Enemy_Ranged_Spitfire : MonoBehaviour
 				is_Attacking = true;
 				while (collision_Last_Touched != null)
 				{
-					if (!player_Dmg_Calc.is_Affected && using_Status_Attack == y)
+					if (!player_Dmg_Calc.is_Affected && using_Status_Attack == true)
 					{
 						gameinfo_Scripts_Holder.SendMessage("DamageSolver", "Status " + enemy_Type + " " + enemy_Damage + " Time 3", SendMessageOptions.DontRequireReceiver);
 					}

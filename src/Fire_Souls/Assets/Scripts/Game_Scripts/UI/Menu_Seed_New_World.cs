@@ -42,7 +42,6 @@ public class Menu_Seed_New_World : MonoBehaviour
 	
 	public virtual void InputSeed(string text)
 	{
-		bool parse = true;
 		int number;
 		
 		seed_Player_Defined = text;
@@ -50,7 +49,7 @@ public class Menu_Seed_New_World : MonoBehaviour
 		if(seed_Player_Defined.Length == 6)
 		{
 			if(seed_Player_Defined.Contains(" ")){ui_Button_Generate.interactable = false;}
-			else if(int.TryParse(text, out number) == parse){ui_Button_Generate.interactable = true;}
+			else if(int.TryParse(text, out number) == true){ui_Button_Generate.interactable = true;}
 			else{ui_Button_Generate.interactable = false;}
 		}
 		

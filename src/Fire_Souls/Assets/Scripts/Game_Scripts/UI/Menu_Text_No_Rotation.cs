@@ -19,11 +19,9 @@ public class Menu_Text_No_Rotation : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		bool parse = true;
-
 		transform.LookAt(camera_Main.transform);
 
-		if(menu_Title_Play.selecting_World == parse)
+		if(menu_Title_Play.selecting_World == true)
 		{
 			if(!world_Text.gameObject.activeSelf){world_Text.gameObject.SetActive(true);}
 		}

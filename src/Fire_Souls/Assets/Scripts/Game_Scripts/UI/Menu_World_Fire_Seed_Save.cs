@@ -68,8 +68,6 @@ public class Menu_World_Fire_Seed_Save : MonoBehaviour
 	
 	public virtual void EnableSaveButton(string text)
 	{
-		bool parse = true;
-		
 		if(text != string.Empty && !text.Contains("<") && !text.Contains(">") && !text.Contains("[") && !text.Contains("]"))
 		{
 			ui_Button_Save.interactable = true;
@@ -78,7 +76,7 @@ public class Menu_World_Fire_Seed_Save : MonoBehaviour
 			save_Name = text;
 		}
 		
-		else if(text.Contains("<") == parse || text.Contains(">") == parse || text.Contains("[") == parse || text.Contains("]") == parse)
+		else if(text.Contains("<") == true || text.Contains(">") == true || text.Contains("[") == true || text.Contains("]") == true)
 		{
 			ui_Button_Save.interactable = false;
 			ui_Error_Text.enabled = true;

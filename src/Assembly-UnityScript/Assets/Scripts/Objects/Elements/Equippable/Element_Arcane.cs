@@ -74,14 +74,13 @@ public class Element_Arcane : MonoBehaviour
 
 	public IEnumerator HoverMovement()
 	{
-		bool flag = true;
 		if (!movement_Toggle)
 		{
 			((Component)this).transform.position = Vector3.SmoothDamp(((Component)this).transform.position, element_Target_Position + new Vector3(0f, 0.5f, 0f), ref element_Velocity, element_Smooth_Time);
 			yield return new WaitForSeconds(element_Smooth_Time + 1);
 			movement_Toggle = true;
 		}
-		else if (movement_Toggle == flag)
+		else if (movement_Toggle == true)
 		{
 			((Component)this).transform.position = Vector3.SmoothDamp(((Component)this).transform.position, element_Target_Position, ref element_Velocity, element_Smooth_Time);
 			yield return new WaitForSeconds(element_Smooth_Time + 1);

@@ -149,12 +149,10 @@ public class Form_WaterArcane_SeaElemental : MonoBehaviour
 
     void FixedUpdate()
     {
-        var switch_Form = true;
-
         if (!player_Stats.immobile)
         {
 
-            if (action_Pressed == switch_Form) //ACTION SWITCH:
+            if (action_Pressed == true) //ACTION SWITCH:
             {
                 Instantiate(player_Elements_Combos.combo, transform.position, Quaternion.identity);
                 player_Elements_Combos.SwitchForm();
@@ -212,7 +210,7 @@ public class Form_WaterArcane_SeaElemental : MonoBehaviour
             }
         }
 
-        else if (player_Stats.immobile == switch_Form)
+        else if (player_Stats.immobile == true)
         {
             sound_Source.Stop();
             animator.SetBool("is_Moving", false);
@@ -297,14 +295,12 @@ public class Form_WaterArcane_SeaElemental : MonoBehaviour
 
     public IEnumerator StatusParticles(string particle_System)
     {
-        bool check = true;
-
         if (particle_System.Contains("True"))
         {
             particle_System_Current = transform.FindChild("Particle_System_Form_Normal_Status_" + particle_System.Replace(" True", string.Empty));
             particle_System_Current.GetComponent<ParticleSystem>().Play();
 
-            if (particle_System.Contains("Ice") == check)
+            if (particle_System.Contains("Ice") == true)
             {
                 effect_Ice_Block.gameObject.SetActive(true);
 
@@ -321,7 +317,7 @@ public class Form_WaterArcane_SeaElemental : MonoBehaviour
             particle_System_Current = transform.FindChild("Particle_System_Form_Normal_Status_" + particle_System.Replace(" False", string.Empty));
             particle_System_Current.GetComponent<ParticleSystem>().Stop();
 
-            if (particle_System.Contains("Ice") == check)
+            if (particle_System.Contains("Ice") == true)
             {
                 effect_Ice_Block.localScale = new Vector3(0.1f, 0.1f, 0.1f);
                 effect_Ice_Block.gameObject.SetActive(false);

@@ -145,10 +145,9 @@ public class Form_Water_WaterBurst : MonoBehaviour
 
 	public virtual void FixedUpdate()
 	{
-		bool button_Action = true;
 		if (!player_Stats.immobile)
 		{
-			if (action_Pressed == button_Action)
+			if (action_Pressed == true)
 			{
 				Instantiate(player_Elements_Combos.combo, transform.position, Quaternion.identity);
 				player_Elements_Combos.SwitchForm();
@@ -209,7 +208,7 @@ public class Form_Water_WaterBurst : MonoBehaviour
 		}
 		else
 		{
-			if (player_Stats.immobile == button_Action)
+			if (player_Stats.immobile == true)
 			{
 				sound_Source.Stop();
 				animator.SetBool("is_Moving", false);
@@ -276,12 +275,11 @@ public class Form_Water_WaterBurst : MonoBehaviour
 
 	public virtual IEnumerator StatusParticles(string particle_System)
 	{
-		bool particle_Status_Active = true;
 		if (particle_System.Contains("True"))
 		{
 			particle_System_Current = transform.FindChild("Particle_System_Form_Normal_Status_" + particle_System.Replace(" True", string.Empty));
 			particle_System_Current.GetComponent<ParticleSystem>().Play();
-			if (particle_System.Contains("Ice") == particle_Status_Active)
+			if (particle_System.Contains("Ice") == true)
 			{
 				effect_Ice_Block.gameObject.SetActive(true);
 				while (effect_Ice_Block.localScale.x < 2 && effect_Ice_Block.gameObject.activeSelf)
@@ -297,7 +295,7 @@ public class Form_Water_WaterBurst : MonoBehaviour
 			{
 				particle_System_Current = transform.FindChild("Particle_System_Form_Normal_Status_" + particle_System.Replace(" False", string.Empty));
 				particle_System_Current.GetComponent<ParticleSystem>().Stop();
-				if (particle_System.Contains("Ice") == particle_Status_Active)
+				if (particle_System.Contains("Ice") == true)
 				{
 					effect_Ice_Block.localScale = new Vector3(0.1f, 0.1f, 0.1f);
 					effect_Ice_Block.gameObject.SetActive(false);
