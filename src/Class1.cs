@@ -77,7 +77,7 @@ public class Enemy_Projectile_Spitfire : MonoBehaviour {
 	public virtual void OnCollisionEnter (Collision other) {
 		if (particle_System != null) {
 			particle_System.GetComponent<ParticleSystem> ().Play ();
-			particle_System.GetComponent<AudioSource> ().pitch = UnityEngine.Random.Range ((float)0.8, (float)1.1);
+			particle_System.GetComponent<AudioSource> ().pitch = UnityEngine.Random.Range (0.8f, 1.1f);
 			particle_System.GetComponent<AudioSource> ().Play ();
 			UnityEngine.Object.Destroy (particle_System.gameObject, 1f);
 			particle_System.parent = null;
@@ -188,7 +188,7 @@ public class Form_Arcane_ArcaneElemental : MonoBehaviour {
 			player_Stats.is_Regen = false;
 			if (particle_System_Current != null) particle_System_Current.GetComponent<ParticleSystem> ().Stop ();
 			if (effect_Ice_Block != null) {
-				effect_Ice_Block.localScale = new Vector3 ((float)0.1, (float)0.1, (float)0.1);
+				effect_Ice_Block.localScale = new Vector3 (0.1f, 0.1f, 0.1f);
 				effect_Ice_Block.gameObject.SetActive (false);
 			}
 		}
@@ -203,7 +203,7 @@ public class Form_Arcane_ArcaneElemental : MonoBehaviour {
 			player_Stats.ui_Button_Movement_Jump = false;
 			animator.SetTrigger ("Jump");
 			sound_Source.clip = sound_Jump;
-			sound_Source.pitch = UnityEngine.Random.Range ((float)0.8, (float)1.1);
+			sound_Source.pitch = UnityEngine.Random.Range (0.8f, 1.1f);
 			sound_Source.loop = false;
 			sound_Source.Play ();
 			((Rigidbody)this.transform.GetComponent (typeof(Rigidbody))).AddForce (new Vector3 (0, 14, 0), ForceMode.VelocityChange);
@@ -275,7 +275,7 @@ public class Form_Arcane_ArcaneElemental : MonoBehaviour {
 	public virtual IEnumerator Attack (string attack_Type) {
 		if (Input.touchCount > 1 && Input.GetTouch (0).phase != TouchPhase.Began) {
 			player_Stats.mana_Current = player_Stats.mana_Current - 10;
-			mouse_Position = (Vector3)Input.GetTouch (1).position;
+			mouse_Position = Input.GetTouch (1).position;
 			mouse_Position.z = Camera.main.transform.position.z * -1;
 			force_Direction = Camera.main.ScreenToWorldPoint (mouse_Position) - this.transform.position;
 		} else {
@@ -284,17 +284,17 @@ public class Form_Arcane_ArcaneElemental : MonoBehaviour {
 			mouse_Position.z = Camera.main.transform.position.z * -1;
 			force_Direction = Camera.main.ScreenToWorldPoint (mouse_Position) - this.transform.position;
 		}
-		sound_Source_Attack.pitch = UnityEngine.Random.Range ((float)0.7, (float)1.1);
+		sound_Source_Attack.pitch = UnityEngine.Random.Range (0.7f, 1.1f);
 		sound_Source_Attack.Play ();
 		player_Stats.is_Attacking = true;
 		if (attack_Type == "Single Fire") {
 			attack_Effect_Created = (GameObject)Instantiate (attack_Effect, this.transform.position, Quaternion.identity);
 			attack_Effect_Created.transform.LookAt (Camera.main.ScreenToWorldPoint (mouse_Position));
 			StartCoroutine (AttackEffect (attack_Effect_Created));
-			hit_Array = Physics.SphereCastAll (this.transform.position, (float)1, Camera.main.ScreenToWorldPoint (mouse_Position) - this.transform.position, (float)7);
-			for (int hit = 0; hit < hit_Array.Length; hit++) if (hit_Array[hit].transform.tag != "Player" && !hit_Array[hit].collider.isTrigger && (bool)((Rigidbody)hit_Array[hit].collider.GetComponent (typeof(Rigidbody)))) {
+			hit_Array = Physics.SphereCastAll (this.transform.position, 1f, Camera.main.ScreenToWorldPoint (mouse_Position) - this.transform.position, 7f);
+			for (int hit = 0; hit < hit_Array.Length; hit++) if (hit_Array[hit].transform.tag != "Player" && !hit_Array[hit].collider.isTrigger && hit_Array[hit].collider.GetComponent (typeof(Rigidbody))) {
 				hit_Array[hit].transform.gameObject.SendMessage ("HazardDamage", player_Stats.damage_Type + "|" + player_Stats.damage_Amount, SendMessageOptions.DontRequireReceiver);
-				((Rigidbody)hit_Array[hit].transform.GetComponent (typeof(Rigidbody))).AddForce (force_Direction * (float)1.5, ForceMode.Impulse);
+				((Rigidbody)hit_Array[hit].transform.GetComponent (typeof(Rigidbody))).AddForce (force_Direction * 1.5f, ForceMode.Impulse);
 			}
 			yield return new WaitForSeconds (0.1f);
 		}
@@ -303,7 +303,7 @@ public class Form_Arcane_ArcaneElemental : MonoBehaviour {
 	
 	public virtual IEnumerator AttackEffect (GameObject effect) {
 		Vector3 scale_Expanded = new Vector3 (1, 2, 7);
-		while (effect.transform.localScale.z <= (float)6.9) {
+		while (effect.transform.localScale.z <= 6.9f) {
 			effect.transform.Translate (new Vector3 (0, 0, 50) * Time.deltaTime);
 			effect.transform.localScale = Vector3.Lerp (effect.transform.localScale, scale_Expanded, 5 * Time.deltaTime * 10);
 			yield return new WaitForSeconds (Time.deltaTime);
@@ -314,7 +314,7 @@ public class Form_Arcane_ArcaneElemental : MonoBehaviour {
 	public virtual IEnumerator JumpDetection () {
 		while (player_Stats.jump_Toggle) {
 			yield return new WaitForSeconds (0.1f);
-			if (Physics.Raycast (this.transform.position, new Vector3 (0, -1, 0), (float)2) && GetComponent<Rigidbody>().velocity.y <= 0) player_Stats.jump_Toggle = false;
+			if (Physics.Raycast (this.transform.position, new Vector3 (0, -1, 0), 2f) && GetComponent<Rigidbody>().velocity.y <= 0) player_Stats.jump_Toggle = false;
 		}
 	}
 	
@@ -340,8 +340,8 @@ public class Form_Arcane_ArcaneElemental : MonoBehaviour {
 			particle_System_Current.GetComponent<ParticleSystem> ().Play ();
 			if (particle_System.Contains ("Ice") == true) {
 				effect_Ice_Block.gameObject.SetActive (true);
-				while (effect_Ice_Block.localScale.x < (float)2 && effect_Ice_Block.gameObject.activeSelf) {
-					effect_Ice_Block.localScale = effect_Ice_Block.localScale + new Vector3 ((float)0.2, (float)0.2, (float)0.2);
+				while (effect_Ice_Block.localScale.x < 2f && effect_Ice_Block.gameObject.activeSelf) {
+					effect_Ice_Block.localScale = effect_Ice_Block.localScale + new Vector3 (0.2f, 0.2f, 0.2f);
 					yield return new WaitForSeconds (0.1f);
 				}
 			}
@@ -349,7 +349,7 @@ public class Form_Arcane_ArcaneElemental : MonoBehaviour {
 			particle_System_Current = this.transform.FindChild ("Particle_System_Form_Normal_Status_" + particle_System.Replace (" False", string.Empty));
 			particle_System_Current.GetComponent<ParticleSystem> ().Stop ();
 			if (particle_System.Contains ("Ice") == true) {
-				effect_Ice_Block.localScale = new Vector3 ((float)0.1, (float)0.1, (float)0.1);
+				effect_Ice_Block.localScale = new Vector3 (0.1f, 0.1f, 0.1f);
 				effect_Ice_Block.gameObject.SetActive (false);
 			}
 		}

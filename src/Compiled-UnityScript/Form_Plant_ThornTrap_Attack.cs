@@ -28,11 +28,11 @@ public class Form_Plant_ThornTrap_Attack : MonoBehaviour
 
     public virtual void OnTriggerStay(Collider other)
     {
-        if (!other.isTrigger && (Rigidbody) other.GetComponent(typeof(Rigidbody)) && (other.tag) != "Player" && (!(other.name.Contains("Boss"))))
+        if (!other.isTrigger && other.GetComponent(typeof(Rigidbody)) && (other.tag) != "Player" && (!(other.name.Contains("Boss"))))
         {
             ((Rigidbody) other.GetComponent(typeof(Rigidbody))).velocity = ((Rigidbody) other.GetComponent(typeof(Rigidbody))).velocity * 0.9f;
         }
-        if (!is_Attacking && !other.isTrigger && (Rigidbody) other.GetComponent(typeof(Rigidbody)) && (other.tag) != "Player")
+        if (!is_Attacking && !other.isTrigger && other.GetComponent(typeof(Rigidbody)) && (other.tag) != "Player")
         {
             StartCoroutine_Auto(Attack(other.gameObject));
         }

@@ -2,8 +2,8 @@ using UnityEngine;
 
 public class Hazard_Fireball : MonoBehaviour {
 
-	object hazard_Fire;
-	object hazard_Explosion_Small;
+	Object hazard_Fire;
+	Object hazard_Explosion_Small;
 	Transform particle_System_Fire;
 	Transform particle_System_Explosion;
 	AudioClip sound_Falling;
@@ -49,8 +49,8 @@ public class Hazard_Fireball : MonoBehaviour {
 		Destroy(particle_System_Explosion.gameObject, 3.0f);
 
 		// Instantiate Effects.
-		Instantiate ((Object)hazard_Explosion_Small, transform.position, Quaternion.identity);
-		Instantiate ((Object)hazard_Fire, transform.position, Quaternion.identity);
+		Instantiate (hazard_Explosion_Small, transform.position, Quaternion.identity);
+		Instantiate (hazard_Fire, transform.position, Quaternion.identity);
 
 		// Destroy Falling Fireball.
 		Destroy (gameObject);

@@ -74,7 +74,7 @@ public class Hazard_Fireball_Storm : MonoBehaviour {
 		int count = 0;
 		while (count < total){
 			// Instantiate fireball, wait.
-			Instantiate ((Object)fireball, transform.position, transform.rotation);
+			Instantiate (fireball, transform.position, transform.rotation);
 
 			yield return new WaitForSeconds (Random.Range (0.5f, 0.7f));
 			count++;

@@ -26,7 +26,7 @@ public class Hazard_Landslide : MonoBehaviour {
 			float rock_Scale = Mathf.Round (Random.Range (1f, 3f));
 
 			// Instantiate rock prefab.
-			rock_Spawned = (GameObject)Instantiate ((Object)rock, transform.position + new Vector3(25, 15, 0), transform.rotation);
+			rock_Spawned = (GameObject)Instantiate (rock, transform.position + new Vector3(25, 15, 0), transform.rotation);
 			rock_Spawned.transform.localScale = new Vector3(rock_Scale , rock_Scale, rock_Scale);
 
 			amount_Rocks --;

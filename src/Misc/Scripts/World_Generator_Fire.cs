@@ -4,7 +4,7 @@ using UnityEngine;
 public class World_Generator_Fire_OLD : MonoBehaviour{
 	
 	GameInfo_Player_Stats player_Stats;
-	public object[] world_Chunks;
+	public Object[] world_Chunks;
 	int world_Chunks_Index;
 	
 	public GameObject world_Chunk_Last_Loaded;
@@ -34,7 +34,7 @@ public class World_Generator_Fire_OLD : MonoBehaviour{
 		seed_String = seed_Integer.ToString();
 		seed_Index = 0;
 		
-		world_Chunk_Last_Loaded = (GameObject)Instantiate ((Object)world_Chunks[1], new Vector3(0,0,0), Quaternion.identity);
+		world_Chunk_Last_Loaded = (GameObject)Instantiate (world_Chunks[1], new Vector3(0,0,0), Quaternion.identity);
 		for(; world_Chunks_Index <= world_Chunks.Length-1; seed_Index++, world_Chunks_Index++){ //for(; skips the initialization portion of the for loop.
 			if (seed_Index >= seed_String.Length){ //If the seed integer index is equal or greater than the maximum length...
 				seed_Index = 0; //Reset the seed integer index to zero.
@@ -65,7 +65,7 @@ public class World_Generator_Fire_OLD : MonoBehaviour{
 						world_Chunks_Max++; //Increment the maximum chunk count.
 						player_Position_Last += 30; //Enable the next chunk position by increasing the last known player position.
 						
-						world_Chunk_Last_Loaded = (GameObject)Instantiate ((Object)world_Chunks[world_Chunks_Index], new Vector3(player_Position_Last-1,world_Height,0), Quaternion.identity);
+						world_Chunk_Last_Loaded = (GameObject)Instantiate (world_Chunks[world_Chunks_Index], new Vector3(player_Position_Last-1,world_Height,0), Quaternion.identity);
 						world_Chunk_Last_Loaded.GetComponent<Renderer>().material.color = new Color(Random.value, Random.value, Random.value, 1.0f);
 						seed_Index_Random++; //Increment the random seed index.
 						
@@ -86,7 +86,7 @@ public class World_Generator_Fire_OLD : MonoBehaviour{
 					}
 					if (world_Chunk_Last_Loaded.name.Contains("Up")){ //Determine if the last loaded chunk has the string "Up" in their name...
 						player_Position_Last += 30; //Enable the next chunk position by increasing the last known player position.
-						world_Chunk_Last_Loaded = (GameObject)Instantiate ((Object)world_Chunks[1], new Vector3(player_Position_Last-1,world_Height,0), Quaternion.identity);
+						world_Chunk_Last_Loaded = (GameObject)Instantiate (world_Chunks[1], new Vector3(player_Position_Last-1,world_Height,0), Quaternion.identity);
 						
 						seed_Index_Random++; //Increment the random seed index.
 						
@@ -96,7 +96,7 @@ public class World_Generator_Fire_OLD : MonoBehaviour{
 						world_Chunk_Last_Loaded.SendMessage("GetRandomValue", seed_Index_Random, SendMessageOptions.DontRequireReceiver); //Get a random value from seed string and dictate the next possible chunk to generate to the player.
 					}else if(world_Chunk_Last_Loaded.name.Contains("Down")){ //Determine if the last loaded chunk has the string "Down" in their name...
 						player_Position_Last += 30; //Enable the next chunk position by increasing the last known player position.
-						world_Chunk_Last_Loaded = (GameObject)Instantiate ((Object)world_Chunks[1], new Vector3(player_Position_Last-1,world_Height,0), Quaternion.identity);
+						world_Chunk_Last_Loaded = (GameObject)Instantiate (world_Chunks[1], new Vector3(player_Position_Last-1,world_Height,0), Quaternion.identity);
 						
 						seed_Index_Random++; //Increment the random seed index.
 						
@@ -108,7 +108,7 @@ public class World_Generator_Fire_OLD : MonoBehaviour{
 					world_Chunks_Max = 0; //Reset the chunk maximum count back to zero.
 				}else if (int.Parse(seed_String[seed_Index].ToString()) <= 4){ //Determine if the seed integer index is less than or equal to four (4)...
 					player_Position_Last += 30; //Enable the next chunk position by increasing the last known player position.
-					world_Chunk_Last_Loaded = (GameObject)Instantiate ((Object)world_Chunks[world_Chunks_Index], new Vector3(player_Position_Last-1,world_Height,0), Quaternion.identity);
+					world_Chunk_Last_Loaded = (GameObject)Instantiate (world_Chunks[world_Chunks_Index], new Vector3(player_Position_Last-1,world_Height,0), Quaternion.identity);
 					world_Chunk_Last_Loaded.GetComponent<Renderer>().material.color = new Color(Random.value, Random.value, Random.value, 1.0f);
 					seed_Index_Random++; //Increment the random seed index.
 						
@@ -123,7 +123,7 @@ public class World_Generator_Fire_OLD : MonoBehaviour{
 							player_Stats.world_Height_Max = world_Height_Max;
 							
 							player_Position_Last += 30; //Enable the next chunk position by increasing the last known player position.
-							world_Chunk_Last_Loaded = (GameObject)Instantiate ((Object)world_Chunks[1], new Vector3(player_Position_Last-1,world_Height,0), Quaternion.identity);
+							world_Chunk_Last_Loaded = (GameObject)Instantiate (world_Chunks[1], new Vector3(player_Position_Last-1,world_Height,0), Quaternion.identity);
 							
 							seed_Index_Random++; //Increment the random seed index.
 							
@@ -138,7 +138,7 @@ public class World_Generator_Fire_OLD : MonoBehaviour{
 							player_Stats.world_Height_Min = world_Height_Min;
 							
 							player_Position_Last += 30; //Enable the next chunk position by increasing the last known player position.
-							world_Chunk_Last_Loaded = (GameObject)Instantiate ((Object)world_Chunks[1], new Vector3(player_Position_Last-1,world_Height,0), Quaternion.identity);
+							world_Chunk_Last_Loaded = (GameObject)Instantiate (world_Chunks[1], new Vector3(player_Position_Last-1,world_Height,0), Quaternion.identity);
 							
 							seed_Index_Random++; //Increment the random seed index.
 							

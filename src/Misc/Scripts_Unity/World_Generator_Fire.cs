@@ -55,7 +55,7 @@ public class World_Generator_Fire : MonoBehaviour
 				obj = RuntimeServices.Coerce(obj, typeof(TempData));
 			}
 			TempData tempData = (TempData)obj;
-			((Stream)fileStream).Close();
+			fileStream.Close();
 			world_Seed = tempData.save_World_Seed_Temp;
 			game_Difficulty = tempData.game_Difficulty;
 			MonoBehaviour.print("Loaded world seed...");

@@ -122,7 +122,7 @@ public class Enemy_Explosive_Firecracker : MonoBehaviour
 		is_Attacking = false;
 		is_Taking_Damage = false;
 		is_Destroying = false;
-		ui_Health.maxValue = (float)health;
+		ui_Health.maxValue = health;
 		ui_Text_Info.text = ui_Text_Info.text.Replace("DMG", enemy_Damage.ToString());
 		ui_Text_Info.enabled = false;
 	}
@@ -151,7 +151,7 @@ public class Enemy_Explosive_Firecracker : MonoBehaviour
 	public virtual void Update()
 	{
 		ui_Canvas.localRotation = Quaternion.Inverse(transform.rotation);
-		ui_Health.value = (float)health;
+		ui_Health.value = health;
 		if (health <= 0 && !is_Destroying)
 		{
 			is_Destroying = true;
@@ -161,10 +161,10 @@ public class Enemy_Explosive_Firecracker : MonoBehaviour
 			for (int _ = 0; _ < collider_Array.Length; _++)
 			{
 				collider_Array[_].gameObject.SendMessage("StatusParticles", "Fire", SendMessageOptions.DontRequireReceiver);
-				if ((bool)(collider_Array[_].GetComponent<Rigidbody>()) && !collider_Array[_].isTrigger)
+				if (collider_Array[_].GetComponent<Rigidbody>() && !collider_Array[_].isTrigger)
 				{
 					collider_Array[_].gameObject.SendMessage("HazardDamage", RuntimeServices.op_Addition(RuntimeServices.op_Addition(enemy_Type, "|"), enemy_Damage.ToString()), SendMessageOptions.DontRequireReceiver);
-					collider_Array[_].GetComponent<Rigidbody>().AddExplosionForce(12f, transform.position, 4f * transform.localScale.x / 2, (float) 0, ForceMode.Impulse);
+					collider_Array[_].GetComponent<Rigidbody>().AddExplosionForce(12f, transform.position, 4f * transform.localScale.x / 2, 0f, ForceMode.Impulse);
 					if (collider_Array[_].gameObject.tag == "Player" && !player_Stats.is_Attacking)
 					{
 						using_Status_Attack = true;
@@ -175,9 +175,9 @@ public class Enemy_Explosive_Firecracker : MonoBehaviour
 			camera_Main.SendMessage("CameraShake", 0.5f * transform.localScale.x);
 			effect_Destroyed = (GameObject)Instantiate(Resources.Load("Prefabs/Effects/Particle_System_Enemy_Destroyed"), transform.position, Quaternion.identity);
 			effect_Destroyed.SendMessage("ParticleSystemLoop", enemy_Type, SendMessageOptions.DontRequireReceiver);
-			if (Mathf.Round(UnityEngine.Random.Range((float) 0, 3f)) == 1)
+			if (Mathf.Round(UnityEngine.Random.Range(0f, 3f)) == 1)
 			{
-				if (Mathf.Round(UnityEngine.Random.Range((float) 0, 3f)) == 1)
+				if (Mathf.Round(UnityEngine.Random.Range(0f, 3f)) == 1)
 				{
 					enemy_Drop = (GameObject)Instantiate(Resources.Load("Prefabs/Elements/Element_Fire"), transform.position, Quaternion.identity);
 					enemy_Drop.SendMessage("GenerateStats", SendMessageOptions.DontRequireReceiver);
@@ -211,13 +211,13 @@ public class Enemy_Explosive_Firecracker : MonoBehaviour
 			if (player_Stats.gameObject_Player.transform.position.x < transform.position.x - 2 * transform.localScale.x)
 			{
 				transform.LookAt(player_Stats.gameObject_Player.transform.position);
-				GetComponent<Rigidbody>().AddRelativeForce(Vector3.forward * (float)speed, ForceMode.Force);
+				GetComponent<Rigidbody>().AddRelativeForce(Vector3.forward * speed, ForceMode.Force);
 				is_Moving = false;
 			}
 			else if (player_Stats.gameObject_Player.transform.position.x > transform.position.x + 2 * transform.localScale.x)
 			{
 				transform.LookAt(player_Stats.gameObject_Player.transform.position);
-				GetComponent<Rigidbody>().AddRelativeForce(Vector3.forward * (float)speed, ForceMode.Force);
+				GetComponent<Rigidbody>().AddRelativeForce(Vector3.forward * speed, ForceMode.Force);
 				is_Moving = false;
 			}
 			else if (!is_Exploding)
@@ -227,10 +227,10 @@ public class Enemy_Explosive_Firecracker : MonoBehaviour
 				for (int _ = 0; _ < collider_Array.Length; _++)
 				{
 					collider_Array[_].gameObject.SendMessage("StatusParticles", "Fire", SendMessageOptions.DontRequireReceiver);
-					if ((bool)(collider_Array[_].GetComponent<Rigidbody>()) && !collider_Array[_].isTrigger)
+					if (collider_Array[_].GetComponent<Rigidbody>() && !collider_Array[_].isTrigger)
 					{
 						collider_Array[_].gameObject.SendMessage("HazardDamage", RuntimeServices.op_Addition(RuntimeServices.op_Addition(enemy_Type, "|"), enemy_Damage.ToString()), SendMessageOptions.DontRequireReceiver);
-						collider_Array[_].GetComponent<Rigidbody>().AddExplosionForce(12f, transform.position, 4f * transform.localScale.x / 2, (float) 0, ForceMode.Impulse);
+						collider_Array[_].GetComponent<Rigidbody>().AddExplosionForce(12f, transform.position, 4f * transform.localScale.x / 2, 0f, ForceMode.Impulse);
 					}
 					if (collider_Array[_].tag == "Player" && !player_Stats.is_Attacking)
 					{
@@ -379,7 +379,7 @@ public class Enemy_Explosive_Firecracker : MonoBehaviour
 			{
 				ui_Damage_Number_Position = transform.position;
 				TakeDamage(damage, effect);
-				yield return new WaitForSeconds((float) 1);
+				yield return new WaitForSeconds(1f);
 			}
 			particle_System_Current.GetComponent<ParticleSystem>().Stop();
 			GetComponent<AudioSource>().loop = false;
@@ -401,7 +401,7 @@ public class Enemy_Explosive_Firecracker : MonoBehaviour
 			{
 				ui_Damage_Number_Position = transform.position;
 				TakeDamage(damage, effect);
-				yield return new WaitForSeconds((float) 1);
+				yield return new WaitForSeconds(1f);
 			}
 			particle_System_Current.GetComponent<ParticleSystem>().Stop();
 			GetComponent<AudioSource>().loop = false;
@@ -420,7 +420,7 @@ public class Enemy_Explosive_Firecracker : MonoBehaviour
 			for (int sticky = 0; sticky < time; sticky++)
 			{
 				speed = damage;
-				yield return new WaitForSeconds((float) 1);
+				yield return new WaitForSeconds(1f);
 			}
 			particle_System_Current.GetComponent<ParticleSystem>().Stop();
 			speed = (int)speed_Original;
@@ -451,7 +451,7 @@ public class Enemy_Explosive_Firecracker : MonoBehaviour
 				immobile = true;
 				is_Moving = true;
 				is_Attacking = true;
-				yield return new WaitForSeconds((float) 1);
+				yield return new WaitForSeconds(1f);
 			}
 			effect_Ice_Block.localScale = new Vector3(0.1f, 0.1f, 0.1f);
 			effect_Ice_Block.gameObject.SetActive(false);
@@ -485,7 +485,7 @@ public class Enemy_Explosive_Firecracker : MonoBehaviour
 				immobile = true;
 				is_Moving = true;
 				is_Attacking = true;
-				yield return new WaitForSeconds((float) 1);
+				yield return new WaitForSeconds(1f);
 			}
 			particle_System_Current.GetComponent<ParticleSystem>().Stop();
 			GetComponent<AudioSource>().loop = false;
@@ -521,7 +521,7 @@ public class Enemy_Explosive_Firecracker : MonoBehaviour
 					is_Moving = true;
 					is_Attacking = true;
 				}
-				yield return new WaitForSeconds((float) 1);
+				yield return new WaitForSeconds(1f);
 			}
 			speed = (int)speed_Original;
 			immobile = false;

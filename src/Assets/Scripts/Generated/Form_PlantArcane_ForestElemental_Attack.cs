@@ -46,7 +46,7 @@ public class Form_PlantArcane_ForestElemental_Attack : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		if (!other.isTrigger && (bool)other.GetComponent<Rigidbody>() && !RuntimeServices.op_Member(other.gameObject, last_Hit))
+		if (!other.isTrigger && other.GetComponent<Rigidbody>() && !RuntimeServices.op_Member(other.gameObject, last_Hit))
 		{
 			last_Hit.Add(other.gameObject);
 			other.transform.gameObject.SendMessage("HazardDamage", RuntimeServices.op_Addition(RuntimeServices.op_Addition(player_Stats.damage_Type, "|"), player_Stats.damage_Amount), SendMessageOptions.DontRequireReceiver);
@@ -61,7 +61,7 @@ public class Form_PlantArcane_ForestElemental_Attack : MonoBehaviour
 					((Rigidbody)other.GetComponent(typeof(Rigidbody))).AddForce(new Vector3(1, 0, 0) * -700, ForceMode.Force);
 				}
 			}
-			effect_Created = (GameObject)Instantiate(effect_Hit, ((Collider)other.GetComponent(typeof(Collider))).transform.position, Quaternion.identity);
+			effect_Created = (GameObject)Instantiate(effect_Hit, other.GetComponent(typeof(Collider)).transform.position, Quaternion.identity);
 			Destroy(effect_Created, 3);
 		}
 		cleared_Array = false;

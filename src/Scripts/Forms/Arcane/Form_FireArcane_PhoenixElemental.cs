@@ -63,7 +63,7 @@ public class Form_FireArcane_PhoenixElemental : MonoBehaviour
 		animator = (Animator)gameObject.GetComponent (typeof(Animator));
 		player_UI = GameObject.Find ("UI_Canvas_Player");
 		ui_Canvas = transform.FindChild ("UI_Canvas");
-		ui_Text_Info = ((Transform)transform.FindChild ("UI_Canvas/Text_Form_Info")).GetComponent (typeof(Text)) as Text;
+		ui_Text_Info = transform.FindChild ("UI_Canvas/Text_Form_Info").GetComponent (typeof(Text)) as Text;
 
 		effect_Ice_Block = transform.FindChild ("Effect_Ice_Block");
 
@@ -82,7 +82,7 @@ public class Form_FireArcane_PhoenixElemental : MonoBehaviour
 		direction_Toggle = 0;
 
 		// Action Sounds.
-		sound_Source = (AudioSource)GetComponent<AudioSource> ();
+		sound_Source = GetComponent<AudioSource> ();
 		sound_Movement = (AudioClip)Resources.Load ("Sounds/Environment/Fire/Fire_Heavy");
 		sound_Jump = (AudioClip)Resources.Load ("Sounds/Environment/Fire/Fire_Jump");
 
@@ -104,11 +104,11 @@ public class Form_FireArcane_PhoenixElemental : MonoBehaviour
 			player_Stats.is_Regen = false;
 
 			if (particle_System_Current != null)
-				((Transform)particle_System_Current).GetComponent<ParticleSystem> ().Stop ();
+				particle_System_Current.GetComponent<ParticleSystem> ().Stop ();
 
 			if (effect_Ice_Block != null) {
 				effect_Ice_Block.localScale = new Vector3 (0.1f, 0.1f, 0.1f);
-				((Transform)effect_Ice_Block).gameObject.SetActive (false);
+				effect_Ice_Block.gameObject.SetActive (false);
 			}
 		}
 	}
@@ -121,13 +121,13 @@ public class Form_FireArcane_PhoenixElemental : MonoBehaviour
 		ui_Canvas.localRotation = Quaternion.Inverse (transform.rotation);
 
 		if (Input.touchCount > 1) {
-			mouse_Position = (Vector3)Input.GetTouch (1).position;
-			mouse_Position.z = ((Transform)Camera.main.transform).position.z * -1;
+			mouse_Position = Input.GetTouch (1).position;
+			mouse_Position.z = Camera.main.transform.position.z * -1;
 		
 		} else if (Input.touchCount == 1) {
 			
-			mouse_Position = (Vector3)Input.GetTouch (0).position;
-			mouse_Position.z = ((Transform)Camera.main.transform).position.z * -1;
+			mouse_Position = Input.GetTouch (0).position;
+			mouse_Position.z = Camera.main.transform.position.z * -1;
 		}
 
 		if (player_Stats.ui_Button_Movement_Jump && !player_Stats.jump_Toggle && !player_Stats.immobile) {
@@ -140,7 +140,7 @@ public class Form_FireArcane_PhoenixElemental : MonoBehaviour
 			sound_Source.loop = false;
 			sound_Source.Play ();
 
-			((Transform)transform).GetComponent<Rigidbody> ().AddForce (new Vector3 (0, 14, 0), ForceMode.VelocityChange);
+			transform.GetComponent<Rigidbody> ().AddForce (new Vector3 (0, 14, 0), ForceMode.VelocityChange);
 			player_Stats.jump_Toggle = true;
 			StartCoroutine (JumpDetection ());
 		}
@@ -247,19 +247,19 @@ public class Form_FireArcane_PhoenixElemental : MonoBehaviour
 		sound_Source_Attack.Play ();
 
 		if (Input.touchCount > 1 && Input.GetTouch (0).phase != TouchPhase.Began) {
-			mouse_Position = (Vector3)Input.GetTouch (1).position;
-			mouse_Position.z = ((Transform)Camera.main.transform).position.z * -1;
+			mouse_Position = Input.GetTouch (1).position;
+			mouse_Position.z = Camera.main.transform.position.z * -1;
 		} else {
 			
 			mouse_Position = Input.mousePosition;
-			mouse_Position.z = ((Transform)Camera.main.transform).position.z * -1;
+			mouse_Position.z = Camera.main.transform.position.z * -1;
 		}
 
 		attack_Pivot.LookAt (Camera.main.ScreenToWorldPoint (mouse_Position));
 
 		if (attack_Type == "Single Fire") {
 			StartCoroutine (CameraShake ());
-			attack_FireArrow_Launched = (GameObject)Instantiate (attack_FireArrow, ((Transform)attack_Pivot.FindChild ("Attack_LaunchPoint")).transform.position, Quaternion.identity);					
+			attack_FireArrow_Launched = (GameObject)Instantiate (attack_FireArrow, attack_Pivot.FindChild ("Attack_LaunchPoint").transform.position, Quaternion.identity);					
 			attack_FireArrow_Launched.transform.LookAt (Camera.main.ScreenToWorldPoint (mouse_Position));
 			attack_FireArrow_Launched.GetComponent<Rigidbody> ().AddRelativeForce (Vector3.forward * 30, ForceMode.VelocityChange);
 			attack_FireArrow_Launched.SendMessage ("ReceiveStats", player_Stats.damage_Type + "|" + player_Stats.damage_Amount, SendMessageOptions.DontRequireReceiver);
@@ -303,7 +303,7 @@ public class Form_FireArcane_PhoenixElemental : MonoBehaviour
 
 		// Spawning UI Damage Number.
 		ui_Damage_Number_Spawned = (GameObject)Instantiate (ui_Damage_Number, transform.position, Quaternion.identity);
-		ui_Damage_Number_Spawned.transform.SetParent (((Transform)ui_Canvas).transform);
+		ui_Damage_Number_Spawned.transform.SetParent (ui_Canvas.transform);
 		ui_Damage_Number_Spawned.transform.position = transform.position;
 		ui_Damage_Number_Spawned.SendMessage ("GetDamageStats", ui_Damage_Info, SendMessageOptions.DontRequireReceiver);
 	}
@@ -317,7 +317,7 @@ public class Form_FireArcane_PhoenixElemental : MonoBehaviour
 
 		// Spawning UI Damage Status.
 		ui_Damage_Status_Spawned = (GameObject)Instantiate (ui_Damage_Status, transform.position, Quaternion.identity);
-		ui_Damage_Status_Spawned.transform.SetParent (((Transform)ui_Canvas).transform);
+		ui_Damage_Status_Spawned.transform.SetParent (ui_Canvas.transform);
 		ui_Damage_Status_Spawned.transform.position = transform.position;
 		ui_Damage_Status_Spawned.SendMessage ("GetDamageStats", info, SendMessageOptions.DontRequireReceiver);
 	}
@@ -325,25 +325,25 @@ public class Form_FireArcane_PhoenixElemental : MonoBehaviour
 	public virtual IEnumerator StatusParticles (string particle_System)
 	{
 		if (particle_System.Contains ("True")) {
-			particle_System_Current = ((Transform)transform.FindChild ("Particle_System_Form_Normal_Status_" + particle_System.Replace (" True", string.Empty)));
+			particle_System_Current = transform.FindChild ("Particle_System_Form_Normal_Status_" + particle_System.Replace (" True", string.Empty));
 
-			((Transform)particle_System_Current).GetComponent<ParticleSystem> ().Play ();
+			particle_System_Current.GetComponent<ParticleSystem> ().Play ();
 
 			if (particle_System.Contains ("Ice") == true) {
-				((Transform)effect_Ice_Block).gameObject.SetActive (true);
+				effect_Ice_Block.gameObject.SetActive (true);
 				while (effect_Ice_Block.localScale.x < 2 && effect_Ice_Block.gameObject.activeSelf) {
 					effect_Ice_Block.localScale += new Vector3 (0.2f, 0.2f, 0.2f);
 					yield return new WaitForSeconds (0.1f);
 				}
 			}
 		} else if (particle_System.Contains ("False")) {
-			particle_System_Current = ((Transform)transform.FindChild ("Particle_System_Form_Normal_Status_" + particle_System.Replace (" False", string.Empty)));
+			particle_System_Current = transform.FindChild ("Particle_System_Form_Normal_Status_" + particle_System.Replace (" False", string.Empty));
 
-			((Transform)particle_System_Current).GetComponent<ParticleSystem> ().Stop ();
+			particle_System_Current.GetComponent<ParticleSystem> ().Stop ();
 
 			if (particle_System.Contains ("Ice") == true) {
 				effect_Ice_Block.localScale = new Vector3 (0.1f, 0.1f, 0.1f);
-				((Transform)effect_Ice_Block).gameObject.SetActive (false);
+				effect_Ice_Block.gameObject.SetActive (false);
 			}
 		}
 	}

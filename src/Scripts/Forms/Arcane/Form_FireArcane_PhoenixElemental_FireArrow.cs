@@ -33,19 +33,19 @@ public class Form_FireArcane_PhoenixElemental_FireArrow : MonoBehaviour
 			else
 				gameObject.transform.parent = other.transform.parent;
 			
-			Destroy (gameObject.GetComponent (typeof(Rigidbody)) as Rigidbody);
-			Destroy (gameObject.GetComponent (typeof(Collider)) as Collider);
+			Destroy (gameObject.GetComponent (typeof(Rigidbody)));
+			Destroy (gameObject.GetComponent (typeof(Collider)));
 		} else {
 			GetComponent<AudioSource> ().Play ();
 
 			gameObject.transform.parent = other.gameObject.transform;
-			Destroy (gameObject.GetComponent (typeof(Rigidbody)) as Rigidbody);
-			Destroy (gameObject.GetComponent (typeof(Collider)) as Collider);
+			Destroy (gameObject.GetComponent (typeof(Rigidbody)));
+			Destroy (gameObject.GetComponent (typeof(Collider)));
 		}
 
 		transform.Translate (new Vector3 (0, 0, 1));
-		((Transform)other.transform).gameObject.SendMessage ("HazardDamage", arrow_Damage_Stats, SendMessageOptions.DontRequireReceiver);
-		((Transform)other.transform).gameObject.SendMessage ("HazardDamage", arrow_Damage_Status, SendMessageOptions.DontRequireReceiver);
+		other.transform.gameObject.SendMessage ("HazardDamage", arrow_Damage_Stats, SendMessageOptions.DontRequireReceiver);
+		other.transform.gameObject.SendMessage ("HazardDamage", arrow_Damage_Status, SendMessageOptions.DontRequireReceiver);
 
 		Destroy (gameObject, 10);
 	}

@@ -236,7 +236,7 @@ public class Form_Fire_Engulf : MonoBehaviour
                 for (int hit = 0; hit < collider_Array.Length; hit++)
                 {
                     collider_Array[hit].gameObject.SendMessage("StatusParticles", "Fire", SendMessageOptions.DontRequireReceiver);
-                    if ((bool)collider_Array[hit].GetComponent<Rigidbody>() && (bool)!collider_Array[hit].isTrigger && (bool)(collider_Array[hit].GetComponent<Rigidbody>().tag != "Player"))
+                    if (collider_Array[hit].GetComponent<Rigidbody>() && !collider_Array[hit].isTrigger && collider_Array[hit].GetComponent<Rigidbody>().tag != "Player")
                     {
                         collider_Array[hit].gameObject.SendMessage("HazardDamage", RuntimeServices.Coerce(RuntimeServices.Coerce(player_Stats.damage_Type, typeof(string)) + "|" + player_Stats.damage_Amount, typeof(object)), SendMessageOptions.DontRequireReceiver);
                         collider_Array[hit].gameObject.SendMessage("HazardDamage", RuntimeServices.Coerce(RuntimeServices.Coerce(RuntimeServices.Coerce("Status|Fire|" + player_Stats.damage_Status_Amount, typeof(string)) + "|" + player_Stats.damage_Status_Time, typeof(string)), typeof(object)), SendMessageOptions.DontRequireReceiver);

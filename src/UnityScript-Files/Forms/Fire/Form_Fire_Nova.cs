@@ -200,7 +200,7 @@ public class Form_Fire_Nova : MonoBehaviour
                 for (int hit = 0; hit < collider_Array.Length; hit++)
                 {
                     collider_Array[hit].gameObject.SendMessage("StatusParticles", "Fire", SendMessageOptions.DontRequireReceiver);
-                    if ((bool)collider_Array[hit].GetComponent<Rigidbody>() && (bool)!collider_Array[hit].isTrigger && (bool)(collider_Array[hit].GetComponent<Rigidbody>().tag != "Player"))
+                    if (collider_Array[hit].GetComponent<Rigidbody>() && !collider_Array[hit].isTrigger && collider_Array[hit].GetComponent<Rigidbody>().tag != "Player")
                     {
                         collider_Array[hit].gameObject.SendMessage("HazardDamage", RuntimeServices.Coerce(RuntimeServices.Coerce(player_Stats.damage_Type, typeof(string)) + "|" + player_Stats.damage_Amount, typeof(object)), SendMessageOptions.DontRequireReceiver);
                         collider_Array[hit].gameObject.SendMessage("HazardDamage", RuntimeServices.Coerce(RuntimeServices.Coerce(RuntimeServices.Coerce("Status|Fire|" + player_Stats.damage_Status_Amount, typeof(string)) + "|" + player_Stats.damage_Status_Time, typeof(string)), typeof(object)), SendMessageOptions.DontRequireReceiver);
@@ -213,7 +213,7 @@ public class Form_Fire_Nova : MonoBehaviour
                 particle_System_Explode.gameObject.SetActive(false);
                 particle_System_Explode.gameObject.SetActive(true);
                 particle_System_Explode.GetComponent<ParticleSystem>().Play();
-                camera_Main.SendMessage("CameraShake", (float)2);
+                camera_Main.SendMessage("CameraShake", 2f);
             }
         }
         yield return new WaitForSeconds(0.5f);
@@ -227,7 +227,7 @@ public class Form_Fire_Nova : MonoBehaviour
         {
             {
                 yield return new WaitForSeconds(0.1f);
-                if (Physics.Raycast(transform.position, new Vector3(0, (0 - 1), 0), (float)2) && GetComponent<Rigidbody>().velocity.y <= 0)
+                if (Physics.Raycast(transform.position, new Vector3(0, (0 - 1), 0), 2f) && GetComponent<Rigidbody>().velocity.y <= 0)
                 {
                     player_Stats.jump_Toggle = false;
                 }

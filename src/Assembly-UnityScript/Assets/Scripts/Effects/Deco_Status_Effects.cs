@@ -36,10 +36,10 @@ public class Deco_Status_Effects : MonoBehaviour
 		if (!particle_System_Running && particle_System.Contains("Fire"))
 		{
 			particle_System_Running = true;
-			particle_System_Current = ((Component)this).transform.FindChild("Particle_System_Status_Fire");
-			((Component)particle_System_Current).GetComponent<ParticleSystem>().Play();
+			particle_System_Current = transform.FindChild("Particle_System_Status_Fire");
+			particle_System_Current.GetComponent<ParticleSystem>().Play();
 			yield return new WaitForSeconds(5f);
-			((Component)particle_System_Current).GetComponent<ParticleSystem>().Stop();
+			particle_System_Current.GetComponent<ParticleSystem>().Stop();
 			particle_System_Running = false;
 		}
 	}

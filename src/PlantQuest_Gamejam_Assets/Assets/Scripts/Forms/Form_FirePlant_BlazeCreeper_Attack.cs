@@ -20,7 +20,7 @@ public class Form_FirePlant_BlazeCreeper_Attack : MonoBehaviour {
 			raycast_Direction = transform.parent.right;
 			hit_Array = Physics.SphereCastAll(transform.position, 0.5f, raycast_Direction, 15.5f);
 			for(int hit = 0; hit < hit_Array.Length; hit++) {
-				if(hit_Array[hit].collider.isTrigger == false && (hit_Array[hit].collider.GetComponent(typeof(Rigidbody)) as Rigidbody)) {
+				if(hit_Array[hit].collider.isTrigger == false && hit_Array[hit].collider.GetComponent(typeof(Rigidbody))) {
 					(hit_Array[hit].transform).gameObject.SendMessage("HazardDamage", "Status|Fire|" + player_Stats.damage_Status_Amount + "|" + player_Stats.damage_Status_Time, SendMessageOptions.DontRequireReceiver);
 					(hit_Array[hit].transform).gameObject.SendMessage("HazardDamage", player_Stats.damage_Type + "|" + player_Stats.damage_Amount, SendMessageOptions.DontRequireReceiver);
 				} // end if

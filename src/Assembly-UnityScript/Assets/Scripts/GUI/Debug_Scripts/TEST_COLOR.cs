@@ -13,7 +13,7 @@ public class TEST_COLOR : MonoBehaviour
 
 	public virtual void Start()
 	{
-		panel = ((Image)(((Component)this).gameObject.GetComponent(typeof(Image))));
+		panel = ((Image)(gameObject.GetComponent(typeof(Image))));
 	}
 
 	public virtual void ColorRed(float f)

@@ -11,7 +11,7 @@ public class Effect_Boss_Destroyed : MonoBehaviour
 	public virtual void PlaySound(string sound)
 	{
 		UnityEngine.Object original = Resources.Load(sound);
-		((Component)this).GetComponent<AudioSource>().clip = (AudioClip)original;
-		((Component)this).GetComponent<AudioSource>().Play();
+		GetComponent<AudioSource>().clip = (AudioClip)original;
+		GetComponent<AudioSource>().Play();
 	}
 }

@@ -50,14 +50,14 @@ public class Effect_Enemy_Destroyed : MonoBehaviour
 	public IEnumerator ParticleSystemLoop(string particle_Color)
 	{
 		int index = default(int);
-		for (; index < ((System.Array)element_Type_Array).Length; index++)
+		for (; index < element_Type_Array.Length; index++)
 			if (particle_Color.Contains(element_Type_Array[index]))
-				((Component)this).GetComponent<ParticleSystem>().startColor = colors_Array[index];
+				GetComponent<ParticleSystem>().startColor = colors_Array[index];
 		if (particle_Color == "Normal")
-			((Component)this).GetComponent<ParticleSystem>().startColor = new Color(0.5f, 0.5f, 0.5f);
-		((Component)this).GetComponent<ParticleSystem>().Play();
-		while (((Component)this).GetComponent<ParticleSystem>().isPlaying == true)
+			GetComponent<ParticleSystem>().startColor = new Color(0.5f, 0.5f, 0.5f);
+		GetComponent<ParticleSystem>().Play();
+		while (GetComponent<ParticleSystem>().isPlaying == true)
 			yield return new WaitForSeconds(1f);
-		UnityEngine.Object.Destroy(((Component)this).gameObject);
+		UnityEngine.Object.Destroy(gameObject);
 	}
 }

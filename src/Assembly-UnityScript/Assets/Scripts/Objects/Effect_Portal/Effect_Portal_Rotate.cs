@@ -10,9 +10,9 @@ public class Effect_Portal_Rotate : MonoBehaviour
 
 	public virtual void Update()
 	{
-		if (((UnityEngine.Object)((Component)this).transform.parent).name.Contains("Exit"))
-			((Component)this).transform.Rotate(new Vector3(0f, 200f, 0f) * Time.deltaTime);
-		else if (((UnityEngine.Object)((Component)this).transform.parent).name.Contains("Entrance"))
-			((Component)this).transform.Rotate(new Vector3(0, 400f, 0f) * Time.deltaTime);
+		if (transform.parent.name.Contains("Exit"))
+			transform.Rotate(new Vector3(0f, 200f, 0f) * Time.deltaTime);
+		else if (transform.parent.name.Contains("Entrance"))
+			transform.Rotate(new Vector3(0, 400f, 0f) * Time.deltaTime);
 	}
 }

@@ -14,7 +14,7 @@ public class Effect_Sound_Spawner : MonoBehaviour
 
 	public virtual void OnEnable()
 	{
-		sound_Source = ((Component)this).GetComponent<AudioSource>();
+		sound_Source = GetComponent<AudioSource>();
 	}
 
 	public virtual void PlaySound(string sound)
@@ -23,7 +23,7 @@ public class Effect_Sound_Spawner : MonoBehaviour
 		{
 			sound_Source.pitch = UnityEngine.Random.Range(0.8f, 1.2f);
 			sound_Source.PlayOneShot(sound_ElementSpawner, 1f);
-			UnityEngine.Object.Destroy(((Component)this).gameObject, sound_ElementSpawner.length);
+			UnityEngine.Object.Destroy(gameObject, sound_ElementSpawner.length);
 		}
 	}
 }

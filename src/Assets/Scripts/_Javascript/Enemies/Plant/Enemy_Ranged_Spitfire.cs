@@ -104,7 +104,7 @@ public class Enemy_Ranged_Spitfire : MonoBehaviour
 	{
 		ui_Damage_Number = (GameObject)Resources.Load("Prefabs/UI/Text_Damage_Number");
 		ui_Damage_Status = (GameObject)Resources.Load("Prefabs/UI/Text_Damage_Status");
-		sound_Attack = ((Component)this).GetComponent<AudioSource>().clip;
+		sound_Attack = GetComponent<AudioSource>().clip;
 		sound_Burning = (AudioClip)Resources.Load("Sounds/Status_Effects/Effect_Burning");
 		sound_Poisoned = (AudioClip)Resources.Load("Sounds/Status_Effects/Effect_Poisoned");
 		sound_Ice_Growing = (AudioClip)Resources.Load("Sounds/Status_Effects/Effect_Ice_Growing");
@@ -115,8 +115,8 @@ public class Enemy_Ranged_Spitfire : MonoBehaviour
 		player_Dmg_Calc = (GameInfo_Player_Dmg_Calc)GameObject.Find("GameInfo_Scripts_Holder").GetComponent(typeof(GameInfo_Player_Dmg_Calc));
 		player_Lvls_Perks = (GameInfo_Player_Lvls_Perks)GameObject.Find("GameInfo_Scripts_Holder").GetComponent(typeof(GameInfo_Player_Lvls_Perks));
 		ui_Canvas = transform.FindChild("UI_Canvas");
-		ui_Health = (Slider)((Component)transform.FindChild("UI_Canvas/Slider_Health_Bar")).GetComponent(typeof(Slider));
-		ui_Text_Info = (Text)((Component)transform.FindChild("UI_Canvas/Panel_Mouse_Over/Text_Enemy_Info")).GetComponent(typeof(Text));
+		ui_Health = (Slider)transform.FindChild("UI_Canvas/Slider_Health_Bar").GetComponent(typeof(Slider));
+		ui_Text_Info = (Text)transform.FindChild("UI_Canvas/Panel_Mouse_Over/Text_Enemy_Info").GetComponent(typeof(Text));
 		effect_Ice_Block = transform.FindChild("Effect_Ice_Block");
 		projectile_Launcher = transform.FindChild("Enemy_Ranged_Spitfire_Head/Projectile_Launcher");
 		projectile = Resources.Load("Prefabs/Worlds/World_Fire/Enemy_Projectiles/Enemy_Ranged_Spitfire_Projectile");
@@ -144,12 +144,12 @@ public class Enemy_Ranged_Spitfire : MonoBehaviour
 		immobile = false;
 		if (particle_System_Current != null)
 		{
-			((Component)particle_System_Current).GetComponent<ParticleSystem>().Stop();
+			particle_System_Current.GetComponent<ParticleSystem>().Stop();
 		}
 		if (effect_Ice_Block != null)
 		{
 			effect_Ice_Block.localScale = new Vector3(0.1f, 0.1f, 0.1f);
-			((Component)effect_Ice_Block).gameObject.SetActive(false);
+			effect_Ice_Block.gameObject.SetActive(false);
 		}
 	}
 
@@ -177,13 +177,13 @@ public class Enemy_Ranged_Spitfire : MonoBehaviour
 					enemy_Drop.SendMessage("GenerateStats", SendMessageOptions.DontRequireReceiver);
 				}
 			}
-			UnityEngine.Object.Destroy(((Component)transform.parent).gameObject);
+			UnityEngine.Object.Destroy(transform.parent.gameObject);
 		}
 	}
 
 	public virtual void OnTriggerStay(Collider other)
 	{
-		if (((Component)other).tag == "Player" && !is_Attacking && !immobile)
+		if (other.tag == "Player" && !is_Attacking && !immobile)
 		{
 			using_Status_Attack = false;
 			StartCoroutine_Auto(Attack("Single"));
@@ -236,9 +236,9 @@ public class Enemy_Ranged_Spitfire : MonoBehaviour
 		if (!is_Attacking && !immobile)
 		{
 			if (!is_Affected)
-				((Component)this).GetComponent<AudioSource>().clip = sound_Attack;
-			((Component)this).GetComponent<AudioSource>().pitch = UnityEngine.Random.Range(0.9f, 1.1f);
-			((Component)this).GetComponent<AudioSource>().Play();
+				GetComponent<AudioSource>().clip = sound_Attack;
+			GetComponent<AudioSource>().pitch = UnityEngine.Random.Range(0.9f, 1.1f);
+			GetComponent<AudioSource>().Play();
 			if (attack_Type == "Single")
 			{
 				is_Attacking = true;
@@ -257,7 +257,7 @@ public class Enemy_Ranged_Spitfire : MonoBehaviour
 				if (using_Status_Attack == true)
 				{
 					projectile_Launched.SendMessage("UpdateProjectileStats", "Status " + "Fire" + " | " + enemy_Damage.ToString(), SendMessageOptions.DontRequireReceiver);
-					Physics.IgnoreCollision(((Component)projectile_Launcher).GetComponent<Collider>(), projectile_Launched.gameObject.GetComponent<Collider>());
+					Physics.IgnoreCollision(projectile_Launcher.GetComponent<Collider>(), projectile_Launched.gameObject.GetComponent<Collider>());
 					projectile_Launched.transform.LookAt(player_Stats.gameObject_Player.transform.position);
 					projectile_Launched.GetComponent<Rigidbody>().AddRelativeForce(Vector3.forward * 20, ForceMode.VelocityChange);
 					yield return new WaitForSeconds(UnityEngine.Random.Range(1f, 3f));
@@ -266,7 +266,7 @@ public class Enemy_Ranged_Spitfire : MonoBehaviour
 				else
 				{
 					projectile_Launched.SendMessage("UpdateProjectileStats", enemy_Type + " | " + enemy_Damage.ToString(), SendMessageOptions.DontRequireReceiver);
-					Physics.IgnoreCollision(((Component)projectile_Launcher).GetComponent<Collider>(), projectile_Launched.gameObject.GetComponent<Collider>());
+					Physics.IgnoreCollision(projectile_Launcher.GetComponent<Collider>(), projectile_Launched.gameObject.GetComponent<Collider>());
 					projectile_Launched.transform.LookAt(player_Stats.gameObject_Player.transform.position);
 					projectile_Launched.GetComponent<Rigidbody>().AddRelativeForce(Vector3.forward * 20, ForceMode.VelocityChange);
 					yield return new WaitForSeconds(UnityEngine.Random.Range(1f, 3f));
@@ -292,7 +292,7 @@ public class Enemy_Ranged_Spitfire : MonoBehaviour
 	public virtual void TakeDamage(int damage_Amount, string damage_Type)
 	{
 		ui_Damage_Number_Spawned = (GameObject)UnityEngine.Object.Instantiate(ui_Damage_Number, transform.position, Quaternion.identity);
-		ui_Damage_Number_Spawned.transform.SetParent(((Component)ui_Canvas).transform);
+		ui_Damage_Number_Spawned.transform.SetParent(ui_Canvas.transform);
 		ui_Damage_Number_Spawned.transform.position = ui_Damage_Number_Position;
 		if (damage_Type.Contains("Fire") || damage_Type.Contains("Poison") || damage_Type.Contains("Ice") || damage_Type.Contains("Air"))
 		{
@@ -322,14 +322,14 @@ public class Enemy_Ranged_Spitfire : MonoBehaviour
 		if (effect.Contains("Fire") && !enemy_Type.Contains("Fire"))
 		{
 			ui_Damage_Status_Spawned = (GameObject)UnityEngine.Object.Instantiate(ui_Damage_Status, transform.position, Quaternion.identity);
-			ui_Damage_Status_Spawned.transform.SetParent(((Component)ui_Canvas).transform);
+			ui_Damage_Status_Spawned.transform.SetParent(ui_Canvas.transform);
 			ui_Damage_Status_Spawned.transform.position = transform.position;
 			ui_Damage_Status_Spawned.SendMessage("GetDamageStats", "Burned", SendMessageOptions.DontRequireReceiver);
 			particle_System_Current = transform.FindChild("Particle_System_Enemy_Status_Fire");
-			((Component)particle_System_Current).GetComponent<ParticleSystem>().Play();
-			((Component)this).GetComponent<AudioSource>().loop = true;
-			((Component)this).GetComponent<AudioSource>().clip = sound_Burning;
-			((Component)this).GetComponent<AudioSource>().Play();
+			particle_System_Current.GetComponent<ParticleSystem>().Play();
+			GetComponent<AudioSource>().loop = true;
+			GetComponent<AudioSource>().clip = sound_Burning;
+			GetComponent<AudioSource>().Play();
 			int burn = 0;
 			while (burn < time)
 			{
@@ -338,22 +338,22 @@ public class Enemy_Ranged_Spitfire : MonoBehaviour
 				yield return new WaitForSeconds(1);
 				burn++;
 			}
-			((Component)particle_System_Current).GetComponent<ParticleSystem>().Stop();
-			((Component)this).GetComponent<AudioSource>().loop = false;
-			((Component)this).GetComponent<AudioSource>().Stop();
+			particle_System_Current.GetComponent<ParticleSystem>().Stop();
+			GetComponent<AudioSource>().loop = false;
+			GetComponent<AudioSource>().Stop();
 			is_Affected = false;
 		}
 		if (effect.Contains("Poison") && !enemy_Type.Contains("Poison"))
 		{
 			ui_Damage_Status_Spawned = (GameObject)UnityEngine.Object.Instantiate(ui_Damage_Status, transform.position, Quaternion.identity);
-			ui_Damage_Status_Spawned.transform.SetParent(((Component)ui_Canvas).transform);
+			ui_Damage_Status_Spawned.transform.SetParent(ui_Canvas.transform);
 			ui_Damage_Status_Spawned.transform.position = transform.position;
 			ui_Damage_Status_Spawned.SendMessage("GetDamageStats", "Poisoned", SendMessageOptions.DontRequireReceiver);
 			particle_System_Current = transform.FindChild("Particle_System_Enemy_Status_Poison");
-			((Component)particle_System_Current).GetComponent<ParticleSystem>().Play();
-			((Component)this).GetComponent<AudioSource>().loop = true;
-			((Component)this).GetComponent<AudioSource>().clip = sound_Poisoned;
-			((Component)this).GetComponent<AudioSource>().Play();
+			particle_System_Current.GetComponent<ParticleSystem>().Play();
+			GetComponent<AudioSource>().loop = true;
+			GetComponent<AudioSource>().clip = sound_Poisoned;
+			GetComponent<AudioSource>().Play();
 			int poison = 0;
 			while (poison < time)
 			{
@@ -362,19 +362,19 @@ public class Enemy_Ranged_Spitfire : MonoBehaviour
 				yield return new WaitForSeconds(1);
 				poison++;
 			}
-			((Component)particle_System_Current).GetComponent<ParticleSystem>().Stop();
-			((Component)this).GetComponent<AudioSource>().loop = false;
-			((Component)this).GetComponent<AudioSource>().Stop();
+			particle_System_Current.GetComponent<ParticleSystem>().Stop();
+			GetComponent<AudioSource>().loop = false;
+			GetComponent<AudioSource>().Stop();
 			is_Affected = false;
 		}
 		if (effect.Contains("Sticky") && !enemy_Type.Contains("Sticky"))
 		{
 			ui_Damage_Status_Spawned = (GameObject)UnityEngine.Object.Instantiate(ui_Damage_Status, transform.position, Quaternion.identity);
-			ui_Damage_Status_Spawned.transform.SetParent(((Component)ui_Canvas).transform);
+			ui_Damage_Status_Spawned.transform.SetParent(ui_Canvas.transform);
 			ui_Damage_Status_Spawned.transform.position = transform.position;
 			ui_Damage_Status_Spawned.SendMessage("GetDamageStats", "Slowed", SendMessageOptions.DontRequireReceiver);
 			particle_System_Current = transform.FindChild("Particle_System_Enemy_Status_Sticky");
-			((Component)particle_System_Current).GetComponent<ParticleSystem>().Play();
+			particle_System_Current.GetComponent<ParticleSystem>().Play();
 			speed_Original = speed;
 			int sticky = 0;
 			while (sticky < time)
@@ -383,7 +383,7 @@ public class Enemy_Ranged_Spitfire : MonoBehaviour
 				yield return new WaitForSeconds(1);
 				sticky++;
 			}
-			((Component)particle_System_Current).GetComponent<ParticleSystem>().Stop();
+			particle_System_Current.GetComponent<ParticleSystem>().Stop();
 			speed = (int)speed_Original;
 			is_Moving = false;
 			is_Jumping = false;
@@ -392,20 +392,20 @@ public class Enemy_Ranged_Spitfire : MonoBehaviour
 		if (effect.Contains("Ice") && !enemy_Type.Contains("Ice"))
 		{
 			ui_Damage_Status_Spawned = (GameObject)UnityEngine.Object.Instantiate(ui_Damage_Status, transform.position, Quaternion.identity);
-			ui_Damage_Status_Spawned.transform.SetParent(((Component)ui_Canvas).transform);
+			ui_Damage_Status_Spawned.transform.SetParent(ui_Canvas.transform);
 			ui_Damage_Status_Spawned.transform.position = transform.position;
 			ui_Damage_Status_Spawned.SendMessage("GetDamageStats", "Frozen", SendMessageOptions.DontRequireReceiver);
 			particle_System_Current = transform.FindChild("Particle_System_Enemy_Status_Ice");
 			speed_Original = speed;
-			((Component)effect_Ice_Block).gameObject.SetActive(true);
-			((Component)this).GetComponent<AudioSource>().clip = sound_Ice_Growing;
-			((Component)this).GetComponent<AudioSource>().Play();
+			effect_Ice_Block.gameObject.SetActive(true);
+			GetComponent<AudioSource>().clip = sound_Ice_Growing;
+			GetComponent<AudioSource>().Play();
 			while (effect_Ice_Block.localScale.x < 1)
 			{
 				effect_Ice_Block.localScale = effect_Ice_Block.localScale + new Vector3(0.1f, 0.1f, 0.1f);
 				yield return new WaitForSeconds(0.1f);
 			}
-			((Component)particle_System_Current).GetComponent<ParticleSystem>().Play();
+			particle_System_Current.GetComponent<ParticleSystem>().Play();
 			int ice = 0;
 			while (ice < time)
 			{
@@ -417,10 +417,10 @@ public class Enemy_Ranged_Spitfire : MonoBehaviour
 				ice++;
 			}
 			effect_Ice_Block.localScale = new Vector3(0.1f, 0.1f, 0.1f);
-			((Component)effect_Ice_Block).gameObject.SetActive(false);
-			((Component)this).GetComponent<AudioSource>().clip = sound_Ice_Shatter;
-			((Component)this).GetComponent<AudioSource>().Play();
-			((Component)particle_System_Current).GetComponent<ParticleSystem>().Stop();
+			effect_Ice_Block.gameObject.SetActive(false);
+			GetComponent<AudioSource>().clip = sound_Ice_Shatter;
+			GetComponent<AudioSource>().Play();
+			particle_System_Current.GetComponent<ParticleSystem>().Stop();
 			speed = (int)speed_Original;
 			immobile = false;
 			is_Jumping = false;
@@ -431,15 +431,15 @@ public class Enemy_Ranged_Spitfire : MonoBehaviour
 		if (effect.Contains("Electricity") && !enemy_Type.Contains("Electricity"))
 		{
 			ui_Damage_Status_Spawned = (GameObject)UnityEngine.Object.Instantiate(ui_Damage_Status, transform.position, Quaternion.identity);
-			ui_Damage_Status_Spawned.transform.SetParent(((Component)ui_Canvas).transform);
+			ui_Damage_Status_Spawned.transform.SetParent(ui_Canvas.transform);
 			ui_Damage_Status_Spawned.transform.position = transform.position;
 			ui_Damage_Status_Spawned.SendMessage("GetDamageStats", "Paralyzed", SendMessageOptions.DontRequireReceiver);
 			particle_System_Current = transform.FindChild("Particle_System_Enemy_Status_Electricity");
-			((Component)particle_System_Current).GetComponent<ParticleSystem>().Play();
+			particle_System_Current.GetComponent<ParticleSystem>().Play();
 			speed_Original = speed;
-			((Component)this).GetComponent<AudioSource>().loop = true;
-			((Component)this).GetComponent<AudioSource>().clip = sound_Electricity;
-			((Component)this).GetComponent<AudioSource>().Play();
+			GetComponent<AudioSource>().loop = true;
+			GetComponent<AudioSource>().clip = sound_Electricity;
+			GetComponent<AudioSource>().Play();
 			int electricity = 0;
 			while (electricity < time)
 			{
@@ -452,9 +452,9 @@ public class Enemy_Ranged_Spitfire : MonoBehaviour
 				yield return new WaitForSeconds(1);
 				electricity++;
 			}
-			((Component)particle_System_Current).GetComponent<ParticleSystem>().Stop();
-			((Component)this).GetComponent<AudioSource>().loop = false;
-			((Component)this).GetComponent<AudioSource>().Stop();
+			particle_System_Current.GetComponent<ParticleSystem>().Stop();
+			GetComponent<AudioSource>().loop = false;
+			GetComponent<AudioSource>().Stop();
 			speed = (int)speed_Original;
 			immobile = false;
 			is_Jumping = false;
@@ -465,7 +465,7 @@ public class Enemy_Ranged_Spitfire : MonoBehaviour
 		if (effect.Contains("Movement"))
 		{
 			ui_Damage_Status_Spawned = (GameObject)UnityEngine.Object.Instantiate(ui_Damage_Status, transform.position, Quaternion.identity);
-			ui_Damage_Status_Spawned.transform.SetParent(((Component)ui_Canvas).transform);
+			ui_Damage_Status_Spawned.transform.SetParent(ui_Canvas.transform);
 			ui_Damage_Status_Spawned.transform.position = transform.position;
 			if (damage > 0)
 			{

@@ -39,7 +39,7 @@ public class Menu_Title_Play : MonoBehaviour
 		
 		for(int world = 0; world < worlds_Array.Length; ++world)
 		{
-			if((UnityEngine.Object)worlds_Array[world] != null)
+			if(worlds_Array[world] != null)
 			{
 				((Collider)worlds_Array[world].GetComponent(typeof(Collider))).enabled = true;
 				selecting_World = true;

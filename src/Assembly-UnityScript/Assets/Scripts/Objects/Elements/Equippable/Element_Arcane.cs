@@ -54,21 +54,21 @@ public class Element_Arcane : MonoBehaviour
 	{
 		player_Elements_Combos = ((GameInfo_Elements_Combos)(GameObject.Find("GameInfo_Scripts_Holder").GetComponent(typeof(GameInfo_Elements_Combos))));
 		player_Perks = ((GameInfo_Player_Element_Perks)(GameObject.Find("GameInfo_Scripts_Holder").GetComponent(typeof(GameInfo_Player_Element_Perks))));
-		ui_Canvas = ((Component)this).transform.FindChild("UI_Canvas");
-		ui_Text_Info = ((Text)(((Component)((Component)this).transform.FindChild("UI_Canvas/Panel_Mouse_Over/Text_Element_Info")).GetComponent(typeof(Text))));
-		sprite_Rarity = ((Component)this).transform.FindChild("Sprite_Rarity");
-		if (((UnityEngine.Object)((Component)this).gameObject).name.Contains("(Clone)"))
-			((UnityEngine.Object)((Component)this).gameObject).name = ((UnityEngine.Object)((Component)this).gameObject).name.Replace("(Clone)", string.Empty);
+		ui_Canvas = transform.FindChild("UI_Canvas");
+		ui_Text_Info = ((Text)(transform.FindChild("UI_Canvas/Panel_Mouse_Over/Text_Element_Info").GetComponent(typeof(Text))));
+		sprite_Rarity = transform.FindChild("Sprite_Rarity");
+		if (gameObject.name.Contains("(Clone)"))
+			gameObject.name = gameObject.name.Replace("(Clone)", string.Empty);
 		element_Smooth_Time = 2f;
 		element_Velocity = Vector3.zero;
-		element_Target_Position = new Vector3(((Component)this).transform.position.x, ((Component)this).transform.position.y, 0f);
-		((Behaviour)ui_Text_Info).enabled = false;
+		element_Target_Position = new Vector3(transform.position.x, transform.position.y, 0f);
+		ui_Text_Info.enabled = false;
 	}
 
 	public virtual void Update()
 	{
-		ui_Canvas.localRotation = Quaternion.Inverse(((Component)this).transform.rotation);
-		((Component)this).transform.Rotate(new Vector3(0, 50f, 0f) * Time.deltaTime);
+		ui_Canvas.localRotation = Quaternion.Inverse(transform.rotation);
+		transform.Rotate(new Vector3(0, 50f, 0f) * Time.deltaTime);
 		StartCoroutine(HoverMovement());
 	}
 
@@ -76,13 +76,13 @@ public class Element_Arcane : MonoBehaviour
 	{
 		if (!movement_Toggle)
 		{
-			((Component)this).transform.position = Vector3.SmoothDamp(((Component)this).transform.position, element_Target_Position + new Vector3(0f, 0.5f, 0f), ref element_Velocity, element_Smooth_Time);
+			transform.position = Vector3.SmoothDamp(transform.position, element_Target_Position + new Vector3(0f, 0.5f, 0f), ref element_Velocity, element_Smooth_Time);
 			yield return new WaitForSeconds(element_Smooth_Time + 1);
 			movement_Toggle = true;
 		}
 		else if (movement_Toggle == true)
 		{
-			((Component)this).transform.position = Vector3.SmoothDamp(((Component)this).transform.position, element_Target_Position, ref element_Velocity, element_Smooth_Time);
+			transform.position = Vector3.SmoothDamp(transform.position, element_Target_Position, ref element_Velocity, element_Smooth_Time);
 			yield return new WaitForSeconds(element_Smooth_Time + 1);
 			movement_Toggle = false;
 		}
@@ -90,17 +90,17 @@ public class Element_Arcane : MonoBehaviour
 
 	public virtual void SendStats()
 	{
-		player_Elements_Combos.UpdateElements(((UnityEngine.Object)((Component)this).gameObject).name);
+		player_Elements_Combos.UpdateElements(gameObject.name);
 		player_Perks.ReceiveElementStats(element_Stats, element_Rarity, ui_Text_Info.text);
 	}
 
 	public virtual void GenerateStats()
 	{
-		sprite_Rarity = ((Component)this).transform.FindChild("Sprite_Rarity");
-		ui_Text_Info = ((Text)(((Component)((Component)this).transform.FindChild("UI_Canvas/Panel_Mouse_Over/Text_Element_Info")).GetComponent(typeof(Text))));
+		sprite_Rarity = transform.FindChild("Sprite_Rarity");
+		ui_Text_Info = ((Text)(transform.FindChild("UI_Canvas/Panel_Mouse_Over/Text_Element_Info").GetComponent(typeof(Text))));
 		if (Mathf.Round(UnityEngine.Random.Range(0f, 5f)) == 1)
 		{
-			element_Stats = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("<color=white>Weakened</color> | ", element_Stats_Array[UnityEngine.Random.Range(0, ((System.Array)element_Stats_Array).Length)]), " | "), Mathf.Round(UnityEngine.Random.Range(-3f, 3f)));
+			element_Stats = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("<color=white>Weakened</color> | ", element_Stats_Array[UnityEngine.Random.Range(0, element_Stats_Array.Length)]), " | "), Mathf.Round(UnityEngine.Random.Range(-3f, 3f)));
 			if (element_Stats.Contains("Max Health") || element_Stats.Contains("Max Mana"))
 			{
 				element_Stats = element_Stats.Remove(element_Stats.LastIndexOf("|") - 1);
@@ -113,11 +113,11 @@ public class Element_Arcane : MonoBehaviour
 			if (int.Parse(element_Stat_Amount) >= 0)
 				element_Stat_Amount = Boo.Lang.Runtime.RuntimeServices.op_Addition("+", element_Stat_Amount);
 			element_Rarity = Color.white;
-			((Component)sprite_Rarity).GetComponent<Renderer>().material.color = element_Rarity;
+			sprite_Rarity.GetComponent<Renderer>().material.color = element_Rarity;
 		}
 		else if (Mathf.Round(UnityEngine.Random.Range(0f, 7f)) == 1)
 		{
-			element_Stats = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("<color=green>Unusual</color> | ", element_Stats_Array[UnityEngine.Random.Range(0, ((System.Array)element_Stats_Array).Length)]), " | "), Mathf.Round(UnityEngine.Random.Range(1f, 3f)));
+			element_Stats = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("<color=green>Unusual</color> | ", element_Stats_Array[UnityEngine.Random.Range(0, element_Stats_Array.Length)]), " | "), Mathf.Round(UnityEngine.Random.Range(1f, 3f)));
 			if (element_Stats.Contains("Max Health") || element_Stats.Contains("Max Mana"))
 			{
 				element_Stats = element_Stats.Remove(element_Stats.LastIndexOf("|") - 1);
@@ -130,11 +130,11 @@ public class Element_Arcane : MonoBehaviour
 			if (int.Parse(element_Stat_Amount) >= 0)
 				element_Stat_Amount = Boo.Lang.Runtime.RuntimeServices.op_Addition("+", element_Stat_Amount);
 			element_Rarity = Color.green;
-			((Component)sprite_Rarity).GetComponent<Renderer>().material.color = element_Rarity;
+			sprite_Rarity.GetComponent<Renderer>().material.color = element_Rarity;
 		}
 		else if (Mathf.Round(UnityEngine.Random.Range(0f, 12f)) == 1)
 		{
-			element_Stats = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("<color=blue>Attuned</color> | ", element_Stats_Array[UnityEngine.Random.Range(0, ((System.Array)element_Stats_Array).Length)]), " | "), Mathf.Round(UnityEngine.Random.Range(4f, 6f)));
+			element_Stats = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("<color=blue>Attuned</color> | ", element_Stats_Array[UnityEngine.Random.Range(0, element_Stats_Array.Length)]), " | "), Mathf.Round(UnityEngine.Random.Range(4f, 6f)));
 			if (element_Stats.Contains("Max Health") || element_Stats.Contains("Max Mana"))
 			{
 				element_Stats = element_Stats.Remove(element_Stats.LastIndexOf("|") - 1);
@@ -147,11 +147,11 @@ public class Element_Arcane : MonoBehaviour
 			if (int.Parse(element_Stat_Amount) >= 0)
 				element_Stat_Amount = Boo.Lang.Runtime.RuntimeServices.op_Addition("+", element_Stat_Amount);
 			element_Rarity = Color.blue;
-			((Component)sprite_Rarity).GetComponent<Renderer>().material.color = element_Rarity;
+			sprite_Rarity.GetComponent<Renderer>().material.color = element_Rarity;
 		}
 		else if (Mathf.Round(UnityEngine.Random.Range(0f, 20f)) == 1)
 		{
-			element_Stats = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("<color=purple>Mystical</color> | ", element_Stats_Array[UnityEngine.Random.Range(0, ((System.Array)element_Stats_Array).Length)]), " | "), Mathf.Round(UnityEngine.Random.Range(6f, 10f)));
+			element_Stats = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("<color=purple>Mystical</color> | ", element_Stats_Array[UnityEngine.Random.Range(0, element_Stats_Array.Length)]), " | "), Mathf.Round(UnityEngine.Random.Range(6f, 10f)));
 			if (element_Stats.Contains("Max Health") || element_Stats.Contains("Max Mana"))
 			{
 				element_Stats = element_Stats.Remove(element_Stats.LastIndexOf("|") - 1);
@@ -164,11 +164,11 @@ public class Element_Arcane : MonoBehaviour
 			if (int.Parse(element_Stat_Amount) >= 0)
 				element_Stat_Amount = Boo.Lang.Runtime.RuntimeServices.op_Addition("+", element_Stat_Amount);
 			element_Rarity = Color.magenta;
-			((Component)sprite_Rarity).GetComponent<Renderer>().material.color = element_Rarity;
+			sprite_Rarity.GetComponent<Renderer>().material.color = element_Rarity;
 		}
 		else if (Mathf.Round(UnityEngine.Random.Range(0f, 30f)) == 1)
 		{
-			element_Stats = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("<color=orange>Ancient</color> | ", element_Stats_Array[UnityEngine.Random.Range(0, ((System.Array)element_Stats_Array).Length)]), " | "), Mathf.Round(UnityEngine.Random.Range(10f, 20f)));
+			element_Stats = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("<color=orange>Ancient</color> | ", element_Stats_Array[UnityEngine.Random.Range(0, element_Stats_Array.Length)]), " | "), Mathf.Round(UnityEngine.Random.Range(10f, 20f)));
 			if (element_Stats.Contains("Max Health") || element_Stats.Contains("Max Mana"))
 			{
 				element_Stats = element_Stats.Remove(element_Stats.LastIndexOf("|") - 1);
@@ -181,7 +181,7 @@ public class Element_Arcane : MonoBehaviour
 			if (int.Parse(element_Stat_Amount) >= 0)
 				element_Stat_Amount = Boo.Lang.Runtime.RuntimeServices.op_Addition("+", element_Stat_Amount);
 			element_Rarity = new Color(1f, 0.5f, 0f);
-			((Component)sprite_Rarity).GetComponent<Renderer>().material.color = element_Rarity;
+			sprite_Rarity.GetComponent<Renderer>().material.color = element_Rarity;
 		}
 		else
 		{
@@ -191,7 +191,7 @@ public class Element_Arcane : MonoBehaviour
 			element_Stat_Type = element_Stat_Type.Remove(element_Stat_Type.IndexOf("|") - 1);
 			element_Stat_Amount = element_Stats.Remove(0, element_Stats.LastIndexOf("|") + 2);
 			element_Rarity = Color.grey;
-			((Component)sprite_Rarity).GetComponent<Renderer>().material.color = element_Rarity;
+			sprite_Rarity.GetComponent<Renderer>().material.color = element_Rarity;
 		}
 		ui_Text_Info.text = ui_Text_Info.text.Replace("NAME", element_Name);
 		ui_Text_Info.text = ui_Text_Info.text.Replace("STAT", element_Stat_Type);
@@ -200,7 +200,7 @@ public class Element_Arcane : MonoBehaviour
 
 	public virtual void ReceiveStats(string received_Stats)
 	{
-		ui_Text_Info = ((Text)(((Component)((Component)this).transform.FindChild("UI_Canvas/Panel_Mouse_Over/Text_Element_Info")).GetComponent(typeof(Text))));
+		ui_Text_Info = ((Text)(transform.FindChild("UI_Canvas/Panel_Mouse_Over/Text_Element_Info").GetComponent(typeof(Text))));
 		if (received_Stats.Contains("No Bonus"))
 		{
 			element_Stats = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(" | ", "No Bonus"), " | "), string.Empty);
@@ -224,8 +224,8 @@ public class Element_Arcane : MonoBehaviour
 
 	public virtual void ReceiveRarityColor(Color received_Color)
 	{
-		sprite_Rarity = ((Component)this).transform.FindChild("Sprite_Rarity");
+		sprite_Rarity = transform.FindChild("Sprite_Rarity");
 		element_Rarity = received_Color;
-		((Component)sprite_Rarity).GetComponent<Renderer>().material.color = received_Color;
+		sprite_Rarity.GetComponent<Renderer>().material.color = received_Color;
 	}
 }

@@ -50,7 +50,7 @@ public class Form_WaterArcane_SeaElemental_Attack : MonoBehaviour
                 ((Rigidbody)other.GetComponent(typeof(Rigidbody))).AddForce(new Vector3(1, 0, 0) * -500);
             }
 
-            effect_Created = Instantiate(effect_Hit, ((Collider)other.GetComponent(typeof(Collider))).transform.position, Quaternion.identity) as GameObject;
+            effect_Created = Instantiate(effect_Hit, other.GetComponent(typeof(Collider)).transform.position, Quaternion.identity) as GameObject;
             Destroy(effect_Created, 3);
         }
 
