@@ -41,7 +41,7 @@ public class Form_Plant_VineWhip_Attack : MonoBehaviour
     {
         if (!other.isTrigger && other.GetComponent<Rigidbody>())
         {
-            if (!RuntimeServices.op_Member(other.gameObject, last_Hit))
+            if (!last_Hit.Contains(other.gameObject))
             {
                 last_Hit.Add(other.gameObject);
                 other.transform.gameObject.SendMessage("HazardDamage", player_Stats.damage_Type + "|" + player_Stats.damage_Amount, SendMessageOptions.DontRequireReceiver);

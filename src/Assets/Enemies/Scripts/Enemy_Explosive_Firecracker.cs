@@ -156,14 +156,14 @@ public class Enemy_Explosive_Firecracker : MonoBehaviour
 		{
 			is_Destroying = true;
 			player_Lvls_Perks.exp = player_Lvls_Perks.exp + exp_Value;
-			gameinfo_Scripts_Holder.SendMessage("SpawnExpLvlGain", "+" + RuntimeServices.op_Addition(exp_Value.ToString(), " EXP"), SendMessageOptions.DontRequireReceiver);
+			gameinfo_Scripts_Holder.SendMessage("SpawnExpLvlGain", "+" + exp_Value.ToString() + " EXP", SendMessageOptions.DontRequireReceiver);
 			collider_Array = Physics.OverlapSphere(transform.position, 6 * transform.localScale.x / 2);
 			for (int _ = 0; _ < collider_Array.Length; _++)
 			{
 				collider_Array[_].gameObject.SendMessage("StatusParticles", "Fire", SendMessageOptions.DontRequireReceiver);
 				if (collider_Array[_].GetComponent<Rigidbody>() && !collider_Array[_].isTrigger)
 				{
-					collider_Array[_].gameObject.SendMessage("HazardDamage", RuntimeServices.op_Addition(RuntimeServices.op_Addition(enemy_Type, "|"), enemy_Damage.ToString()), SendMessageOptions.DontRequireReceiver);
+					collider_Array[_].gameObject.SendMessage("HazardDamage", enemy_Type + "|" + enemy_Damage.ToString(), SendMessageOptions.DontRequireReceiver);
 					collider_Array[_].GetComponent<Rigidbody>().AddExplosionForce(12f, transform.position, 4f * transform.localScale.x / 2, 0f, ForceMode.Impulse);
 					if (collider_Array[_].gameObject.tag == "Player" && !player_Stats.is_Attacking)
 					{
@@ -229,13 +229,13 @@ public class Enemy_Explosive_Firecracker : MonoBehaviour
 					collider_Array[_].gameObject.SendMessage("StatusParticles", "Fire", SendMessageOptions.DontRequireReceiver);
 					if (collider_Array[_].GetComponent<Rigidbody>() && !collider_Array[_].isTrigger)
 					{
-						collider_Array[_].gameObject.SendMessage("HazardDamage", RuntimeServices.op_Addition(RuntimeServices.op_Addition(enemy_Type, "|"), enemy_Damage.ToString()), SendMessageOptions.DontRequireReceiver);
+						collider_Array[_].gameObject.SendMessage("HazardDamage", enemy_Type + "|" + enemy_Damage.ToString(), SendMessageOptions.DontRequireReceiver);
 						collider_Array[_].GetComponent<Rigidbody>().AddExplosionForce(12f, transform.position, 4f * transform.localScale.x / 2, 0f, ForceMode.Impulse);
 					}
 					if (collider_Array[_].tag == "Player" && !player_Stats.is_Attacking)
 					{
-						gameinfo_Scripts_Holder.SendMessage("DamageSolver", RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Status ", enemy_Type), " "), (object)(enemy_Damage / 4)), " Time 3"), SendMessageOptions.DontRequireReceiver);
-						gameinfo_Scripts_Holder.SendMessage("DamageSolver", RuntimeServices.op_Addition(RuntimeServices.op_Addition(enemy_Type, " | "), enemy_Damage.ToString()), SendMessageOptions.DontRequireReceiver);
+						gameinfo_Scripts_Holder.SendMessage("DamageSolver", "Status " + enemy_Type + " " + (enemy_Damage / 4) + " Time 3", SendMessageOptions.DontRequireReceiver);
+						gameinfo_Scripts_Holder.SendMessage("DamageSolver", enemy_Type + " | " + enemy_Damage.ToString(), SendMessageOptions.DontRequireReceiver);
 					}
 				}
 				camera_Main.SendMessage("CameraShake", 0.5f * transform.localScale.x);
@@ -314,7 +314,7 @@ public class Enemy_Explosive_Firecracker : MonoBehaviour
 			if (attack_Type == "Single")
 			{
 				is_Attacking = true;
-				gameinfo_Scripts_Holder.SendMessage("DamageSolver", RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Status ", enemy_Type), " "), (object)(enemy_Damage / 4)), " Time 3"), SendMessageOptions.DontRequireReceiver);
+				gameinfo_Scripts_Holder.SendMessage("DamageSolver", "Status " + enemy_Type + " " + (enemy_Damage / 4) + " Time 3", SendMessageOptions.DontRequireReceiver);
 				yield return new WaitForSeconds(0.5f);
 			}
 			else if (attack_Type == "Continuous")
@@ -324,9 +324,9 @@ public class Enemy_Explosive_Firecracker : MonoBehaviour
 				{
 					if (!player_Dmg_Calc.is_Affected && using_Status_Attack == true)
 					{
-						gameinfo_Scripts_Holder.SendMessage("DamageSolver", RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Status ", enemy_Type), " "), (object)enemy_Damage), " Time 3"), SendMessageOptions.DontRequireReceiver);
+						gameinfo_Scripts_Holder.SendMessage("DamageSolver", "Status " + enemy_Type + " " + enemy_Damage + " Time 3", SendMessageOptions.DontRequireReceiver);
 					}
-					gameinfo_Scripts_Holder.SendMessage("DamageSolver", RuntimeServices.op_Addition(RuntimeServices.op_Addition(enemy_Type, " | "), enemy_Damage.ToString()), SendMessageOptions.DontRequireReceiver);
+					gameinfo_Scripts_Holder.SendMessage("DamageSolver", enemy_Type + " | " + enemy_Damage.ToString(), SendMessageOptions.DontRequireReceiver);
 					yield return new WaitForSeconds(0.5f);
 				}
 			}
@@ -341,22 +341,22 @@ public class Enemy_Explosive_Firecracker : MonoBehaviour
 		ui_Damage_Number_Spawned.transform.position = ui_Damage_Number_Position;
 		if (damage_Type.Contains("Water") || damage_Type.Contains("Rock"))
 		{
-			ui_Damage_Number_Spawned.SendMessage("GetDamageStats", RuntimeServices.op_Addition(RuntimeServices.op_Addition(damage_Type, " | "), (damage_Amount * 2).ToString()), SendMessageOptions.DontRequireReceiver);
+			ui_Damage_Number_Spawned.SendMessage("GetDamageStats", damage_Type + " | " + (damage_Amount * 2).ToString(), SendMessageOptions.DontRequireReceiver);
 			health -= damage_Amount * 2;
 		}
 		else if (damage_Type.Contains("Fire"))
 		{
-			ui_Damage_Number_Spawned.SendMessage("GetDamageStats", RuntimeServices.op_Addition(RuntimeServices.op_Addition(damage_Type, " | "), damage_Amount.ToString()), SendMessageOptions.DontRequireReceiver);
+			ui_Damage_Number_Spawned.SendMessage("GetDamageStats", damage_Type + " | " + damage_Amount.ToString(), SendMessageOptions.DontRequireReceiver);
 			health -= damage_Amount;
 		}
 		else if (damage_Type.Contains("Plant") || damage_Type.Contains("Ice") || damage_Type.Contains("Air"))
 		{
-			ui_Damage_Number_Spawned.SendMessage("GetDamageStats", RuntimeServices.op_Addition(RuntimeServices.op_Addition(damage_Type, " | "), (damage_Amount / 2).ToString()), SendMessageOptions.DontRequireReceiver);
+			ui_Damage_Number_Spawned.SendMessage("GetDamageStats", damage_Type + " | " + (damage_Amount / 2).ToString(), SendMessageOptions.DontRequireReceiver);
 			health -= damage_Amount / 2;
 		}
 		else
 		{
-			ui_Damage_Number_Spawned.SendMessage("GetDamageStats", RuntimeServices.op_Addition(RuntimeServices.op_Addition(damage_Type, " | "), damage_Amount.ToString()), SendMessageOptions.DontRequireReceiver);
+			ui_Damage_Number_Spawned.SendMessage("GetDamageStats", damage_Type + " | " + damage_Amount.ToString(), SendMessageOptions.DontRequireReceiver);
 			health -= damage_Amount;
 		}
 	}

@@ -299,7 +299,7 @@ public class Form_PlantArcane_ForestElemental : MonoBehaviour
 	{
 		if (particle_System.Contains("True"))
 		{
-			particle_System_Current = transform.FindChild(RuntimeServices.op_Addition("Particle_System_Form_Normal_Status_", particle_System.Replace(" True", string.Empty)));
+			particle_System_Current = transform.FindChild("Particle_System_Form_Normal_Status_" + particle_System.Replace(" True", string.Empty));
 			particle_System_Current.GetComponent<ParticleSystem>().Play();
 			if (particle_System.Contains("Ice") == true)
 			{
@@ -314,7 +314,7 @@ public class Form_PlantArcane_ForestElemental : MonoBehaviour
 		}
 		if (particle_System.Contains("False"))
 		{
-			particle_System_Current = transform.FindChild(RuntimeServices.op_Addition("Particle_System_Form_Normal_Status_", particle_System.Replace(" False", string.Empty)));
+			particle_System_Current = transform.FindChild("Particle_System_Form_Normal_Status_" + particle_System.Replace(" False", string.Empty));
 			particle_System_Current.GetComponent<ParticleSystem>().Stop();
 			if (particle_System.Contains("Ice") == true)
 			{

@@ -46,10 +46,10 @@ public class Form_PlantArcane_ForestElemental_Attack : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		if (!other.isTrigger && other.GetComponent<Rigidbody>() && !RuntimeServices.op_Member(other.gameObject, last_Hit))
+		if (!other.isTrigger && other.GetComponent<Rigidbody>() && !last_Hit.Contains(other.gameObject))
 		{
 			last_Hit.Add(other.gameObject);
-			other.transform.gameObject.SendMessage("HazardDamage", RuntimeServices.op_Addition(RuntimeServices.op_Addition(player_Stats.damage_Type, "|"), player_Stats.damage_Amount), SendMessageOptions.DontRequireReceiver);
+			other.transform.gameObject.SendMessage("HazardDamage", player_Stats.damage_Type + "|" + player_Stats.damage_Amount, SendMessageOptions.DontRequireReceiver);
 			if (forestElemental.direction_Toggle == 0)
 			{
 				((Rigidbody)other.GetComponent(typeof(Rigidbody))).AddForce(new Vector3(1, 0, 0) * 700, ForceMode.Force);

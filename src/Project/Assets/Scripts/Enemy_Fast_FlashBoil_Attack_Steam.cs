@@ -40,7 +40,7 @@ public class Enemy_Fast_FlashBoil_Attack_Steam : MonoBehaviour
 			is_Attacking = true;
 			GetComponent<AudioSource>().pitch = UnityEngine.Random.Range(0.9f, 1.1f);
 			GetComponent<AudioSource>().Play();
-			gameinfo_Scripts_Holder.SendMessage("DamageSolver", RuntimeServices.op_Addition("Water | ", 2 * player_Stats.game_Difficulty), SendMessageOptions.DontRequireReceiver);
+			gameinfo_Scripts_Holder.SendMessage("DamageSolver", "Water | " + (2 * player_Stats.game_Difficulty), SendMessageOptions.DontRequireReceiver);
 			yield return new WaitForSeconds(0.5f);
 			is_Attacking = false;
 		}

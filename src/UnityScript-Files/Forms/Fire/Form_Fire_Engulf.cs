@@ -238,8 +238,8 @@ public class Form_Fire_Engulf : MonoBehaviour
                     collider_Array[hit].gameObject.SendMessage("StatusParticles", "Fire", SendMessageOptions.DontRequireReceiver);
                     if (collider_Array[hit].GetComponent<Rigidbody>() && !collider_Array[hit].isTrigger && collider_Array[hit].GetComponent<Rigidbody>().tag != "Player")
                     {
-                        collider_Array[hit].gameObject.SendMessage("HazardDamage", RuntimeServices.Coerce(RuntimeServices.Coerce(player_Stats.damage_Type, typeof(string)) + "|" + player_Stats.damage_Amount, typeof(object)), SendMessageOptions.DontRequireReceiver);
-                        collider_Array[hit].gameObject.SendMessage("HazardDamage", RuntimeServices.Coerce(RuntimeServices.Coerce(RuntimeServices.Coerce("Status|Fire|" + player_Stats.damage_Status_Amount, typeof(string)) + "|" + player_Stats.damage_Status_Time, typeof(string)), typeof(object)), SendMessageOptions.DontRequireReceiver);
+                        collider_Array[hit].gameObject.SendMessage("HazardDamage", player_Stats.damage_Type + "|" + player_Stats.damage_Amount, SendMessageOptions.DontRequireReceiver);
+                        collider_Array[hit].gameObject.SendMessage("HazardDamage", "Status|Fire|" + player_Stats.damage_Status_Amount + "|" + player_Stats.damage_Status_Time, SendMessageOptions.DontRequireReceiver);
                     }
                 }
                 player_Stats.mana_Current = (player_Stats.mana_Current - 3);

@@ -23,7 +23,7 @@ public class Enemy_Ranged_Spitfire : MonoBehaviour
 
 	private Transform projectile_Launcher;
 
-	private object projectile;
+	private UnityEngine.Object projectile;
 
 	private GameObject projectile_Launched;
 
@@ -242,17 +242,7 @@ public class Enemy_Ranged_Spitfire : MonoBehaviour
 			if (attack_Type == "Single")
 			{
 				is_Attacking = true;
-				object projectile_Object = projectile;
-				if (!(projectile_Object is UnityEngine.Object))
-				{
-					projectile_Object = RuntimeServices.Coerce(projectile_Object, typeof(UnityEngine.Object));
-				}
-				object projectile_Instance = UnityEngine.Object.Instantiate((UnityEngine.Object)projectile_Object, projectile_Launcher.position, projectile_Launcher.rotation);
-				if (!(projectile_Instance is GameObject))
-				{
-					projectile_Instance = RuntimeServices.Coerce(projectile_Instance, typeof(GameObject));
-				}
-				projectile_Launched = (GameObject)projectile_Instance;
+				projectile_Launched = (GameObject)UnityEngine.Object.Instantiate(projectile, projectile_Launcher.position, projectile_Launcher.rotation);
 				projectile_Launched.transform.localScale = projectile_Launched.transform.localScale * transform.localScale.x;
 				if (using_Status_Attack == true)
 				{

@@ -100,92 +100,92 @@ public class Element_Arcane : MonoBehaviour
 		ui_Text_Info = ((Text)(transform.FindChild("UI_Canvas/Panel_Mouse_Over/Text_Element_Info").GetComponent(typeof(Text))));
 		if (Mathf.Round(UnityEngine.Random.Range(0f, 5f)) == 1)
 		{
-			element_Stats = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("<color=white>Weakened</color> | ", element_Stats_Array[UnityEngine.Random.Range(0, element_Stats_Array.Length)]), " | "), Mathf.Round(UnityEngine.Random.Range(-3f, 3f)));
+			element_Stats = "<color=white>Weakened</color> | " + element_Stats_Array[UnityEngine.Random.Range(0, element_Stats_Array.Length)] + " | " + Mathf.Round(UnityEngine.Random.Range(-3f, 3f));
 			if (element_Stats.Contains("Max Health") || element_Stats.Contains("Max Mana"))
 			{
 				element_Stats = element_Stats.Remove(element_Stats.LastIndexOf("|") - 1);
-				element_Stats = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(element_Stats, " | "), Mathf.Round(UnityEngine.Random.Range(-3f, 3f)) * 10);
+				element_Stats = element_Stats + " | " + (Mathf.Round(UnityEngine.Random.Range(-3f, 3f)) * 10);
 			}
 			element_Name = element_Stats.Remove(element_Stats.IndexOf("|") - 1);
 			element_Stat_Type = element_Stats.Remove(0, element_Stats.IndexOf("|") + 2);
 			element_Stat_Type = element_Stat_Type.Remove(element_Stat_Type.IndexOf("|") - 1);
 			element_Stat_Amount = element_Stats.Remove(0, element_Stats.LastIndexOf("|") + 2);
 			if (int.Parse(element_Stat_Amount) >= 0)
-				element_Stat_Amount = Boo.Lang.Runtime.RuntimeServices.op_Addition("+", element_Stat_Amount);
+				element_Stat_Amount = "+" + element_Stat_Amount;
 			element_Rarity = Color.white;
 			sprite_Rarity.GetComponent<Renderer>().material.color = element_Rarity;
 		}
 		else if (Mathf.Round(UnityEngine.Random.Range(0f, 7f)) == 1)
 		{
-			element_Stats = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("<color=green>Unusual</color> | ", element_Stats_Array[UnityEngine.Random.Range(0, element_Stats_Array.Length)]), " | "), Mathf.Round(UnityEngine.Random.Range(1f, 3f)));
+			element_Stats = "<color=green>Unusual</color> | " + element_Stats_Array[UnityEngine.Random.Range(0, element_Stats_Array.Length)] + " | " + Mathf.Round(UnityEngine.Random.Range(1f, 3f));
 			if (element_Stats.Contains("Max Health") || element_Stats.Contains("Max Mana"))
 			{
 				element_Stats = element_Stats.Remove(element_Stats.LastIndexOf("|") - 1);
-				element_Stats = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(element_Stats, " | "), Mathf.Round(UnityEngine.Random.Range(1f, 3f)) * 10);
+				element_Stats = element_Stats + " | " + (Mathf.Round(UnityEngine.Random.Range(1f, 3f)) * 10);
 			}
 			element_Name = element_Stats.Remove(element_Stats.IndexOf("|") - 1);
 			element_Stat_Type = element_Stats.Remove(0, element_Stats.IndexOf("|") + 2);
 			element_Stat_Type = element_Stat_Type.Remove(element_Stat_Type.IndexOf("|") - 1);
 			element_Stat_Amount = element_Stats.Remove(0, element_Stats.LastIndexOf("|") + 2);
 			if (int.Parse(element_Stat_Amount) >= 0)
-				element_Stat_Amount = Boo.Lang.Runtime.RuntimeServices.op_Addition("+", element_Stat_Amount);
+				element_Stat_Amount = "+" + element_Stat_Amount;
 			element_Rarity = Color.green;
 			sprite_Rarity.GetComponent<Renderer>().material.color = element_Rarity;
 		}
 		else if (Mathf.Round(UnityEngine.Random.Range(0f, 12f)) == 1)
 		{
-			element_Stats = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("<color=blue>Attuned</color> | ", element_Stats_Array[UnityEngine.Random.Range(0, element_Stats_Array.Length)]), " | "), Mathf.Round(UnityEngine.Random.Range(4f, 6f)));
+			element_Stats = "<color=blue>Attuned</color> | " + element_Stats_Array[UnityEngine.Random.Range(0, element_Stats_Array.Length)] + " | " + Mathf.Round(UnityEngine.Random.Range(4f, 6f));
 			if (element_Stats.Contains("Max Health") || element_Stats.Contains("Max Mana"))
 			{
 				element_Stats = element_Stats.Remove(element_Stats.LastIndexOf("|") - 1);
-				element_Stats = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(element_Stats, " | "), Mathf.Round(UnityEngine.Random.Range(4f, 6f)) * 10);
+				element_Stats = element_Stats + " | " + (Mathf.Round(UnityEngine.Random.Range(4f, 6f)) * 10);
 			}
 			element_Name = element_Stats.Remove(element_Stats.IndexOf("|") - 1);
 			element_Stat_Type = element_Stats.Remove(0, element_Stats.IndexOf("|") + 2);
 			element_Stat_Type = element_Stat_Type.Remove(element_Stat_Type.IndexOf("|") - 1);
 			element_Stat_Amount = element_Stats.Remove(0, element_Stats.LastIndexOf("|") + 2);
 			if (int.Parse(element_Stat_Amount) >= 0)
-				element_Stat_Amount = Boo.Lang.Runtime.RuntimeServices.op_Addition("+", element_Stat_Amount);
+				element_Stat_Amount = "+" + element_Stat_Amount;
 			element_Rarity = Color.blue;
 			sprite_Rarity.GetComponent<Renderer>().material.color = element_Rarity;
 		}
 		else if (Mathf.Round(UnityEngine.Random.Range(0f, 20f)) == 1)
 		{
-			element_Stats = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("<color=purple>Mystical</color> | ", element_Stats_Array[UnityEngine.Random.Range(0, element_Stats_Array.Length)]), " | "), Mathf.Round(UnityEngine.Random.Range(6f, 10f)));
+			element_Stats = "<color=purple>Mystical</color> | " + element_Stats_Array[UnityEngine.Random.Range(0, element_Stats_Array.Length)] + " | " + Mathf.Round(UnityEngine.Random.Range(6f, 10f));
 			if (element_Stats.Contains("Max Health") || element_Stats.Contains("Max Mana"))
 			{
 				element_Stats = element_Stats.Remove(element_Stats.LastIndexOf("|") - 1);
-				element_Stats = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(element_Stats, " | "), Mathf.Round(UnityEngine.Random.Range(6f, 10f)) * 10);
+				element_Stats = element_Stats + " | " + (Mathf.Round(UnityEngine.Random.Range(6f, 10f)) * 10);
 			}
 			element_Name = element_Stats.Remove(element_Stats.IndexOf("|") - 1);
 			element_Stat_Type = element_Stats.Remove(0, element_Stats.IndexOf("|") + 2);
 			element_Stat_Type = element_Stat_Type.Remove(element_Stat_Type.IndexOf("|") - 1);
 			element_Stat_Amount = element_Stats.Remove(0, element_Stats.LastIndexOf("|") + 2);
 			if (int.Parse(element_Stat_Amount) >= 0)
-				element_Stat_Amount = Boo.Lang.Runtime.RuntimeServices.op_Addition("+", element_Stat_Amount);
+				element_Stat_Amount = "+" + element_Stat_Amount;
 			element_Rarity = Color.magenta;
 			sprite_Rarity.GetComponent<Renderer>().material.color = element_Rarity;
 		}
 		else if (Mathf.Round(UnityEngine.Random.Range(0f, 30f)) == 1)
 		{
-			element_Stats = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("<color=orange>Ancient</color> | ", element_Stats_Array[UnityEngine.Random.Range(0, element_Stats_Array.Length)]), " | "), Mathf.Round(UnityEngine.Random.Range(10f, 20f)));
+			element_Stats = "<color=orange>Ancient</color> | " + element_Stats_Array[UnityEngine.Random.Range(0, element_Stats_Array.Length)] + " | " + Mathf.Round(UnityEngine.Random.Range(10f, 20f));
 			if (element_Stats.Contains("Max Health") || element_Stats.Contains("Max Mana"))
 			{
 				element_Stats = element_Stats.Remove(element_Stats.LastIndexOf("|") - 1);
-				element_Stats = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(element_Stats, " | "), Mathf.Round(UnityEngine.Random.Range(10f, 20f)) * 10);
+				element_Stats = element_Stats + " | " + (Mathf.Round(UnityEngine.Random.Range(10f, 20f)) * 10);
 			}
 			element_Name = element_Stats.Remove(element_Stats.IndexOf("|") - 1);
 			element_Stat_Type = element_Stats.Remove(0, element_Stats.IndexOf("|") + 2);
 			element_Stat_Type = element_Stat_Type.Remove(element_Stat_Type.IndexOf("|") - 1);
 			element_Stat_Amount = element_Stats.Remove(0, element_Stats.LastIndexOf("|") + 2);
 			if (int.Parse(element_Stat_Amount) >= 0)
-				element_Stat_Amount = Boo.Lang.Runtime.RuntimeServices.op_Addition("+", element_Stat_Amount);
+				element_Stat_Amount = "+" + element_Stat_Amount;
 			element_Rarity = new Color(1f, 0.5f, 0f);
 			sprite_Rarity.GetComponent<Renderer>().material.color = element_Rarity;
 		}
 		else
 		{
-			element_Stats = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(" | ", "No Bonus"), " | "), string.Empty);
+			element_Stats = " | " + "No Bonus" + " | " + string.Empty;
 			element_Name = element_Stats.Remove(element_Stats.IndexOf("|") - 1);
 			element_Stat_Type = element_Stats.Remove(0, element_Stats.IndexOf("|") + 2);
 			element_Stat_Type = element_Stat_Type.Remove(element_Stat_Type.IndexOf("|") - 1);
@@ -203,7 +203,7 @@ public class Element_Arcane : MonoBehaviour
 		ui_Text_Info = ((Text)(transform.FindChild("UI_Canvas/Panel_Mouse_Over/Text_Element_Info").GetComponent(typeof(Text))));
 		if (received_Stats.Contains("No Bonus"))
 		{
-			element_Stats = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(" | ", "No Bonus"), " | "), string.Empty);
+			element_Stats = " | " + "No Bonus" + " | " + string.Empty;
 			ui_Text_Info.text = ui_Text_Info.text.Replace("NAME", string.Empty);
 			ui_Text_Info.text = ui_Text_Info.text.Replace("STAT AMT", "No Bonus");
 		}
@@ -215,7 +215,7 @@ public class Element_Arcane : MonoBehaviour
 			element_Stat_Type = element_Stat_Type.Remove(element_Stat_Type.IndexOf("|") - 1);
 			element_Stat_Amount = received_Stats.Remove(0, received_Stats.LastIndexOf("|") + 2);
 			if (int.Parse(element_Stat_Amount) >= 0)
-				element_Stat_Amount = Boo.Lang.Runtime.RuntimeServices.op_Addition("+", element_Stat_Amount);
+				element_Stat_Amount = "+" + element_Stat_Amount;
 			ui_Text_Info.text = ui_Text_Info.text.Replace("NAME", element_Name);
 			ui_Text_Info.text = ui_Text_Info.text.Replace("STAT", element_Stat_Type);
 			ui_Text_Info.text = ui_Text_Info.text.Replace("AMT", element_Stat_Amount);

@@ -35,7 +35,7 @@ public class Form_WaterArcane_SeaElemental_Attack : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        if (!other.isTrigger && other.GetComponent<Rigidbody>() && !Boo.Lang.Runtime.RuntimeServices.op_Member(other.gameObject, last_Hit))
+        if (!other.isTrigger && other.GetComponent<Rigidbody>() && !last_Hit.Contains(other.gameObject))
         {
             last_Hit.Add(other.gameObject);
             other.transform.gameObject.SendMessage("HazardDamage", player_Stats.damage_Type + "|" + player_Stats.damage_Amount, SendMessageOptions.DontRequireReceiver);
