@@ -255,7 +255,7 @@ public class GameInfo_Player_Stats : MonoBehaviour {
 		}
 	}
 	
-	public System.Type Heal(){
+	public void Heal(){
 
 		health_Current += heal_Rate;
 
@@ -270,11 +270,9 @@ public class GameInfo_Player_Stats : MonoBehaviour {
 			health_Current = health_Max;
 			CancelInvoke("Heal");
 		}
-
-		return typeof(void);
 	}
 	
-	public System.Type Regen(){
+	public void Regen(){
 
 		mana_Current += regen_Rate;
 		
@@ -284,7 +282,5 @@ public class GameInfo_Player_Stats : MonoBehaviour {
 			mana_Current = mana_Max;
 			CancelInvoke("Regen");
 		}
-
-		return typeof(void);
 	}
 }
