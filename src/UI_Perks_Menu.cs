@@ -13,7 +13,7 @@ public class UI_Perks_Menu : MonoBehaviour {
 	private GameObject camera_Main;
 	private Canvas UI_Canvas_Player, UI_Canvas_Perks;
 	private UI_Player_Element_Slots UI_PlayerElementSlots;
-	private Transform wi;
+	private Transform UI_Panel_Perks_Menu;
 	private Text UI_Text_Perks_Bonuses;
 	private Vector3 player_Last_Position;
 
@@ -26,7 +26,7 @@ public class UI_Perks_Menu : MonoBehaviour {
 		UI_Canvas_Player = (Canvas)GameObject.Find("UI_Canvas_Player").GetComponent(typeof(Canvas));
 		UI_Canvas_Perks = (Canvas)GameObject.Find("UI_Canvas_Perks").GetComponent(typeof(Canvas));
 		UI_PlayerElementSlots = GameObject.Find("UI_Canvas_Player").GetComponent<UI_Player_Element_Slots>();
-		wi = transform.FindChild("Panel_Perks_Menu");
+		UI_Panel_Perks_Menu = transform.FindChild("Panel_Perks_Menu");
 		UI_Text_Perks_Bonuses = (Text)transform.FindChild("Panel_Perks_Menu/Button_Perk_Bonuses/Text_Perk_Bonuses").GetComponent(typeof(Text));
 		
 		yield return null;
@@ -39,9 +39,9 @@ public class UI_Perks_Menu : MonoBehaviour {
 
 	// Show or hide menu
 	public virtual void ShowHideMenu(bool toggle) {
-		if(toggle == true && wi.gameObject.activeSelf == true) { wi.gameObject.SetActive(false); Time.timeScale = 1f; }
-		else if(toggle == false) { wi.gameObject.SetActive(false); Time.timeScale = 1f; }
-		else if(toggle == true) { wi.gameObject.SetActive(true); Time.timeScale = 0f; }
+		if(toggle == true && UI_Panel_Perks_Menu.gameObject.activeSelf == true) { UI_Panel_Perks_Menu.gameObject.SetActive(false); Time.timeScale = 1f; }
+		else if(toggle == false) { UI_Panel_Perks_Menu.gameObject.SetActive(false); Time.timeScale = 1f; }
+		else if(toggle == true) { UI_Panel_Perks_Menu.gameObject.SetActive(true); Time.timeScale = 0f; }
 	}
 
 	// Reset UI

@@ -14,16 +14,16 @@ public class UI_HideOnMouseOver : MonoBehaviour
 
     void Update()
     {
-        Vector2 worldPos = Input.mousePosition;
+        Vector2 mouse_Position = Input.mousePosition;
 
         if (UI_PlayerMain.UI_MouseOverInfo_Hidden == false)
         {
-            if (RectTransformUtility.RectangleContainsScreenPoint(UI_MouseOverInfo.GetComponent<RectTransform>(), worldPos, Camera.main) && UI_MouseOverInfo.activeSelf)
+            if (RectTransformUtility.RectangleContainsScreenPoint(UI_MouseOverInfo.GetComponent<RectTransform>(), mouse_Position, Camera.main) && UI_MouseOverInfo.activeSelf)
             {
                 UI_MouseOverInfo.SetActive(false);
             }
 
-            else if (!RectTransformUtility.RectangleContainsScreenPoint(UI_MouseOverInfo.GetComponent<RectTransform>(), worldPos, Camera.main) && !UI_MouseOverInfo.activeSelf)
+            else if (!RectTransformUtility.RectangleContainsScreenPoint(UI_MouseOverInfo.GetComponent<RectTransform>(), mouse_Position, Camera.main) && !UI_MouseOverInfo.activeSelf)
             {
                 UI_MouseOverInfo.SetActive(true);
             }
@@ -31,12 +31,12 @@ public class UI_HideOnMouseOver : MonoBehaviour
 
         if (UI_PlayerMain.UI_FormInfo_Hidden == false)
         {
-            if (RectTransformUtility.RectangleContainsScreenPoint(UI_FormInfo.GetComponent<RectTransform>(), worldPos, Camera.main) && UI_FormInfo.activeSelf)
+            if (RectTransformUtility.RectangleContainsScreenPoint(UI_FormInfo.GetComponent<RectTransform>(), mouse_Position, Camera.main) && UI_FormInfo.activeSelf)
             {
                 UI_FormInfo.SetActive(false);
             }
 
-            else if (!RectTransformUtility.RectangleContainsScreenPoint(UI_FormInfo.GetComponent<RectTransform>(), worldPos, Camera.main) && !UI_FormInfo.activeSelf)
+            else if (!RectTransformUtility.RectangleContainsScreenPoint(UI_FormInfo.GetComponent<RectTransform>(), mouse_Position, Camera.main) && !UI_FormInfo.activeSelf)
             {
                 UI_FormInfo.SetActive(true);
             }

@@ -157,14 +157,14 @@ public class Enemy_Explosive_Firecracker : MonoBehaviour
 			player_Lvls_Perks.exp = player_Lvls_Perks.exp + exp_Value;
 			gameinfo_Scripts_Holder.SendMessage("SpawnExpLvlGain", "+" + exp_Value.ToString() + " EXP", SendMessageOptions.DontRequireReceiver);
 			collider_Array = Physics.OverlapSphere(transform.position, 6 * transform.localScale.x / 2);
-			for (int _ = 0; _ < collider_Array.Length; _++)
+			for (int hit = 0; hit < collider_Array.Length; hit++)
 			{
-				collider_Array[_].gameObject.SendMessage("StatusParticles", "Fire", SendMessageOptions.DontRequireReceiver);
-				if (collider_Array[_].GetComponent<Rigidbody>() && !collider_Array[_].isTrigger)
+				collider_Array[hit].gameObject.SendMessage("StatusParticles", "Fire", SendMessageOptions.DontRequireReceiver);
+				if (collider_Array[hit].GetComponent<Rigidbody>() && !collider_Array[hit].isTrigger)
 				{
-					collider_Array[_].gameObject.SendMessage("HazardDamage", enemy_Type + "|" + enemy_Damage.ToString(), SendMessageOptions.DontRequireReceiver);
-					collider_Array[_].GetComponent<Rigidbody>().AddExplosionForce(12f, transform.position, 4f * transform.localScale.x / 2, 0f, ForceMode.Impulse);
-					if (collider_Array[_].gameObject.tag == "Player" && !player_Stats.is_Attacking)
+					collider_Array[hit].gameObject.SendMessage("HazardDamage", enemy_Type + "|" + enemy_Damage.ToString(), SendMessageOptions.DontRequireReceiver);
+					collider_Array[hit].GetComponent<Rigidbody>().AddExplosionForce(12f, transform.position, 4f * transform.localScale.x / 2, 0f, ForceMode.Impulse);
+					if (collider_Array[hit].gameObject.tag == "Player" && !player_Stats.is_Attacking)
 					{
 						using_Status_Attack = true;
 						StartCoroutine(Attack("Single"));
@@ -223,15 +223,15 @@ public class Enemy_Explosive_Firecracker : MonoBehaviour
 			{
 				is_Exploding = true;
 				collider_Array = Physics.OverlapSphere(transform.position, 6 * transform.localScale.x / 2);
-				for (int _ = 0; _ < collider_Array.Length; _++)
+				for (int hit = 0; hit < collider_Array.Length; hit++)
 				{
-					collider_Array[_].gameObject.SendMessage("StatusParticles", "Fire", SendMessageOptions.DontRequireReceiver);
-					if (collider_Array[_].GetComponent<Rigidbody>() && !collider_Array[_].isTrigger)
+					collider_Array[hit].gameObject.SendMessage("StatusParticles", "Fire", SendMessageOptions.DontRequireReceiver);
+					if (collider_Array[hit].GetComponent<Rigidbody>() && !collider_Array[hit].isTrigger)
 					{
-						collider_Array[_].gameObject.SendMessage("HazardDamage", enemy_Type + "|" + enemy_Damage.ToString(), SendMessageOptions.DontRequireReceiver);
-						collider_Array[_].GetComponent<Rigidbody>().AddExplosionForce(12f, transform.position, 4f * transform.localScale.x / 2, 0f, ForceMode.Impulse);
+						collider_Array[hit].gameObject.SendMessage("HazardDamage", enemy_Type + "|" + enemy_Damage.ToString(), SendMessageOptions.DontRequireReceiver);
+						collider_Array[hit].GetComponent<Rigidbody>().AddExplosionForce(12f, transform.position, 4f * transform.localScale.x / 2, 0f, ForceMode.Impulse);
 					}
-					if (collider_Array[_].tag == "Player" && !player_Stats.is_Attacking)
+					if (collider_Array[hit].tag == "Player" && !player_Stats.is_Attacking)
 					{
 						gameinfo_Scripts_Holder.SendMessage("DamageSolver", "Status " + enemy_Type + " " + (enemy_Damage / 4) + " Time 3", SendMessageOptions.DontRequireReceiver);
 						gameinfo_Scripts_Holder.SendMessage("DamageSolver", enemy_Type + " | " + enemy_Damage.ToString(), SendMessageOptions.DontRequireReceiver);

@@ -4,7 +4,7 @@ using UnityEngine;
 [System.Serializable]
 public class Achievement_Playground : MonoBehaviour
 {
-	private GameInfo_Achievements Achievements;
+	private GameInfo_Achievements player_Achievements;
 
 	public Achievement_Playground()
 	{
@@ -12,14 +12,14 @@ public class Achievement_Playground : MonoBehaviour
 
 	public virtual void Start()
 	{
-		Achievements = ((GameInfo_Achievements)(GameObject.Find("GameInfo_Scripts_Holder").GetComponent(typeof(GameInfo_Achievements))));
+		player_Achievements = ((GameInfo_Achievements)(GameObject.Find("GameInfo_Scripts_Holder").GetComponent(typeof(GameInfo_Achievements))));
 	}
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
 		if (other.tag == "Player")
 		{
-			Achievements.TriggerAchievement("Physics Playground");
+			player_Achievements.TriggerAchievement("Physics Playground");
 			UnityEngine.Object.Destroy(gameObject);
 		}
 	}
