@@ -54,9 +54,6 @@ public class Enemy_Projectile_Normal : MonoBehaviour {
 			projectile_Stats = stats_Info;
 		}
 	}
-	
-	public virtual void Main () {
-	}
 }
 [System.Serializable]
 public class Enemy_Projectile_Spitfire : MonoBehaviour {
@@ -112,9 +109,6 @@ public class Enemy_Projectile_Spitfire : MonoBehaviour {
 			using_Status_Attack = false;
 			projectile_Stats = stats_Info;
 		}
-	}
-	
-	public virtual void Main () {
 	}
 }
 [System.Serializable]
@@ -353,8 +347,5 @@ public class Form_Arcane_ArcaneElemental : MonoBehaviour {
 				effect_Ice_Block.gameObject.SetActive (false);
 			}
 		}
-	}
-	
-	public virtual void Main () {
 	}
 }

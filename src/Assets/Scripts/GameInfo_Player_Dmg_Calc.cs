@@ -333,8 +333,4 @@ public class GameInfo_Player_Dmg_Calc : MonoBehaviour
         yield return null;
         player_Stats.receiving_Damage = false;
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -213,8 +213,4 @@ public class World_Generator_Fire : MonoBehaviour
 			world_Chunk_Loaded_Last.SendMessage("ManualStart", world_Seed_Index + index_Increment, SendMessageOptions.DontRequireReceiver);
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -554,8 +554,4 @@ public class Enemy_Explosive_Firecracker : MonoBehaviour
 		}
 	}
 	
-	public virtual void Main()
-	{
-	}
-	
 }

@@ -322,8 +322,4 @@ public class Form_PlantArcane_ForestElemental : MonoBehaviour
 			}
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -65,8 +65,4 @@ public class Form_PlantArcane_ForestElemental_Attack : MonoBehaviour
 		}
 		cleared_Array = false;
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -44,8 +44,4 @@ public class Enemy_Fast_FlashBoil_Attack_Steam : MonoBehaviour
 			is_Attacking = false;
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

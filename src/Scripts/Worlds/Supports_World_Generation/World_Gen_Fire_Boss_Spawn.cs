@@ -98,7 +98,4 @@ public class World_Gen_Fire_Boss_Spawn : MonoBehaviour {
 		}
 	}
 
-	public virtual void Main () {
-	}
-
 }

@@ -27,8 +27,5 @@ public class World_Gen_Fire_Down_1_Deco : MonoBehaviour {
 		Instantiate (deco_Prefabs [deco_Prefabs_Index], transform.localPosition + new Vector3 (0, -7, 0), Quaternion.identity);
 		deco_Prefabs_Index++;
 	}
-	
-	public virtual void Main () {
-	}
 
 }

@@ -49,7 +49,4 @@ public class World_Gen_Fire_Flat_1_Deco : MonoBehaviour {
 		if (deco_Prefabs_Index >= deco_Prefabs.Length) deco_Prefabs_Index = 0;
 	}
 
-	public virtual void Main () {
-	}
-
 }

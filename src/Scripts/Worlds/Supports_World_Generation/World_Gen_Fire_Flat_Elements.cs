@@ -24,7 +24,4 @@ public class World_Gen_Fire_Flat_Elements : MonoBehaviour {
 		Instantiate (element_Prefabs [element_Prefabs_Index], transform.localPosition + new Vector3 (-15 + (element_Prefabs_Index * 2), 6, 0), Quaternion.identity);
 	}
 
-	public virtual void Main () {
-	}
-
 }

@@ -77,7 +77,4 @@ public class World_Gen_Fire_Flat_Enemies : MonoBehaviour {
 		}
 	}
 
-	public virtual void Main () {
-	}
-
 }

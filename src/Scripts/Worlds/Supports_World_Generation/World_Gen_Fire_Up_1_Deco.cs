@@ -36,8 +36,5 @@ public class World_Gen_Fire_Up_1_Deco : MonoBehaviour {
 		deco_Prefabs_Index++;
 		if (deco_Prefabs_Index >= deco_Prefabs.Length) deco_Prefabs_Index = 0;
 	}
-	
-	public virtual void Main () {
-	}
 
 }

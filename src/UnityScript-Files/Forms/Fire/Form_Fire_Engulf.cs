@@ -319,8 +319,4 @@ public class Form_Fire_Engulf : MonoBehaviour
             }
         }
     }
-    
-    public virtual void Main()
-    {
-    }
 }

@@ -289,8 +289,4 @@ public class Form_Fire_Nova : MonoBehaviour
             }
         }
     }
-    
-    public virtual void Main()
-    {
-    }
 }

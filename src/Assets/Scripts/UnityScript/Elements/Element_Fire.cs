@@ -232,8 +232,4 @@ public class Element_Fire : MonoBehaviour
 		element_Rarity = received_Color;
 		sprite_Rarity.GetComponent<Renderer>().material.color = received_Color;
 	}
-	
-	public void Main()
-	{
-	}
 }

@@ -510,8 +510,4 @@ public class Enemy_Ranged_Spitfire : MonoBehaviour
 			TakeDamage(int.Parse(damage_Info.Remove(0, damage_Info.IndexOf("|") + 1)), damage_Info.Remove(damage_Info.IndexOf("|")));
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }
