@@ -184,7 +184,7 @@ public class Form_Fire_Engulf : MonoBehaviour
                     if ((direction_Toggle == 1))
                     {
                         {
-                            transform.Rotate(new Vector3(0, (0 - 180), 0));
+                            transform.Rotate(new Vector3(0, -180, 0));
                             direction_Toggle = 0;
                         }
                     }
@@ -203,7 +203,7 @@ public class Form_Fire_Engulf : MonoBehaviour
                             direction_Toggle = 1;
                         }
                     }
-                    GetComponent<Rigidbody>().AddForce(new Vector3((player_Stats.speed * (0 - 1)), player_Stats.speed, 0), ForceMode.VelocityChange);
+                    GetComponent<Rigidbody>().AddForce(new Vector3(-player_Stats.speed, player_Stats.speed, 0), ForceMode.VelocityChange);
                     player_Stats.jump_Toggle = true;
                     StartCoroutine_Auto(Cooldown());
                 }

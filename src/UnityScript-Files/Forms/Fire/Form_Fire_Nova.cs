@@ -154,7 +154,7 @@ public class Form_Fire_Nova : MonoBehaviour
                     if ((direction_Toggle == 1))
                     {
                         {
-                            transform.Rotate(new Vector3(0, (0 - 180), 0));
+                            transform.Rotate(new Vector3(0, -180, 0));
                             direction_Toggle = 0;
                         }
                     }
@@ -226,7 +226,7 @@ public class Form_Fire_Nova : MonoBehaviour
         {
             {
                 yield return new WaitForSeconds(0.1f);
-                if (Physics.Raycast(transform.position, new Vector3(0, (0 - 1), 0), 2f) && GetComponent<Rigidbody>().velocity.y <= 0)
+                if (Physics.Raycast(transform.position, new Vector3(0, -1, 0), 2f) && GetComponent<Rigidbody>().velocity.y <= 0)
                 {
                     player_Stats.jump_Toggle = false;
                 }
