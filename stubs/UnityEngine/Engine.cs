@@ -142,7 +142,7 @@ namespace UnityEngine
 	{
 		public const float FixedStep = 0.02f;
 		// A frame lasts as long as the target frame rate asks (50 a second when none is set).
-		static float FrameStep => Application.targetFrameRate > 0 ? 1f / Application.targetFrameRate : 0.02f;
+		static float FrameStep => Application.targetFrameRate > 0 ? 1f / Application.targetFrameRate : FixedStep;
 
 		public static Action<string> Log = Console.WriteLine;
 		public static Action<string> LogError = m => Console.WriteLine("Error: " + m);
