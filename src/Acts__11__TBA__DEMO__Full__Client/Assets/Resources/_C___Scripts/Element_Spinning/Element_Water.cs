@@ -46,11 +46,11 @@ public class Element_Water : MonoBehaviour
 
     public virtual void Start()
     {
-        this.player_Elements_Combos = (GameInfo_Elements_Combos) ( ( ( GameObject.Find("GameInfo_Scripts_Holder") ) ).GetComponent(typeof(GameInfo_Elements_Combos)) );
-        this.player_Perks = (GameInfo_Player_Element_Perks) ( ( ( GameObject.Find("GameInfo_Scripts_Holder") ) ).GetComponent(typeof(GameInfo_Player_Element_Perks)) );
-        this.ui_Canvas = ( ( ( this.transform ) ).FindChild("UI_Canvas") );
-        this.ui_Text_Info = (Text) ( ( ( ( this.transform.FindChild("UI_Canvas/Panel_Mouse_Over/Text_Element_Info") ) ).GetComponent(typeof(Text)) ) );
-        this.sprite_Rarity = ( ( ( this.transform ) ).FindChild("Sprite_Rarity") );
+        this.player_Elements_Combos = (GameInfo_Elements_Combos) GameObject.Find("GameInfo_Scripts_Holder").GetComponent(typeof(GameInfo_Elements_Combos));
+        this.player_Perks = (GameInfo_Player_Element_Perks) GameObject.Find("GameInfo_Scripts_Holder").GetComponent(typeof(GameInfo_Player_Element_Perks));
+        this.ui_Canvas = this.transform.FindChild("UI_Canvas");
+        this.ui_Text_Info = (Text) this.transform.FindChild("UI_Canvas/Panel_Mouse_Over/Text_Element_Info").GetComponent(typeof(Text));
+        this.sprite_Rarity = this.transform.FindChild("Sprite_Rarity");
         if (this.gameObject.name.Contains("(Clone)"))
         {
             this.gameObject.name = this.gameObject.name.Replace("(Clone)", string.Empty);
@@ -93,26 +93,26 @@ public class Element_Water : MonoBehaviour
 
     public virtual void GenerateStats()
     {
-        this.sprite_Rarity = ( ( ( this.transform ) ).FindChild("Sprite_Rarity") );
-        this.ui_Text_Info = (Text) ( ( ( ( this.transform.FindChild("UI_Canvas/Panel_Mouse_Over/Text_Element_Info") ) ).GetComponent(typeof(Text)) ) );
+        this.sprite_Rarity = this.transform.FindChild("Sprite_Rarity");
+        this.ui_Text_Info = (Text) this.transform.FindChild("UI_Canvas/Panel_Mouse_Over/Text_Element_Info").GetComponent(typeof(Text));
         if ((Mathf.Round(UnityEngine.Random.Range(0f, 5f)) == 1))
         {
             this.element_Stats = "<color=white>Parched</color> | " + this.element_Stats_Array[UnityEngine.Random.Range(0, this.element_Stats_Array.Length)] + " | " + Mathf.Round(UnityEngine.Random.Range(-3f, 3f));
             if (this.element_Stats.Contains("Max Health") || this.element_Stats.Contains("Max Mana"))
             {
-                this.element_Stats = this.element_Stats.Remove(( ( this.element_Stats.LastIndexOf("|") ) - 1 ));
+                this.element_Stats = this.element_Stats.Remove(this.element_Stats.LastIndexOf("|") - 1);
                 this.element_Stats = this.element_Stats + " | " + (Mathf.Round(UnityEngine.Random.Range(-3f, 3f)) * 10);
             }
-            this.element_Name = this.element_Stats.Remove(( ( this.element_Stats.IndexOf("|") ) - 1 ));
-            this.element_Stat_Type = this.element_Stats.Remove(0, ( ( this.element_Stats.IndexOf("|") ) + 2 ));
-            this.element_Stat_Type = this.element_Stat_Type.Remove(( ( this.element_Stat_Type.IndexOf("|") ) - 1 ));
-            this.element_Stat_Amount = this.element_Stats.Remove(0, ( ( this.element_Stats.LastIndexOf("|") ) + 2 ));
+            this.element_Name = this.element_Stats.Remove(this.element_Stats.IndexOf("|") - 1);
+            this.element_Stat_Type = this.element_Stats.Remove(0, this.element_Stats.IndexOf("|") + 2);
+            this.element_Stat_Type = this.element_Stat_Type.Remove(this.element_Stat_Type.IndexOf("|") - 1);
+            this.element_Stat_Amount = this.element_Stats.Remove(0, this.element_Stats.LastIndexOf("|") + 2);
             if ((Int32.Parse(this.element_Stat_Amount) >= 0))
             {
                 this.element_Stat_Amount = string.Concat("+", this.element_Stat_Amount);
             }
             this.element_Rarity = Color.white;
-            ( ( ( ( ( ( ( this.sprite_Rarity ) ).GetComponent(typeof(Renderer)) ) ) as Renderer ) ).material ).color = this.element_Rarity;
+            (this.sprite_Rarity.GetComponent(typeof(Renderer)) as Renderer).material.color = this.element_Rarity;
         }
         else
         {
@@ -121,19 +121,19 @@ public class Element_Water : MonoBehaviour
                 this.element_Stats = "<color=green>Soggy</color> | " + this.element_Stats_Array[UnityEngine.Random.Range(0, this.element_Stats_Array.Length)] + " | " + Mathf.Round(UnityEngine.Random.Range(1f, 3f));
                 if (this.element_Stats.Contains("Max Health") || this.element_Stats.Contains("Max Mana"))
                 {
-                    this.element_Stats = this.element_Stats.Remove(( ( this.element_Stats.LastIndexOf("|") ) - 1 ));
+                    this.element_Stats = this.element_Stats.Remove(this.element_Stats.LastIndexOf("|") - 1);
                     this.element_Stats = this.element_Stats + " | " + (Mathf.Round(UnityEngine.Random.Range(1f, 3f)) * 10);
                 }
-                this.element_Name = this.element_Stats.Remove(( ( this.element_Stats.IndexOf("|") ) - 1 ));
-                this.element_Stat_Type = this.element_Stats.Remove(0, ( ( this.element_Stats.IndexOf("|") ) + 2 ));
-                this.element_Stat_Type = this.element_Stat_Type.Remove(( ( this.element_Stat_Type.IndexOf("|") ) - 1 ));
-                this.element_Stat_Amount = this.element_Stats.Remove(0, ( ( this.element_Stats.LastIndexOf("|") ) + 2 ));
+                this.element_Name = this.element_Stats.Remove(this.element_Stats.IndexOf("|") - 1);
+                this.element_Stat_Type = this.element_Stats.Remove(0, this.element_Stats.IndexOf("|") + 2);
+                this.element_Stat_Type = this.element_Stat_Type.Remove(this.element_Stat_Type.IndexOf("|") - 1);
+                this.element_Stat_Amount = this.element_Stats.Remove(0, this.element_Stats.LastIndexOf("|") + 2);
                 if ((Int32.Parse(this.element_Stat_Amount) >= 0))
                 {
                     this.element_Stat_Amount = string.Concat("+", this.element_Stat_Amount);
                 }
                 this.element_Rarity = Color.green;
-                ( ( ( ( ( ( ( this.sprite_Rarity ) ).GetComponent(typeof(Renderer)) ) ) as Renderer ) ).material ).color = this.element_Rarity;
+                (this.sprite_Rarity.GetComponent(typeof(Renderer)) as Renderer).material.color = this.element_Rarity;
             }
             else
             {
@@ -142,19 +142,19 @@ public class Element_Water : MonoBehaviour
                     this.element_Stats = "<color=blue>Soaked</color> | " + this.element_Stats_Array[UnityEngine.Random.Range(0, this.element_Stats_Array.Length)] + " | " + Mathf.Round(UnityEngine.Random.Range(4f, 6f));
                     if (this.element_Stats.Contains("Max Health") || this.element_Stats.Contains("Max Mana"))
                     {
-                        this.element_Stats = this.element_Stats.Remove(( ( this.element_Stats.LastIndexOf("|") ) - 1 ));
+                        this.element_Stats = this.element_Stats.Remove(this.element_Stats.LastIndexOf("|") - 1);
                         this.element_Stats = this.element_Stats + " | " + (Mathf.Round(UnityEngine.Random.Range(4f, 6f)) * 10);
                     }
-                    this.element_Name = this.element_Stats.Remove(( ( this.element_Stats.IndexOf("|") ) - 1 ));
-                    this.element_Stat_Type = this.element_Stats.Remove(0, ( ( this.element_Stats.IndexOf("|") ) + 2 ));
-                    this.element_Stat_Type = this.element_Stat_Type.Remove(( ( this.element_Stat_Type.IndexOf("|") ) - 1 ));
-                    this.element_Stat_Amount = this.element_Stats.Remove(0, ( ( this.element_Stats.LastIndexOf("|") ) + 2 ));
+                    this.element_Name = this.element_Stats.Remove(this.element_Stats.IndexOf("|") - 1);
+                    this.element_Stat_Type = this.element_Stats.Remove(0, this.element_Stats.IndexOf("|") + 2);
+                    this.element_Stat_Type = this.element_Stat_Type.Remove(this.element_Stat_Type.IndexOf("|") - 1);
+                    this.element_Stat_Amount = this.element_Stats.Remove(0, this.element_Stats.LastIndexOf("|") + 2);
                     if ((Int32.Parse(this.element_Stat_Amount) >= 0))
                     {
                         this.element_Stat_Amount = string.Concat("+", this.element_Stat_Amount);
                     }
                     this.element_Rarity = Color.blue;
-                    ( ( ( ( ( ( ( this.sprite_Rarity ) ).GetComponent(typeof(Renderer)) ) ) as Renderer ) ).material ).color = this.element_Rarity;
+                    (this.sprite_Rarity.GetComponent(typeof(Renderer)) as Renderer).material.color = this.element_Rarity;
                 }
                 else
                 {
@@ -163,19 +163,19 @@ public class Element_Water : MonoBehaviour
                         this.element_Stats = "<color=purple>Drenched</color> | " + this.element_Stats_Array[UnityEngine.Random.Range(0, this.element_Stats_Array.Length)] + " | " + Mathf.Round(UnityEngine.Random.Range(6f, 10f));
                         if (this.element_Stats.Contains("Max Health") || this.element_Stats.Contains("Max Mana"))
                         {
-                            this.element_Stats = this.element_Stats.Remove(( ( this.element_Stats.LastIndexOf("|") ) - 1 ));
+                            this.element_Stats = this.element_Stats.Remove(this.element_Stats.LastIndexOf("|") - 1);
                             this.element_Stats = this.element_Stats + " | " + (Mathf.Round(UnityEngine.Random.Range(6f, 10f)) * 10);
                         }
-                        this.element_Name = this.element_Stats.Remove(( ( this.element_Stats.IndexOf("|") ) - 1 ));
-                        this.element_Stat_Type = this.element_Stats.Remove(0, ( ( this.element_Stats.IndexOf("|") ) + 2 ));
-                        this.element_Stat_Type = this.element_Stat_Type.Remove(( ( this.element_Stat_Type.IndexOf("|") ) - 1 ));
-                        this.element_Stat_Amount = this.element_Stats.Remove(0, ( ( this.element_Stats.LastIndexOf("|") ) + 2 ));
+                        this.element_Name = this.element_Stats.Remove(this.element_Stats.IndexOf("|") - 1);
+                        this.element_Stat_Type = this.element_Stats.Remove(0, this.element_Stats.IndexOf("|") + 2);
+                        this.element_Stat_Type = this.element_Stat_Type.Remove(this.element_Stat_Type.IndexOf("|") - 1);
+                        this.element_Stat_Amount = this.element_Stats.Remove(0, this.element_Stats.LastIndexOf("|") + 2);
                         if ((Int32.Parse(this.element_Stat_Amount) >= 0))
                         {
                             this.element_Stat_Amount = string.Concat("+", this.element_Stat_Amount);
                         }
                         this.element_Rarity = Color.magenta;
-                        ( ( ( ( ( ( ( this.sprite_Rarity ) ).GetComponent(typeof(Renderer)) ) ) as Renderer ) ).material ).color = this.element_Rarity;
+                        (this.sprite_Rarity.GetComponent(typeof(Renderer)) as Renderer).material.color = this.element_Rarity;
                     }
                     else
                     {
@@ -184,29 +184,29 @@ public class Element_Water : MonoBehaviour
                             this.element_Stats = "<color=orange>Tidal</color> | " + this.element_Stats_Array[UnityEngine.Random.Range(0, this.element_Stats_Array.Length)] + " | " + Mathf.Round(UnityEngine.Random.Range(10f, 20f));
                             if (this.element_Stats.Contains("Max Health") || this.element_Stats.Contains("Max Mana"))
                             {
-                                this.element_Stats = this.element_Stats.Remove(( ( this.element_Stats.LastIndexOf("|") ) - 1 ));
+                                this.element_Stats = this.element_Stats.Remove(this.element_Stats.LastIndexOf("|") - 1);
                                 this.element_Stats = this.element_Stats + " | " + (Mathf.Round(UnityEngine.Random.Range(10f, 20f)) * 10);
                             }
-                            this.element_Name = this.element_Stats.Remove(( ( this.element_Stats.IndexOf("|") ) - 1 ));
-                            this.element_Stat_Type = this.element_Stats.Remove(0, ( ( this.element_Stats.IndexOf("|") ) + 2 ));
-                            this.element_Stat_Type = this.element_Stat_Type.Remove(( ( this.element_Stat_Type.IndexOf("|") ) - 1 ));
-                            this.element_Stat_Amount = this.element_Stats.Remove(0, ( ( this.element_Stats.LastIndexOf("|") ) + 2 ));
+                            this.element_Name = this.element_Stats.Remove(this.element_Stats.IndexOf("|") - 1);
+                            this.element_Stat_Type = this.element_Stats.Remove(0, this.element_Stats.IndexOf("|") + 2);
+                            this.element_Stat_Type = this.element_Stat_Type.Remove(this.element_Stat_Type.IndexOf("|") - 1);
+                            this.element_Stat_Amount = this.element_Stats.Remove(0, this.element_Stats.LastIndexOf("|") + 2);
                             if ((Int32.Parse(this.element_Stat_Amount) >= 0))
                             {
                                 this.element_Stat_Amount = string.Concat("+", this.element_Stat_Amount);
                             }
                             this.element_Rarity = new Color(1, 0.5F, 0);
-                            ( ( ( ( ( ( ( this.sprite_Rarity ) ).GetComponent(typeof(Renderer)) ) ) as Renderer ) ).material ).color = this.element_Rarity;
+                            (this.sprite_Rarity.GetComponent(typeof(Renderer)) as Renderer).material.color = this.element_Rarity;
                         }
                         else
                         {
                             this.element_Stats = " | " + "No Bonus" + " | " + string.Empty;
-                            this.element_Name = this.element_Stats.Remove(( ( this.element_Stats.IndexOf("|") ) - 1 ));
-                            this.element_Stat_Type = this.element_Stats.Remove(0, ( ( this.element_Stats.IndexOf("|") ) + 2 ));
-                            this.element_Stat_Type = this.element_Stat_Type.Remove(( ( this.element_Stat_Type.IndexOf("|") ) - 1 ));
-                            this.element_Stat_Amount = this.element_Stats.Remove(0, ( ( this.element_Stats.LastIndexOf("|") ) + 2 ));
+                            this.element_Name = this.element_Stats.Remove(this.element_Stats.IndexOf("|") - 1);
+                            this.element_Stat_Type = this.element_Stats.Remove(0, this.element_Stats.IndexOf("|") + 2);
+                            this.element_Stat_Type = this.element_Stat_Type.Remove(this.element_Stat_Type.IndexOf("|") - 1);
+                            this.element_Stat_Amount = this.element_Stats.Remove(0, this.element_Stats.LastIndexOf("|") + 2);
                             this.element_Rarity = Color.grey;
-                            ( ( ( ( ( ( ( this.sprite_Rarity ) ).GetComponent(typeof(Renderer)) ) ) as Renderer ) ).material ).color = this.element_Rarity;
+                            (this.sprite_Rarity.GetComponent(typeof(Renderer)) as Renderer).material.color = this.element_Rarity;
                         }
                     }
                 }
@@ -219,7 +219,7 @@ public class Element_Water : MonoBehaviour
 
     public virtual void ReceiveStats(string received_Stats)
     {
-        this.ui_Text_Info = (Text) ( ( ( ( this.transform.FindChild("UI_Canvas/Panel_Mouse_Over/Text_Element_Info") ) ).GetComponent(typeof(Text)) ) );
+        this.ui_Text_Info = (Text) this.transform.FindChild("UI_Canvas/Panel_Mouse_Over/Text_Element_Info").GetComponent(typeof(Text));
         if (received_Stats.Contains("No Bonus"))
         {
             this.element_Stats = " | " + "No Bonus" + " | " + string.Empty;
@@ -229,10 +229,10 @@ public class Element_Water : MonoBehaviour
         else
         {
             this.element_Stats = received_Stats;
-            this.element_Name = received_Stats.Remove(( ( received_Stats.IndexOf("|") ) - 1 ));
-            this.element_Stat_Type = received_Stats.Remove(0, ( ( received_Stats.IndexOf("|") ) + 2 ));
-            this.element_Stat_Type = this.element_Stat_Type.Remove(( ( this.element_Stat_Type.IndexOf("|") ) - 1 ));
-            this.element_Stat_Amount = received_Stats.Remove(0, ( ( received_Stats.LastIndexOf("|") ) + 2 ));
+            this.element_Name = received_Stats.Remove(received_Stats.IndexOf("|") - 1);
+            this.element_Stat_Type = received_Stats.Remove(0, received_Stats.IndexOf("|") + 2);
+            this.element_Stat_Type = this.element_Stat_Type.Remove(this.element_Stat_Type.IndexOf("|") - 1);
+            this.element_Stat_Amount = received_Stats.Remove(0, received_Stats.LastIndexOf("|") + 2);
             if ((Int32.Parse(this.element_Stat_Amount) >= 0))
             {
                 this.element_Stat_Amount = string.Concat("+", this.element_Stat_Amount);
@@ -245,9 +245,9 @@ public class Element_Water : MonoBehaviour
 
     public virtual void ReceiveRarityColor(Color received_Color)
     {
-        this.sprite_Rarity = ( ( ( this.transform ) ).FindChild("Sprite_Rarity") );
+        this.sprite_Rarity = this.transform.FindChild("Sprite_Rarity");
         this.element_Rarity = received_Color;
-        ( ( ( ( ( ( ( this.sprite_Rarity ) ).GetComponent(typeof(Renderer)) ) ) as Renderer ) ).material ).color = received_Color;
+        (this.sprite_Rarity.GetComponent(typeof(Renderer)) as Renderer).material.color = received_Color;
     }
 
 }

@@ -19,8 +19,8 @@ public class Enemy_Activity_Culling : MonoBehaviour
 
     public virtual void Start()
     {
-        this.player_Stats = (GameInfo_Player_Stats) ( ( ( GameObject.Find("GameInfo_Scripts_Holder") ) ).GetComponent(typeof(GameInfo_Player_Stats)) );
-        this.gameObject_Following = ( ( ( ( ( ( this.transform.parent ) ).GetChild(0) ) ) ).transform );
+        this.player_Stats = (GameInfo_Player_Stats) GameObject.Find("GameInfo_Scripts_Holder").GetComponent(typeof(GameInfo_Player_Stats));
+        this.gameObject_Following = this.transform.parent.GetChild(0).transform;
         StartCoroutine_Auto(DetectPlayer());
     }
 

@@ -12,8 +12,8 @@ public class Enemy_Boss_UICanvas_Camera : MonoBehaviour
 
     public virtual void Start()
     {
-        this.ui_Canvas = (Canvas) ( ( ( this ).GetComponent("Canvas") ) );
-        this.ui_Canvas.worldCamera = (Camera) ( ( ( ( GameObject.FindGameObjectWithTag("MainCamera") ) ).GetComponent(typeof(Camera)) ) );
+        this.ui_Canvas = (Canvas) this.GetComponent("Canvas");
+        this.ui_Canvas.worldCamera = (Camera) GameObject.FindGameObjectWithTag("MainCamera").GetComponent(typeof(Camera));
     }
 
 }

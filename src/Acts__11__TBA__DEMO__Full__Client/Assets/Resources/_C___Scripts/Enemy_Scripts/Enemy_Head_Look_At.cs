@@ -12,7 +12,7 @@ public class Enemy_Head_Look_At : MonoBehaviour
 
     public virtual void Start()
     {
-        this.player_Stats = (GameInfo_Player_Stats) ( ( ( GameObject.Find("GameInfo_Scripts_Holder") ) ).GetComponent(typeof(GameInfo_Player_Stats)) );
+        this.player_Stats = (GameInfo_Player_Stats) GameObject.Find("GameInfo_Scripts_Holder").GetComponent(typeof(GameInfo_Player_Stats));
     }
 
     public virtual void Update()

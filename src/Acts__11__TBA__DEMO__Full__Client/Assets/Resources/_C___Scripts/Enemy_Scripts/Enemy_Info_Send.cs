@@ -18,7 +18,7 @@ public class Enemy_Info_Send : MonoBehaviour
     public virtual void Awake()
     {
         this.player_UI = GameObject.Find("UI_Canvas_Player");
-        this.rect_Transform = ( ( this.GetComponent(typeof(RectTransform)) ) as RectTransform );
+        this.rect_Transform = this.GetComponent(typeof(RectTransform)) as RectTransform;
     }
 
     public virtual void Update()
@@ -28,7 +28,7 @@ public class Enemy_Info_Send : MonoBehaviour
             this.touch_Pos = Input.GetTouch(0).position;
             if (RectTransformUtility.RectangleContainsScreenPoint(this.rect_Transform, this.touch_Pos, Camera.main))
             {
-                this.player_UI.SendMessage("SetTextMouseOver", ( ( ( ( this.GetComponentInChildren(typeof(Text)) ) ) as Text ) ).text, SendMessageOptions.DontRequireReceiver);
+                this.player_UI.SendMessage("SetTextMouseOver", (this.GetComponentInChildren(typeof(Text)) as Text).text, SendMessageOptions.DontRequireReceiver);
             }
         }
         else
@@ -38,7 +38,7 @@ public class Enemy_Info_Send : MonoBehaviour
                 this.touch_Pos = Input.GetTouch(1).position;
                 if (RectTransformUtility.RectangleContainsScreenPoint(this.rect_Transform, this.touch_Pos, Camera.main))
                 {
-                    this.player_UI.SendMessage("SetTextMouseOver", ( ( ( ( this.GetComponentInChildren(typeof(Text)) ) ) as Text ) ).text, SendMessageOptions.DontRequireReceiver);
+                    this.player_UI.SendMessage("SetTextMouseOver", (this.GetComponentInChildren(typeof(Text)) as Text).text, SendMessageOptions.DontRequireReceiver);
                 }
             }
         }
