@@ -204,7 +204,7 @@ namespace Game
 			joystick.AddComponent<UI_Joystick>();
 
 			// Debug aids the project keeps on the player's canvas.
-			Label(player, "Text_Touch_Count").gameObject.AddComponent<hp>();
+			Label(player, "Text_Touch_Count").gameObject.AddComponent<UI_Touch_Count>();
 			GameObject testColor = Make("Panel_Test_Color", player);
 			testColor.AddComponent<Image>();
 			testColor.AddComponent<TEST_COLOR>();

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class hp : MonoBehaviour {
+public class UI_Touch_Count : MonoBehaviour {
 	void  Start (){}
 
 
