@@ -10,8 +10,7 @@ public class Effect_Boss_Destroyed : MonoBehaviour
 
 	public virtual void PlaySound(string sound)
 	{
-		UnityEngine.Object original = Resources.Load(sound);
-		GetComponent<AudioSource>().clip = (AudioClip)original;
+		GetComponent<AudioSource>().clip = (AudioClip)Resources.Load(sound);
 		GetComponent<AudioSource>().Play();
 	}
 }

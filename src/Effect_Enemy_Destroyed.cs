@@ -49,8 +49,7 @@ public class Effect_Enemy_Destroyed : MonoBehaviour
 
 	public IEnumerator ParticleSystemLoop(string particle_Color)
 	{
-		int index = default(int);
-		for (; index < element_Type_Array.Length; index++)
+		for (int index = 0; index < element_Type_Array.Length; index++)
 			if (particle_Color.Contains(element_Type_Array[index]))
 				GetComponent<ParticleSystem>().startColor = colors_Array[index];
 		if (particle_Color == "Normal")

@@ -41,7 +41,6 @@ public class Form_FireArcane_PhoenixElemental : MonoBehaviour
 
 	private RaycastHit[] hit_Array;
 
-	private Vector3 force_Direction;
 	private Vector3 mouse_Position;
 
 	private AudioSource sound_Source;
@@ -193,9 +192,7 @@ public class Form_FireArcane_PhoenixElemental : MonoBehaviour
 					direction_Toggle = 0;
 				}
 			
-				force_Direction = gameObject.GetComponent<Rigidbody> ().position;
-				force_Direction += new Vector3 (player_Stats.speed, 0, 0) * Time.deltaTime;
-				gameObject.GetComponent<Rigidbody> ().MovePosition (force_Direction);
+				gameObject.GetComponent<Rigidbody> ().MovePosition (gameObject.GetComponent<Rigidbody> ().position + new Vector3 (player_Stats.speed, 0, 0) * Time.deltaTime);
 			} else if (player_Stats.ui_Button_Movement_Left) {
 
 				if (!sound_Source.isPlaying) {
@@ -209,9 +206,7 @@ public class Form_FireArcane_PhoenixElemental : MonoBehaviour
 					direction_Toggle = 1;
 				}
 
-				force_Direction = gameObject.GetComponent<Rigidbody> ().position;
-				force_Direction -= new Vector3 (player_Stats.speed, 0, 0) * Time.deltaTime;
-				gameObject.GetComponent<Rigidbody> ().MovePosition (force_Direction);
+				gameObject.GetComponent<Rigidbody> ().MovePosition (gameObject.GetComponent<Rigidbody> ().position - new Vector3 (player_Stats.speed, 0, 0) * Time.deltaTime);
 			} else if (Input.GetAxis ("Horizontal") == 0) {
 				if (!player_Stats.jump_Toggle)
 					sound_Source.Stop ();

@@ -18,25 +18,22 @@ public class TEST_COLOR : MonoBehaviour
 
 	public virtual void ColorRed(float f)
 	{
-		float value = f;
 		Color current = panel.color;
-		current.r = value;
+		current.r = f;
 		panel.color = current;
 	}
 
 	public virtual void ColorB(float f)
 	{
-		float value = f;
 		Color current = panel.color;
-		current.b = value;
+		current.b = f;
 		panel.color = current;
 	}
 
 	public virtual void ColorG(float f)
 	{
-		float value = f;
 		Color current = panel.color;
-		current.g = value;
+		current.g = f;
 		panel.color = current;
 	}
 
